@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TALVENOR.DeviceStyles
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AppStyles : ResourceDictionary
+    {
+        public AppStyles()
+        {
+            // Loads the entries from the paired XAML; without it the dictionary stays empty.
+            InitializeComponent();
+        }
+    }
+}

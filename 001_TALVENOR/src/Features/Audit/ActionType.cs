@@ -1,0 +1,10 @@
+namespace TALVENOR.Features.Audit
+{
+    /// <summary>
+    /// PageLoad is the only action and also the default value.
+    /// </summary>
+    public enum ActionType
+    {
+        PageLoad
+    }
+}

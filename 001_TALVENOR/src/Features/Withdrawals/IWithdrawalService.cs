@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using TALVENOR.Features.Withdrawals.Models;
+using TALVENOR.Models.Enums;
+
+namespace TALVENOR.Features.Withdrawals
+{
+    /// <summary>
+    /// The service takes UI models and builds the API queries from them.
+    /// </summary>
+    public interface IWithdrawalService
+    {
+        Task<WithdrawalDeadlineDates> GetWithdrawalDeadlineDates(string playerId, MatchType matchType);
+        Task<WithdrawalEventsReponse> GetWithdrawalEvents( string playerId,  MatchType matchType);
+        Task<WithdrawalEventDetailResponse> GetWithdrawalDeadlineDateDetailsAsync(string playerId, MatchType matchType, string deadlineDate);
+        /// <summary>
+        /// Doubles on-site has separate methods, apart from the MatchType-based ones.
+        /// </summary>
+        Task<WithdrawalEventDetailResponse> GetDoublesOnsiteWithdrawalDeadlineDateDetailsAsync(string playerId, string deadlineDate);
+        /// <summary>
+        /// Takes only a deadline date, with no player id.
+        /// </summary>
+        Task<WithdrawalDeadlineDatesDoublesOnsite> GetDoublesOnsiteWithdrawalDeadlineDates(string deadlineDate);
+        Task<WithdrawalConfirmEventResponse> PostSinglesWithdrawalsSelected(string userName, List<WithdrawalEventDetail> withdrawalsSelectedEvents);
+        Task<WithdrawalConfirmEventResponse> PostDoublesWithdrawalsSelected(string userName, List<WithdrawalEventDetail> withdrawalsSelectedEvents);
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace TALVENOR.Framework.Authorization
+{
+    public interface IAuthorizationService
+    {
+        /// <summary>
+        /// Returns true only when the current session's role is one of the allowed roles.
+        /// </summary>
+        bool IsAuthorized(Roles[] allowedRoles);
+    }
+}

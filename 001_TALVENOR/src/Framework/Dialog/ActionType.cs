@@ -1,0 +1,8 @@
+namespace TALVENOR.Framework.Dialog
+{
+    public enum ActionType
+    {
+        Alert,
+        Confirm
+    }
+}

@@ -1,0 +1,28 @@
+using TALVENOR.Features.Audit;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+namespace TALVENOR.Framework.Logs
+{
+    public interface ITelemetryService
+    {
+        void TrackEvent(string name, Dictionary<string, string> properties = null);
+
+        void TrackException(Exception exception);
+
+        /// <summary>
+        /// This overload attaches key/value context to the exception.
+        /// </summary>
+        void TrackException(Exception ex, IDictionary<string, string> parameters);
+
+        void Start();
+
+        void SetName(string screenName, string className);
+
+        /// <summary>
+        /// Page load time defaults to 0 when the caller does not measure it.
+        /// </summary>
+        Task SendAuditInfo(string pageVisited, ActionType actionType
+                                    , LogType logType, int PageLoadTime = 0);
+    }
+}

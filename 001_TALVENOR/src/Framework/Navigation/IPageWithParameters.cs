@@ -1,0 +1,7 @@
+namespace TALVENOR.Framework.Navigation
+{
+    public interface IPageWithParameters
+    {
+        void InitializeWith(NavigationParameters parameter);
+    }
+}

@@ -1,0 +1,12 @@
+namespace TALVENOR.Models.Enums
+{
+    /// <summary>
+    /// Result state of a page after an action.
+    /// </summary>
+    public enum PageState
+    {
+        Normal,
+        Success,
+        Failed
+    }
+}
