@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using TALVENOR.Features.Entries.Models;
+using TALVENOR.Models.Enums;
+using TALVENOR.Services;
+using TALVENOR.Utils;
+using Refit;
+
+namespace TALVENOR.Features.Entries
+{
+    /// <summary>
+    /// Live implementation over a Refit client built on the authenticated HttpClient. Every call
+    /// returns null instead of throwing; failures go to telemetry and the pages show their error
+    /// state.
+    /// </summary>
+    public class EntryService : BaseService, IEntryService
+    {
+        private readonly IEntryAPI EntryAPI;
+
+        public EntryService()
+        {
+            EntryAPI = RestService.For<IEntryAPI>(HttpClientFactory.CreateAuth(App.CurrentSettings.BaseTALVENORServiceUrl));
+        }
+
+        public Task<EntryDetailGroupData> GetEntriesAsync(string playerId, MatchType matchType, string deadlineDate)
+        {
+            // The match type is sent as its enum name, for example "Singles", as for withdrawals.
+            var query = new EntryDeadlineQuery { MatchType = matchType.ToString(), PlayerId = playerId, EntryDeadlineDate = deadlineDate };
+            return CallAsync(() => EntryAPI.GetEntries(query), nameof(GetEntriesAsync));
+        }
+
+        public Task<EntryDetailGroupData> GetDoublesOnsiteEntriesAsync(string playerId, string deadlineDate)
+        {
+            var query = new EntryDeadlineQuery { PlayerId = playerId, EntryDeadlineDate = deadlineDate };
+            return CallAsync(() => EntryAPI.GetDoublesOnsiteEntries(query), nameof(GetDoublesOnsiteEntriesAsync));
+        }
+
+        public Task<EntryDeadlines> GetEntryDeadlineDatesAsync(string playerId, MatchType matchType)
+        {
+            var query = new EntryQuery { MatchType = matchType.ToString(), PlayerId = playerId };
+            return CallAsync(() => EntryAPI.GetEntryDeadlineDates(query), nameof(GetEntryDeadlineDatesAsync));
+        }
+
+        public Task<EntryEventDetailData> GetEntryEventsAsync(string playerId, MatchType matchType)
+        {
+            var query = new EntryQuery { MatchType = matchType.ToString(), PlayerId = playerId };
+            return CallAsync(() => EntryAPI.GetEntryEvents(query), nameof(GetEntryEventsAsync));
+        }
+
+        public Task<EntryDoublesOnsiteDescription> GetDoublesOnsiteEntryDescriptionAsync()
+        {
+            return CallAsync(() => EntryAPI.GetDoublesOnsiteEntryDescription(), nameof(GetDoublesOnsiteEntryDescriptionAsync));
+        }
+
+        public Task<EntryConfirmEventResponse> PostSinglesEntriesSelected(string userName, List<EntryDetail> enteredSelectedEvents)
+        {
+            var events = ToConfirmQueries(userName, enteredSelectedEvents);
+            return CallAsync(() => EntryAPI.PostSinglesEntriesSelected(userName, events), nameof(PostSinglesEntriesSelected));
+        }
+
+        public Task<EntryConfirmEventResponse> PostDoublesEntriesSelected(string userName, List<EntryDetail> enteredSelectedEvents)
+        {
+            var events = ToConfirmQueries(userName, enteredSelectedEvents);
+            return CallAsync(() => EntryAPI.PostDoublesEntriesSelected(userName, events), nameof(PostDoublesEntriesSelected));
+        }
+
+        public Task<EntryQUATEZOCupResponse> GetEntryQUATEZOCupAsync(string playerid)
+        {
+            return CallAsync(() => EntryAPI.GetEntryQUATEZOCupDetails(playerid), nameof(GetEntryQUATEZOCupAsync));
+        }
+
+        public Task<QUATEZOCupPostResponse> PostATPCUPEntrySelected(string userName, EntryQUATEZOCup enteredSelectedEvents)
+        {
+            var request = new QUATEZOCupRequest
+            {
+                EventYear = enteredSelectedEvents.EventYear,
+                EventId = enteredSelectedEvents.EventId,
+                PlayerId = enteredSelectedEvents.PlayerId,
+                IsRegistered = enteredSelectedEvents.IsRegistered
+            };
+            return CallAsync(() => EntryAPI.PostATPCUPEntrySelected(request), nameof(PostATPCUPEntrySelected));
+        }
+
+        /// <summary>
+        /// One query per selected event, in list order; an unset choice or within goes out as 0.
+        /// </summary>
+        private static List<EntryConfirmEventQuery> ToConfirmQueries(string userName, List<EntryDetail> entries)
+        {
+            var queries = new List<EntryConfirmEventQuery>();
+            foreach (var e in entries)
+            {
+                queries.Add(new EntryConfirmEventQuery
+                {
+                    EventYear = e.EventYear,
+                    EventId = e.EventId,
+                    EntryStatus = e.EntryStatus,
+                    Choice = e.Choice ?? 0,
+                    Within = e.Within ?? 0,
+                    UseProtectedRanking = e.UseProtectedRank,
+                    PartnerId = e.PartnerId,
+                    UserId = userName,
+                    IsDoublesOnSiteEntry = e.IsDoublesOnSiteEntry,
+                    EnterDoublesOnSiteMainDrawOnly = e.IsDoublesOnSiteMainDrawOnly ?? false
+                });
+            }
+            return queries;
+        }
+
+        private async Task<T> CallAsync<T>(Func<Task<T>> call, string operation) where T : class
+        {
+            try
+            {
+                watchTimer.Start();
+                return await call();
+            }
+            catch (Exception ex)
+            {
+                PZTelemetryService.TrackException(ex);
+                return null;
+            }
+            finally
+            {
+                watchTimer.Stop();
+                LogAPIPerformance(nameof(EntryService) + " - " + operation);
+            }
+        }
+    }
+}

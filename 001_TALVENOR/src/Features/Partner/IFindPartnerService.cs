@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace TALVENOR.Features.Partner
+{
+    public interface IFindPartnerService
+    {
+        Task<FindPartnerResponse> FindPartnerAsync();
+    }
+}
