@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace TALVENOR.Converters
 {
-    public class EventTypeColorConvertor : IValueConverter
+    public class EventTypeColorConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
