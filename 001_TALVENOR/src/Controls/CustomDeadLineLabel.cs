@@ -84,17 +84,17 @@ namespace TALVENOR.Controls
             // must be set before DeadlineDateTime to take effect.
             if(string.Compare(DisplayLabel, "Withdrawal") == 0)
             {
-                Hour24String = Resources.Hour24StringWithdrawalText;
-                HourOneString = Resources.HourOneStringWithdrawalText;
-                MinutesSecondString = Resources.MinutesSecondStringWithdrawalText;
-                SecondString = Resources.SecondStringWithdrawalText;
+                Hour24String = Features.Localization.Resources.Hour24StringWithdrawalText;
+                HourOneString = Features.Localization.Resources.HourOneStringWithdrawalText;
+                MinutesSecondString = Features.Localization.Resources.MinutesSecondStringWithdrawalText;
+                SecondString = Features.Localization.Resources.SecondStringWithdrawalText;
             }
             else
             {
-                Hour24String = Resources.Hour24StringEntryText;
-                HourOneString = Resources.HourOneStringEntryText;
-                MinutesSecondString = Resources.MinutesSecondStringEntryText;
-                SecondString = Resources.SecondStringWithdrawalText;
+                Hour24String = Features.Localization.Resources.Hour24StringEntryText;
+                HourOneString = Features.Localization.Resources.HourOneStringEntryText;
+                MinutesSecondString = Features.Localization.Resources.MinutesSecondStringEntryText;
+                SecondString = Features.Localization.Resources.SecondStringWithdrawalText;
             }
             // The old timer is stopped first so only one countdown writes to Text.
             TimerStop();
@@ -118,7 +118,7 @@ namespace TALVENOR.Controls
 
                     if (totalSec <= 0)
                     {
-                        Text = Resources.DeadlineCompletedText;
+                        Text = Features.Localization.Resources.DeadlineCompletedText;
                         TimerStop();
                         IsDeadlineNotCompleted = false;
 

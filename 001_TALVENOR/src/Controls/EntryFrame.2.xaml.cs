@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TALVENOR.Features.Localization;
 using TALVENOR.Models;
-using TALVENOR.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -11,10 +10,7 @@ namespace TALVENOR.Controls
 {
     public partial class EntryFrame : CardFrame
     {
-        public EntryFrame()
-        {
-            InitializeComponent();
-        }
+        private EntryFrame EntryFrameName;
 
         private void InitializeComponent()
         {

@@ -45,6 +45,7 @@ namespace TALVENOR.Controls
         public bool IsCheckImageVisible { get; set; }
         public Style FilterHeaderTitleStyle { get; set; }
         public Style FilterTextItemStyle { get; set; }
+        public Color BorderColor { get; set; }
 
         public FilterTextHeaderControl()
         {

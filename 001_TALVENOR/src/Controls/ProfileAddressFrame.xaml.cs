@@ -4,9 +4,11 @@ using TALVENOR.Utils;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Controls
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfileAddressFrame : CardFrame
     {
         /// <summary>
@@ -42,14 +44,14 @@ namespace TALVENOR.Controls
 
 
         /// <summary>
-        /// Also TwoWay with a false default. It is kept as a separate property from
-        /// HasMailingAddress, and nothing in this file keeps the two in sync.
+        /// Also TwoWay, but defaults to true, while HasMailingAddress starts false. It is kept as a
+        /// separate property from HasMailingAddress, and nothing in this file keeps the two in sync.
         /// </summary>
         public static readonly BindableProperty HasMailingAddressSwitchProperty =
             BindableProperty.Create(nameof(HasMailingAddressSwitch),
                                     typeof(bool),
                                     typeof(ProfileAddressFrame),
-                                    default(bool),
+                                    true,
                                     BindingMode.TwoWay);
 
         public bool HasMailingAddressSwitch

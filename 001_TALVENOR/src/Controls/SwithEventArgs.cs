@@ -1,4 +1,3 @@
-using TALVENOR.ComponentModels;
 using System;
 
 namespace TALVENOR.Controls

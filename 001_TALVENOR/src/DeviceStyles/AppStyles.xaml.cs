@@ -3,6 +3,7 @@ using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.DeviceStyles
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AppStyles : ResourceDictionary
     {
         public AppStyles()

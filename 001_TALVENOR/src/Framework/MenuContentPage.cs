@@ -98,8 +98,8 @@ namespace TALVENOR.Framework
         }
 
         /// <summary>
-        /// Null items are ignored. Only link types None and External do anything; any other type is
-        /// silently skipped.
+        /// Null items are ignored. Internal items push the page named by their key; External items
+        /// open their address.
         /// </summary>
         protected async Task OnMenuSelectedCommand(QUATEZOMenuItem menuItem)
         {
@@ -108,7 +108,7 @@ namespace TALVENOR.Framework
             switch (menuItem.LinkType)
             {
 
-                case Models.Enums.QUATEZOLinkType.None:
+                case Models.Enums.QUATEZOLinkType.Internal:
                     // The page is built before the duplicate check, so a new instance is created
                     // even when it will not be pushed.
                     var nextPage = GetPage(menuItem.PageNameOrUri);

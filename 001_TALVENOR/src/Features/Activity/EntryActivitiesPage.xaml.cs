@@ -31,7 +31,7 @@ namespace TALVENOR.Features.Activity
             InitializeComponent();
             _entryActivityService = ServiceLocator.Instance.Resolve<IEntryActivityService>();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => { await OnBackPress(); })

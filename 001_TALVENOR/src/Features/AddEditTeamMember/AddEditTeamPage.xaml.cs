@@ -66,7 +66,7 @@ namespace TALVENOR.Features.AddEditTeamMember
         public AddEditTeamPage()
         {
             InitializeComponent();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

@@ -27,7 +27,7 @@ namespace TALVENOR.Features.ArticleResource
             InitializeComponent();
 
             _newsResourceService = ServiceLocator.Instance.Resolve<INewsResourceService>();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
             {
                 IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
                 Command = new Command(async () => { await OnBackPress(); })

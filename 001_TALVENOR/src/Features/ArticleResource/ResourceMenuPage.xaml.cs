@@ -19,7 +19,7 @@ namespace TALVENOR.Features.ArticleResource
 
             _newsResourceService = ServiceLocator.Instance.Resolve<INewsResourceService>();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

@@ -1,6 +1,5 @@
 using System;
 using System.Text.Json.Serialization;
-using TALVENOR.Framework.Model;
 
 namespace TALVENOR.Features.Audit
 {

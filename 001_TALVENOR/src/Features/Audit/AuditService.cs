@@ -4,7 +4,6 @@ using TALVENOR.Utils;
 using System.Net.Http;
 using Refit;
 using TALVENOR.Features.Login;
-using TALVENOR.Framework.Logger;
 
 namespace TALVENOR.Features.Audit
 {

@@ -26,7 +26,7 @@ namespace TALVENOR.Features.Benefits
         public AllBenefitsPage()
         {
             InitializeComponent();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = Xamarin.Forms.Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
                 Command = new Command(async () => await OnBackPress())

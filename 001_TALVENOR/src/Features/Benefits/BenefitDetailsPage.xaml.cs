@@ -26,7 +26,7 @@ namespace TALVENOR.Features.Benefits
             InitializeComponent();
 
             _allBenefitsService = ServiceLocator.Instance.Resolve<IAllBenefitsService>();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
 

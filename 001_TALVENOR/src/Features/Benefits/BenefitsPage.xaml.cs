@@ -21,7 +21,7 @@ namespace TALVENOR.Features.Benefits
             // creates.
             InitializeComponent();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

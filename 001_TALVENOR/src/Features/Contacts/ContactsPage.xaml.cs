@@ -39,7 +39,7 @@ namespace TALVENOR.Features.Contacts
             _faqs = new List<Faq>();
             _documents = new List<Document>();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
             {
                 IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
                 Command = new Command(async () => await OnBackPress())

@@ -1,7 +1,5 @@
 using TALVENOR.Features.Audit;
-using TALVENOR.Features.Authorization.Models;
 using TALVENOR.Features.Localization;
-using TALVENOR.Features.Markets.Models;
 using TALVENOR.Framework;
 using TALVENOR.Framework.Authorization;
 using TALVENOR.Models;
@@ -78,49 +76,49 @@ namespace TALVENOR.Features.Entries
                     // and other roles replace it with shorter lists.
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.EntriesTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "EntriesPageKey"
                 },
                 new QUATEZOMenuItem
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.AcceptanceListsTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "AcceptancePageKey"
                 },
                 new QUATEZOMenuItem()
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.PreliminaryListsTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "PreliminaryListPageKey"
                 },
                 new QUATEZOMenuItem()
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.EntryActivityTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "EntryActivitiesPageKey"
                 },
                 new QUATEZOMenuItem()
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.WithdrawalsTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "WithdrawalPageKey"
                 },
                 new QUATEZOMenuItem()
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.FindAPartnerTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "FindPartnerPageKey"
                 },
                 new QUATEZOMenuItem()
                 {
                     LaunchImage = Application.Current.Resources["ArrowRightSmallIconDark"],
                     Title = Localization.Resources.ProtectedRankingTitle.ToUpper(),
-                    LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                    LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                     PageNameOrUri = "ProtectedRankingPageKey"
                 }
             };
@@ -150,21 +148,21 @@ namespace TALVENOR.Features.Entries
                     {
                         LaunchImage = "LinkRight",
                         Title = Localization.Resources.AcceptanceListsTitle.ToUpper(),
-                        LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                        LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                         PageNameOrUri = "AcceptancePageKey"
                     },
                     new QUATEZOMenuItem()
                     {
                         LaunchImage = "LinkRight",
                         Title = Localization.Resources.PreliminaryListsTitle.ToUpper(),
-                        LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                        LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                         PageNameOrUri = "PreliminaryListPageKey"
                     },
                     new QUATEZOMenuItem()
                     {
                         LaunchImage = "LinkRight",
                         Title = Localization.Resources.FindAPartnerTitle.ToUpper(),
-                        LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                        LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                         PageNameOrUri = "FindPartnerPageKey"
                     }
                 };
@@ -184,14 +182,14 @@ namespace TALVENOR.Features.Entries
                     {
                         LaunchImage = "LinkRight",
                         Title = Localization.Resources.AcceptanceListsTitle.ToUpper(),
-                        LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                        LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                         PageNameOrUri = "AcceptancePageKey"
                     },
                     new QUATEZOMenuItem()
                     {
                         LaunchImage = "LinkRight",
                         Title = Localization.Resources.PreliminaryListsTitle.ToUpper(),
-                        LinkType = Models.Enums.QUATEZOLinkType.Internal,
+                        LinkType = TALVENOR.Models.Enums.QUATEZOLinkType.Internal,
                         PageNameOrUri = "PreliminaryListPageKey"
                     }
                 };

@@ -1,4 +1,3 @@
-using TALVENOR.Components;
 using TALVENOR.Controls;
 using TALVENOR.Features.Audit;
 using TALVENOR.Features.Entries.Models;
@@ -102,7 +101,7 @@ namespace TALVENOR.Features.Entries
             activityStatusGrid.IsBusy = true;
             activityStatusGrid.RetryTapped += ActivityStatusGrid_RetryTapped;
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () =>

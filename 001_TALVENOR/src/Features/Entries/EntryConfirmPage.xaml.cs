@@ -34,7 +34,7 @@ namespace TALVENOR.Features.Entries
         public EntryConfirmPage(NavigationParameters entryDoublesEventDataParam)
         {
             InitializeComponent();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

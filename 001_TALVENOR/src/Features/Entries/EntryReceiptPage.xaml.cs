@@ -30,7 +30,7 @@ namespace TALVENOR.Features.Entries
         public EntryReceiptPage(NavigationParameters keyValuePairs)
         {
             InitializeComponent();
-            Shell.SetNavBarIsVisible(this, false);
+            Xamarin.Forms.Shell.SetNavBarIsVisible(this, false);
             // The parameters are kept and read in OnAppearing, so the page contents are built each
             // time it appears.
             _keyValuePairs = keyValuePairs;

@@ -26,7 +26,7 @@ namespace TALVENOR.Features.Forms
     {
       InitializeComponent();
 
-      Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+      Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
       {
         IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
         Command = new Command(async () => await OnBackPress())

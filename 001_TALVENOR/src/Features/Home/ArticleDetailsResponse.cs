@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using TALVENOR.Common.Models;
 
 namespace TALVENOR.Features.Home
 {

@@ -4,7 +4,6 @@ using TALVENOR.Features.Localization;
 using TALVENOR.Features.Login;
 using TALVENOR.Models.Enums;
 using TALVENOR.Utils;
-using TALVENOR.Utils.Telemetry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +22,7 @@ namespace TALVENOR.Features.Home
         private const int _numberOfWeeks = 40;
         List<EventsByDeadline> _entryDeadlines;
         bool _isQuatezoCupAuthorized;
+        bool IsAuthorized;
 
         /// <summary>
         /// This comparer is using to sort list by specific object property: https://stackoverflow.com/a/7214196
@@ -33,7 +33,7 @@ namespace TALVENOR.Features.Home
         {
             InitializeComponent();
 
-            Shell.SetNavBarIsVisible(this, false);
+            Xamarin.Forms.Shell.SetNavBarIsVisible(this, false);
 
             _authService = ServiceLocator.Instance.Resolve<IAuthenticationService>();
             _homeService = ServiceLocator.Instance.Resolve<IHomeService>();

@@ -1,4 +1,3 @@
-using TALVENOR.Features.Directory;
 using TALVENOR.Features.Localization;
 using TALVENOR.Services;
 using TALVENOR.Utils;

@@ -1,18 +1,9 @@
 namespace TALVENOR.Features.Login
 {
     using TALVENOR.Controls;
-    using TALVENOR.Features.CampaignBusiness.Models;
     using TALVENOR.Features.Config;
-    using TALVENOR.Features.Course.Models;
-    using TALVENOR.Features.ForceUpdate;
-    using TALVENOR.Features.Helper;
-    using TALVENOR.Features.Language;
     using TALVENOR.Features.Localization;
-    using TALVENOR.Features.Login.Message;
-    using TALVENOR.Features.UploadMedia;
     using TALVENOR.Features.PingOneMFA;
-    using TALVENOR.Features.PingOneMFA.Model.Authorize;
-    using TALVENOR.Features.Service;
     using TALVENOR.Features.Shell;
     using TALVENOR.Features.TripWire;
     using TALVENOR.Features.TripWire.Model;
@@ -29,10 +20,7 @@ namespace TALVENOR.Features.Login
     using Xamarin.Essentials;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using TALVENOR.Features.Attendance;
-    using TALVENOR.Features.Punch.Model;
     using System.Windows.Input;
-    using TALVENOR.Features.Helper.Extension;
 
 #pragma warning disable CS0618 // Type or member is obsolete
     public partial class LoginPage : ContentBasePage

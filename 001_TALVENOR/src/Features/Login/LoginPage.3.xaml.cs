@@ -1,11 +1,7 @@
 using TALVENOR.Behaviors;
 using TALVENOR.Controls;
 using TALVENOR.Framework;
-using TALVENOR.Helpers;
-using TALVENOR.Localization;
 using TALVENOR.Models;
-using TALVENOR.PCL.Features.Login;
-using TALVENOR.PCL.Features.PingOneMFA.Entity;
 using TALVENOR.Features.PingOneMFA.Template;
 using Autofac;
 using Microsoft.AppCenter.Crashes;
@@ -20,10 +16,35 @@ namespace TALVENOR.Features.Login
 {
     public partial class LoginPage : ContentBasePage
     {
-        public LoginPage()
-        {
-            InitializeComponent();
-        }
+        private LoginPage LoginPageName;
+        private InternetStatusLayout InternetStatusLayoutName;
+        private Image AppLogo;
+        private Grid LoginGridName;
+        private LineEntry UserNameEntry;
+        private Label UserNameErrorLabel;
+        private ShowPasswordTriggerAction ShowPasswordActualTrigger;
+        private LineEntry PasswordEntry;
+        private Label PasswordErrorLabel;
+        private Button SignInButton;
+        private Button BiometricSignInButton;
+        private RegisterDeviceTemplate RegisterDeviceTemplate;
+        private Grid VerifyOTPGridName;
+        private Label SMSInfoLabel;
+        private AutoFillControl OTPEntry;
+        private Label OTPErrorLabel;
+        private Button VerifyOTPButton;
+        private Label OTPAttemptLabel;
+        private Button ResentOTPButton;
+        private Grid VerifyTOTPGridName;
+        private Label TOTPInfoLabel;
+        private LineEntry TOTPEntry;
+        private Label TOTPErrorLabel;
+        private Button VerifyTOTPButton;
+        private Label TOTPAttemptLabel;
+        private ActivityStatusGrid ActivityStatusGridName;
+        private Button ForgotPasswordButton;
+        private Image PartnerLogo;
+        private Label TestLabel;
 
         /// <summary>
         /// Builds the whole page in code. Several children share grid row 2, so the login,

@@ -9,7 +9,7 @@ namespace TALVENOR.Features.Login
     {
         #region Private methods
 
-        private async System.Threading.Tasks.Task<bool> BiometricLoginAsync()
+        private async System.Threading.Tasks.Task<bool> BioAuth()
         {
             // Shows the platform's fingerprint or face prompt with localized title, reason, cancel
             // and fallback texts; the await completes only when the user finishes or dismisses the

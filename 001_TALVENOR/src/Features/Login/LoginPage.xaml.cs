@@ -6,9 +6,7 @@ using TALVENOR.Features.Localization;
 using TALVENOR.Features.Password;
 using TALVENOR.Features.PingOneMFA.Services;
 using TALVENOR.Features.PingOneMFA.Template;
-using TALVENOR.Features.TakeSelfie;
 using TALVENOR.Features.TripWire;
-using TALVENOR.Features.Validators;
 using TALVENOR.Framework;
 using TALVENOR.Models.Enums;
 using TALVENOR.Utils;
@@ -165,13 +163,13 @@ namespace TALVENOR.Features.Login
             // All checks run even after one fails, so every field error is shown at once.
             if (string.IsNullOrEmpty(UserNameEntry.Text))
             {
-                UserNameErrorLabel.Text = Resources.UserNameEmptyMsg;
+                UserNameErrorLabel.Text = Localization.Resources.UserNameEmptyMsg;
                 UserNameErrorLabel.IsVisible = true;
                 isPassed = false;
             }
             if (string.IsNullOrEmpty(PasswordEntry.Text))
             {
-                PasswordErrorLabel.Text = Resources.PasswordEmptyMsg;
+                PasswordErrorLabel.Text = Localization.Resources.PasswordEmptyMsg;
                 PasswordErrorLabel.IsVisible = true;
                 isPassed = false;
             }
@@ -180,7 +178,7 @@ namespace TALVENOR.Features.Login
                 var v = Regex.Match(PasswordEntry.Text, pattern);
                 if (!v.Success)
                 {
-                    PasswordErrorLabel.Text = Resources.PasswordMatchMsg;
+                    PasswordErrorLabel.Text = Localization.Resources.PasswordMatchMsg;
                     PasswordErrorLabel.IsVisible = true;
                     isPassed = false;
                 }
@@ -245,7 +243,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);
@@ -284,7 +282,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);
@@ -342,7 +340,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);
@@ -383,7 +381,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);
@@ -495,7 +493,7 @@ namespace TALVENOR.Features.Login
                     {
                         ActivityStatusGridName.ShowMessage = true;
                         ActivityStatusGridName.IsTryAgainButtonVisible = false;
-                        ActivityStatusGridName.Message = Resources.LoginUsernamePasswordValidationText;
+                        ActivityStatusGridName.Message = Localization.Resources.LoginUsernamePasswordValidationText;
                     }
                     else
                     {
@@ -611,7 +609,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);
@@ -650,7 +648,7 @@ namespace TALVENOR.Features.Login
                         }
                         else
                         {
-                            ActivityStatusGridName.Message = Resources.ErrorMessage;
+                            ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                             ActivityStatusGridName.MessageType = MessageTypes.InformationMsg;
                             ActivityStatusGridName.ShowMessage = true;
                         }
@@ -660,7 +658,7 @@ namespace TALVENOR.Features.Login
             }
             catch (Exception ex)
             {
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
                 ActivityStatusGridName.ShowMessage = true;
                 PZTelemetryService.TrackException(ex);

@@ -21,7 +21,7 @@ namespace TALVENOR.Features.More
 
             // The back arrow is replaced with the dark icon, and both it and the back command are
             // routed through OnBackPress.
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () =>
@@ -42,8 +42,8 @@ namespace TALVENOR.Features.More
             // This runs on every appearance, including a return from a page pushed on top, so each
             // visit logs its own PageLoad entry. It is awaited inside async void, so an exception
             // from SendAuditInfo is not caught here.
-            await PZTelemetryService.SendAuditInfo(pageName: "Rankings", actionType: ActionType.PageLoad, type: LogType.Message,
-                timeToExecute: 0);
+            await PZTelemetryService.SendAuditInfo(pageVisited: "Rankings", actionType: ActionType.PageLoad, logType: LogType.Message,
+                PageLoadTime: 0);
         }
 
         /// <summary>

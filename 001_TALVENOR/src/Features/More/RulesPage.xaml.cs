@@ -3,6 +3,7 @@ using TALVENOR.Features.Localization;
 using TALVENOR.Framework;
 using TALVENOR.Models;
 using static TALVENOR.Features.Localization.Resources;
+using Enums = TALVENOR.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,7 @@ public partial class RulesPage : MenuContentPage
 		InitializeComponent();
 
 		// The back arrow and its command replace the default Shell back behaviour for this page.
-		Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+		Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
         {
             IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
 			Command = new Command(async () => { await OnBackPress(); })

@@ -11,6 +11,7 @@ using TALVENOR.Models.Enums;
 using TALVENOR.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Articles = TALVENOR.Features.News.Models.Articles;
 
 namespace TALVENOR.Features.News
 {
@@ -76,7 +77,7 @@ namespace TALVENOR.Features.News
                     {
                         ActivityStatusGridName.ShowMessage = true;
                         ActivityStatusGridName.MessageType = MessageTypes.InformationMsg;
-                        ActivityStatusGridName.Message = Resources.EmptyMsg;
+                        ActivityStatusGridName.Message = Localization.Resources.EmptyMsg;
                     }
                 }
             }
@@ -84,7 +85,7 @@ namespace TALVENOR.Features.News
             {
                 ActivityStatusGridName.ShowMessage = true;
                 ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
-                ActivityStatusGridName.Message = Resources.ErrorMessage;
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
                 PZTelemetryService.TrackException(ex);
             }
         }

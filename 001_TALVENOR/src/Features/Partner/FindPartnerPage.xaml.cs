@@ -1,8 +1,5 @@
 using TALVENOR.Controls;
-using TALVENOR.DataProviders;
-using TALVENOR.Features.Events;
 using TALVENOR.Features.Home;
-using TALVENOR.Features.MyStats;
 using TALVENOR.Framework;
 using TALVENOR.Models.Enums;
 using TALVENOR.Utils;

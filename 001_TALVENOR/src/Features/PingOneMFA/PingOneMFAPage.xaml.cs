@@ -29,7 +29,7 @@ namespace TALVENOR.Features.PingOneMFA
         {
             InitializeComponent();
             _pingOneMFAService = ServiceLocator.Instance.Resolve<IPingOneService>();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

@@ -26,7 +26,7 @@ namespace TALVENOR.Features.Players
         {
             InitializeComponent();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () =>

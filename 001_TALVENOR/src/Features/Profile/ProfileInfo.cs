@@ -42,10 +42,10 @@ namespace TALVENOR.Features.Profile
         [JsonIgnore]
         public ImageSource ImageSource => ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(ImageBase64String)));
         /// <summary>
-        /// Any Currency other than Eur, including null, shows "$". A null PrizeMoney formats as
+        /// Any Currency other than EUR, including null, shows "$". A null PrizeMoney formats as
         /// empty, giving just the sign; 1234567.8 gives "€1,234,568" in an English culture.
         /// </summary>
         [JsonIgnore]
-        public string PrizeMoneyDisplay => $"{(Currency == ProfilePrizeMoney.Models.Currency.Eur ? "€" : "$")}{PrizeMoney:N0}";
+        public string PrizeMoneyDisplay => $"{(Currency == ProfilePrizeMoney.Models.Currency.EUR ? "€" : "$")}{PrizeMoney:N0}";
     }
 }

@@ -1,8 +1,4 @@
-using TALVENOR.Constants;
-using TALVENOR.Features.Layout;
-using TALVENOR.Features.User;
 using TALVENOR.Framework;
-using TALVENOR.XF.Resources.Core.Domain;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -96,17 +92,5 @@ namespace TALVENOR.Features.Profile
             memberFrame.EditMemberTapped += EditMember_Tapped;
             return memberFrame;
         });
-    }
-
-    public class ProfileResponse
-    {
-        /// <summary>
-        /// The profile is read from the JSON property "Content", not from "Data".
-        /// </summary>
-        [System.Text.Json.Serialization.JsonPropertyName("Content")]
-        public ProfileInfo ProfileInfo { get; set; }
-
-        [System.Text.Json.Serialization.JsonPropertyName("Data")]
-        public object Data { get; set; }
     }
 }

@@ -8,7 +8,6 @@ using TALVENOR.Features.Audit;
 using TALVENOR.Features.Config;
 using TALVENOR.Features.Login;
 using TALVENOR.Features.PingOneMFA;
-using TALVENOR.Features.Profile.Models;
 using TALVENOR.Features.ProfileMyAccount;
 using TALVENOR.Features.ProfileMyAccount.Models;
 using TALVENOR.Features.ProfilePrizeMoney;
@@ -54,7 +53,7 @@ namespace TALVENOR.Features.Profile
 
             // Back navigation from the shell is routed through OnBackPress, with a dark arrow icon
             // taken from app resources.
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior()
             {
                 IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
                 Command = new Command(async () =>

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Refit;
 
 using TALVENOR.Services;
-using TALVENOR.XF.Resources.Core.Domain;
 using TALVENOR.Utils;
 
 namespace TALVENOR.Features.Profile

@@ -1,12 +1,10 @@
 using TALVENOR.Controls;
 using TALVENOR.Features.Audit;
 using TALVENOR.Features.Common;
-using TALVENOR.Features.EventDetails.Services;
 using TALVENOR.Features.Localization;
 using TALVENOR.Features.Login;
 using TALVENOR.Features.ProfilePrizeMoney.Models;
 using TALVENOR.Features.ProfilePrizeMoney.Services;
-using TALVENOR.Features.ScoreTracker.Services;
 using TALVENOR.Framework;
 using TALVENOR.Framework.Validations;
 using TALVENOR.Models;
@@ -63,7 +61,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney
             _authenticationService = ServiceLocator.Instance.Resolve<Login.IAuthenticationService>();
             activityStatusGrid.RetryTapped += ActivityStatusGrid_RetryTapped;
             ReceiptTabSection.IsReceiptEventSelected = false;
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (ImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

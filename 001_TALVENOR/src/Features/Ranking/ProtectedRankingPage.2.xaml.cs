@@ -13,6 +13,23 @@ namespace TALVENOR.Features.Ranking
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProtectedRankingPage : ContentBasePage
     {
+        private ProtectedRankingPage ProtectedRankingPageName;
+        private ShellHeaderTemplate ShellHeaderTemplateName;
+        private ActivityStatusGrid ActivityIndicator;
+        private Grid PRNotAppliedView;
+        private Button ApplyBtn;
+        private Grid PRAppliedView;
+        private Image CheckIcon;
+        private Label PRAppliedLabel;
+        private Grid PRApprovedView;
+        private Span SinglesRankDisplaySpan;
+        private Span DoublesRankDisplaySpan;
+        private Span EligibleDateSpan;
+        private Span ExpirationDateSpan;
+        private Span SinglesRankingRemainingDisplaySpan;
+        private Span DoublesRankingRemainingDisplaySpan;
+        private PRTournamentsFrame PRTournamentsFrame;
+
         private void InitializeComponent()
         {
             INameScope nameScope = NameScope.GetNameScope(this) ?? new NameScope();
@@ -69,12 +86,12 @@ namespace TALVENOR.Features.Ranking
 
             Padding = new Thickness(0);
             SetDynamicResource(VisualElement.BackgroundColorProperty, "PageBackgroundColor");
-            Shell.SetNavBarHasShadow(this, false);
+            Xamarin.Forms.Shell.SetNavBarHasShadow(this, false);
 
             var headerTemplate = new ShellHeaderTemplate();
             headerTemplate.HasBackButton = true;
             headerTemplate.HeaderText = Translate("ProtectedRankingTitle", FindStaticResource("ToUpperConverter") as IValueConverter);
-            Shell.SetTitleView(this, headerTemplate);
+            Xamarin.Forms.Shell.SetTitleView(this, headerTemplate);
 
             var contentGrid = new Grid();
             contentGrid.Margin = new Thickness(16, 0);
@@ -99,7 +116,7 @@ namespace TALVENOR.Features.Ranking
             var activityIndicator = new ActivityStatusGrid();
             Grid.SetRow(activityIndicator, 1);
             activityIndicator.Margin = new Thickness(0);
-            activityIndicator.SetValue(Layout.PaddingProperty, new Thickness(0, 16, 0, 0));
+            activityIndicator.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 16, 0, 0));
             activityIndicator.HorizontalOptions = LayoutOptions.Center;
             activityIndicator.MessageColor = (Color)FindStaticResource("QUATEZORed");
             activityIndicator.RetryTapped += OnRetryTapped;

@@ -23,7 +23,7 @@ namespace TALVENOR.Features.Ranking
             InitializeComponent();
             _prService = ServiceLocator.Instance.Resolve<IProtectedRankingService>();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () =>
@@ -91,7 +91,7 @@ namespace TALVENOR.Features.Ranking
             catch (Exception ex)
             {
                 ActivityIndicator.IsTryAgainButtonVisible = true;
-                ActivityIndicator.Message = Resources.ErrorMessage;
+                ActivityIndicator.Message = Localization.Resources.ErrorMessage;
                 ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
                 ActivityIndicator.ShowMessage = true;
 
@@ -157,7 +157,7 @@ namespace TALVENOR.Features.Ranking
         private async void OnApply_Clicked(object sender, EventArgs e)
         {
 
-            if (await DisplayAlert(Resources.AlertPopupText, Resources.PRApplyMessage, Resources.YesBtnText, Resources.NoBtnText))
+            if (await DisplayAlert(Localization.Resources.AlertPopupText, Localization.Resources.PRApplyMessage, Localization.Resources.YesBtnText, Localization.Resources.NoBtnText))
             {
                 // This check comes after the confirmation, so a busy page still shows the dialog
                 // but then does nothing.
@@ -194,7 +194,7 @@ namespace TALVENOR.Features.Ranking
                         // service declines the request.
                         ActivityIndicator.IsTryAgainButtonVisible = false;
                         ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
-                        ActivityIndicator.Message = Resources.ErrorMessage;
+                        ActivityIndicator.Message = Localization.Resources.ErrorMessage;
                     }
                 }
                 catch (Exception ex)
@@ -202,7 +202,7 @@ namespace TALVENOR.Features.Ranking
                     ActivityIndicator.ShowMessage = true;
                     ActivityIndicator.IsTryAgainButtonVisible = true;
                     ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
-                    ActivityIndicator.Message = Resources.ErrorMessage;
+                    ActivityIndicator.Message = Localization.Resources.ErrorMessage;
                     PZTelemetryService.TrackException(ex);
                 }
                 finally

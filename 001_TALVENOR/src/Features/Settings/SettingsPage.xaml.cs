@@ -14,7 +14,7 @@ namespace TALVENOR.Features.Settings
 		public SettingsPage()
 		{
 			InitializeComponent();
-			Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+			Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
 			{
 				IconOverride = (FontImageSource)Xamarin.Forms.Application.Current.Resources["BackArrowIconDark"],
 				Command = new Command(async () =>

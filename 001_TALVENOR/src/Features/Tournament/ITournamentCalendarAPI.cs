@@ -2,8 +2,6 @@ using System.Threading.Tasks;
 using Refit;
 using System.Text.Json;
 using Xamarin.Essentials;
-using TALVENOR.Constants;
-using TALVENOR.Features.Header;
 using System.Text.Json.Serialization;
 using TALVENOR.Features.Tournament.Models;
 

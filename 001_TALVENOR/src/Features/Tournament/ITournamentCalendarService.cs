@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TALVENOR.Features.Search.Model;
 using TALVENOR.Features.Tournament.Models;
 using TALVENOR.Models.Enums;
 using Xamarin.Forms;

@@ -22,7 +22,7 @@ namespace TALVENOR.Features.Tournament
         {
             InitializeComponent();
 
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => { await OnBackPress(); })

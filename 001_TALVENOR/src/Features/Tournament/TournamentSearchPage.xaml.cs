@@ -20,7 +20,7 @@ namespace TALVENOR.Features.Tournament
         {
             InitializeComponent();
 
-            Shell.SetBackButtonBehavior(this,
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this,
             new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],

@@ -2,8 +2,6 @@ using System.Threading.Tasks;
 using Refit;
 using System.Text.Json;
 using Xamarin.Essentials;
-using TALVENOR.Constants;
-using TALVENOR.Features.Header;
 using TALVENOR.Features.TripWire.Model;
 using TALVENOR.Framework.Logs;
 using System.Net.Http;

@@ -32,7 +32,7 @@ namespace TALVENOR.Features.TripWire
                 App.UserSession = tripweireRes.UserSession;
                 // Unlike the live service, an Official role is reported as InValid here, not
                 // InActive.
-                if (App.UserSession.Role == Role.Official)
+                if (App.UserSession.Role == TALVENOR.Framework.Authorization.Roles.Official)
                 {
                     var tripValidateResponse = TripWireValidationManager.ValidateAccount(TripWireType.IsAccountInactive);
                     tripwireStatus = new Tuple<TripWireStatus, TripWireAction>(TripWireStatus.InValid, tripValidateResponse.Item2);

@@ -52,7 +52,7 @@ namespace TALVENOR.Features.TripWire
 
                     // Official accounts return straight away as InActive and skip the training
                     // refresh and ValidateAll entirely.
-                    if (App.UserSession.Role == Role.Official)
+                    if (App.UserSession.Role == TALVENOR.Framework.Authorization.Roles.Official)
                     {
                         var tripValidateResponse = TripWireValidationManager.ValidateAccount(TripWireType.IsAccountInactive);
                         return new Tuple<TripWireStatus, TripWireAction>(TripWireStatus.InActive, tripValidateResponse.Item2);

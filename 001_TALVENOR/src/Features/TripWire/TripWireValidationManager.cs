@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using TALVENOR.Features.Login.ForgotPassword;
 using TALVENOR.Features.Localization;
 using TALVENOR.Framework.Authorization;
 using TALVENOR.Features.TripWire.Model;
-using TALVENOR.Features.Login.ChangePassword.View;
 
 namespace TALVENOR.Features.TripWire
 {

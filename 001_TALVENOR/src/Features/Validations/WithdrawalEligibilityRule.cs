@@ -7,8 +7,8 @@ using System.Linq;
 namespace TALVENOR.Features.Validations
 {
     /// <summary>
-    /// Passes only when every row's EligibleToWithdraw is None. Any other value on any row blocks
-    /// the withdrawal, and a null list passes.
+    /// Passes only when every row's EligibleToWithdraw is AllowedToWithdrawal. Any other value on
+    /// any row blocks the withdrawal, and a null list passes.
     /// </summary>
     public class WithdrawalEligibilityRule : IValidationRule<List<WithdrawalEventDetail>>
     {
@@ -23,7 +23,7 @@ namespace TALVENOR.Features.Validations
         {
             if (value != null)
             {
-                if (value.Any(w => w.EligibleToWithdraw != Framework.Applications.Common.WithdrawEligible.None))
+                if (value.Any(w => w.EligibleToWithdraw != WithdrawalEligibility.AllowedToWithdrawal))
                     return false;
             }
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TALVENOR.Features.Audit;
 using TALVENOR.Features.Withdrawals.Models;
 using TALVENOR.Framework;
-using TALVENOR.Framework.Utils;
 using Refit;
 
 

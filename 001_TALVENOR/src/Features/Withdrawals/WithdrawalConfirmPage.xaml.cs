@@ -61,7 +61,7 @@ namespace TALVENOR.Features.Withdrawals
 
             // Both the shell back arrow and Cancel go through OnBackPress, so leaving the page
             // follows the same path either way.
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = Application.Current.Resources["BackArrowIconDark"] as FontImageSource,
                 Command = new Command(async () => await OnBackPress())

@@ -38,7 +38,7 @@ namespace TALVENOR.Features.Withdrawals
         {
             InitializeComponent();
             _withdrawalService = ServiceLocator.Instance.Resolve<IWithdrawalService>();
-            Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
             {
                 IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
                 Command = new Command(async () => await OnBackPress())

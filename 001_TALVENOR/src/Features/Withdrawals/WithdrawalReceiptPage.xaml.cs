@@ -30,7 +30,7 @@ namespace TALVENOR.Features.Withdrawals
         {
             InitializeComponent();
 
-            Shell.SetNavBarIsVisible(this, false);
+            Xamarin.Forms.Shell.SetNavBarIsVisible(this, false);
         }
 
         public WithdrawalReceiptPage(WithdrawalConfirmInput inputParams) : this()
@@ -116,7 +116,7 @@ namespace TALVENOR.Features.Withdrawals
 
         private async void OnEntryButtonClicked(object sender, EventArgs e)
         {
-            await Shell.Current.Navigation.PopToRootAsync();
+            await Xamarin.Forms.Shell.Current.Navigation.PopToRootAsync();
         }
     }
 

@@ -1,5 +1,8 @@
 namespace TALVENOR.Framework.Authorization
 {
+    /// <summary>
+    /// Responsible to check permission 
+    /// </summary>
     public interface IAuthorizationService
     {
         /// <summary>

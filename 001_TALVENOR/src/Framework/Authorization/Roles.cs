@@ -19,6 +19,7 @@ namespace TALVENOR.Framework.Authorization
         Alumni,
         QUATEZOCoach,
         QUATEZOAgent,
+        Official,
         AlumniQUATEZOAgent = 14,
         AlumniQUATEZOCoach = 15,
         QUATEZOCoachQUATEZOAgent = 16,

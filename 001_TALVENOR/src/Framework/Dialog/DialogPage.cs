@@ -30,11 +30,11 @@ namespace TALVENOR.Framework.Dialog
 				ConfirmAction1Btn.Text = AlertAction1Btn.Text = config.Action1Text;
 				CancelAction2Btn.Text = config.Action2Text;
 
-				ConfirmationLogo.Source = config.AlertImage != null ? config.AlertImage : (FontImageSource)Application.Current.Resources["AlertSelectedIcon"];
+				ConfirmationLogo.Source = config.AlertImage != null ? (ImageSource)config.AlertImage : (FontImageSource)Application.Current.Resources["AlertSelectedIcon"];
 
-				// Only Dialog shows the single button; every other type shows the pair. Both sit
+				// Only Alert shows the single button; every other type shows the pair. Both sit
 				// in row 3.
-				if (config.ActionType == AlertActionType.Dialog) {
+				if (config.ActionType == ActionType.Alert) {
 					AlertAction1Btn.IsVisible = true;
 					ButtonGrid.IsVisible = false;
 				} else {

@@ -20,9 +20,10 @@ namespace TALVENOR.Framework.Logs
         void SetName(string screenName, string className);
 
         /// <summary>
-        /// Page load time defaults to 0 when the caller does not measure it.
+        /// Log type defaults to Message, and page load time to 0 when the caller does not measure
+        /// it.
         /// </summary>
         Task SendAuditInfo(string pageVisited, ActionType actionType
-                                    , LogType logType, int PageLoadTime = 0);
+                                    , LogType logType = LogType.Message, int PageLoadTime = 0);
     }
 }

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Templates.NavBars
 {
-    [XamlFilePath("Templates\\NavBars\\ShellHeaderTemplate.xaml")]
     public partial class ShellHeaderTemplate : Grid
     {
         public ImageSource _L1IconSource;

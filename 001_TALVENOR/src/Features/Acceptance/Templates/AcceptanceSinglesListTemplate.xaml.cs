@@ -1,6 +1,5 @@
 using TALVENOR.Controls;
 using TALVENOR.Features.Localization;
-using TALVENOR.Helpers;
 using TALVENOR.Models;
 using TALVENOR.Utils;
 using System;

@@ -14,7 +14,7 @@ namespace TALVENOR.Features.Acceptance.Templates
 		/// <summary>
 		/// Write-only; the summary grid shows the event through its own bindings.
 		/// </summary>
-		public AcceptanceList.Event AcceptanceDoublesSelectedEvent
+		public Event AcceptanceDoublesSelectedEvent
 		{ set { EventSummaryGrid.BindingContext = value; } }
 
 		/// <summary>

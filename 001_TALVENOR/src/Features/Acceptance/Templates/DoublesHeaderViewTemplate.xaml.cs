@@ -1,4 +1,3 @@
-using TALVENOR.Utils.BaseModels.MvvmHelpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,7 +4,6 @@ using System.Text.Json.Serialization;
 using System.Collections.Generic;
 using System.Windows.Input;
 using Xamarin.Forms;
-using TALVENOR.Resx;
 using TALVENOR.Features.Entries;
 using TALVENOR.Features.Withdrawals;
 
@@ -101,7 +100,7 @@ namespace TALVENOR.Features.Activity.Models
         {
             // The deadline travels as text in the current culture's format; null becomes an empty
             // string.
-            await Shell.Current.Navigation.PushAsync(new EntriesPage(DeadlineDate.ToString(), MatchTypeTab));
+            await Xamarin.Forms.Shell.Current.Navigation.PushAsync(new EntriesPage(DeadlineDate.ToString(), MatchTypeTab));
         });
 
         [JsonIgnore]
@@ -109,7 +108,7 @@ namespace TALVENOR.Features.Activity.Models
         {
             // With no withdrawal deadline the command does nothing.
             if (WithdrawalDeadlineDate.HasValue)
-                await Shell.Current.Navigation.PushAsync(new WithdrawalPage(MatchTypeTab, WithdrawalDeadlineDate.Value));
+                await Xamarin.Forms.Shell.Current.Navigation.PushAsync(new WithdrawalPage(MatchTypeTab, WithdrawalDeadlineDate.Value));
         });
     }
 }

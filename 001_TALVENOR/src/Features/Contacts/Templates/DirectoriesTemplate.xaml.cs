@@ -6,7 +6,6 @@ namespace TALVENOR.Features.Contacts.Templates
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-	[XamlFilePath("Features\\Contacts\\Templates\\DirectoriesTemplate.xaml")]
 	public partial class DirectoriesTemplate : ContentView
 	{
 		public DirectoriesTemplate()

@@ -1,5 +1,4 @@
 using TALVENOR.Converters;
-using TALVENOR.Features.Rankings.Models;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Text.Json.Serialization;

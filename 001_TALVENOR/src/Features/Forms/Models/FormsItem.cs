@@ -1,4 +1,3 @@
-using TALVENOR.Features.Calendar.Models;
 using System.Text.Json.Serialization;
 
 namespace TALVENOR.Features.Forms.Models

@@ -1,5 +1,4 @@
 using TALVENOR.Features.Localization;
-using TALVENOR.Features.System;
 using TALVENOR.Services;
 using System;
 using System.Text.Json.Serialization;

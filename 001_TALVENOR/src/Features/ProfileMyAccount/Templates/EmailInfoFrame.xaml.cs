@@ -53,24 +53,24 @@ namespace TALVENOR.Features.ProfileMyAccount.Templates {
             // The empty check runs first, so a blank primary email shows the empty message rather
             // than the address message.
             if (!isPrimaryEmail) {
-                PrimaryEmailErrorLabel.Text = Resources.EmailEmptyMsg;
+                PrimaryEmailErrorLabel.Text = Localization.Resources.EmailEmptyMsg;
                 PrimaryEmailErrorLabel.IsVisible = true;
                 validate = false;
             }
             else if (!isValidPrimaryEmail) {
-                PrimaryEmailErrorLabel.Text = Resources.EmailAddressMsg;
+                PrimaryEmailErrorLabel.Text = Localization.Resources.EmailAddressMsg;
                 PrimaryEmailErrorLabel.IsVisible = true;
                 validate = false;
             }
 
 
             if (!isValidSecondaryEmail) {
-                SecondaryEmailErrorLbl.Text = Resources.EmailAddressMsg;
+                SecondaryEmailErrorLbl.Text = Localization.Resources.EmailAddressMsg;
                 SecondaryEmailErrorLbl.IsVisible = true;
                 validate = false;
             }
             if (!isValidAgentEmail) {
-                AgentEmailErrorLbl.Text = Resources.EmailAddressMsg;
+                AgentEmailErrorLbl.Text = Localization.Resources.EmailAddressMsg;
                 AgentEmailErrorLbl.IsVisible = true;
                 validate = false;
             }

@@ -98,19 +98,19 @@ namespace TALVENOR.Features.ProfileMyAccount.Templates
         public void InitAddress()
         {
             Street1 = new ValidatableObject<string>();
-            Street1.Validations.Add(new IsNotNullOrEmptyRule { ValidationMessage = Resources.Street1EmptyMsg });
+            Street1.Validations.Add(new IsNotNullOrEmptyRule { ValidationMessage = Localization.Resources.Street1EmptyMsg });
 
             Street2 = new ValidatableObject<string>();
 
             City = new ValidatableObject<string>();
-            City.Validations.Add(new IsNotNullOrEmptyRule { ValidationMessage = Resources.CityEmptyMsg });
+            City.Validations.Add(new IsNotNullOrEmptyRule { ValidationMessage = Localization.Resources.CityEmptyMsg });
 
             State = new ValidatableObject<string>();
 
             ZipCode = new ValidatableObject<string>();
 
             Country = new ValidatableObject<QUATEZOCheckMenuItem>();
-            Country.Validations.Add(new ActionValidationRule<QUATEZOCheckMenuItem>(IsNullCountry, Resources.CountryEmptyMsg));
+            Country.Validations.Add(new ActionValidationRule<QUATEZOCheckMenuItem>(IsNullCountry, Localization.Resources.CountryEmptyMsg));
 
         }
         /// <summary>

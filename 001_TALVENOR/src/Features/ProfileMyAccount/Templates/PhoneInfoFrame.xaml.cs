@@ -12,7 +12,7 @@ namespace TALVENOR.Features.ProfileMyAccount.Templates
 		{
 			InitializeComponent();
 			// Set once here; the label only toggles visibility afterwards.
-			Phone1ErrorLabel.Text = Resources.Phone1EmptyMsg;
+			Phone1ErrorLabel.Text = Localization.Resources.Phone1EmptyMsg;
 		}
 
 		public string Phone1

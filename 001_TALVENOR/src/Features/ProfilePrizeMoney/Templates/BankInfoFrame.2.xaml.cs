@@ -1,10 +1,7 @@
 using System;
 using TALVENOR.Controls;
-using TALVENOR.Entities;
-using TALVENOR.Entities.BaseEntities;
 using TALVENOR.Features.Localization;
 using TALVENOR.Features.ProfilePrizeMoney.Models;
-using TALVENOR.Features.ProfilePrizeMoney.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -26,11 +23,6 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
         private Label NameOnAccountErrorLabel;
         private LineEntry AdditionalInfoName;
         private Label AdditionalInfoErrorLabel;
-
-        public BankInfoFrame()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {

@@ -21,13 +21,13 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             // Handlers below write into these objects on every keystroke, so they must exist
             // before the user can type.
             MobileNumber = new ValidatableObject<string>();
-            MobileNumber.Validations.Add(new IsNotNullOrEmptyRule() { ValidationMessage = Resources.MobileNumberEmptyMsg });
+            MobileNumber.Validations.Add(new IsNotNullOrEmptyRule() { ValidationMessage = Localization.Resources.MobileNumberEmptyMsg });
 
             PrimaryEmail = new ValidatableObject<string>();
             // Email carries two rules (format, then non-empty); which message shows depends on how
             // ValidatableObject combines them.
-            PrimaryEmail.Validations.Add(new EmailRule() { ValidationMessage = Resources.EmailAddressMsg });
-            PrimaryEmail.Validations.Add(new IsNotNullOrEmptyRule() { ValidationMessage = Resources.EmailEmptyMsg });
+            PrimaryEmail.Validations.Add(new EmailRule() { ValidationMessage = Localization.Resources.EmailAddressMsg });
+            PrimaryEmail.Validations.Add(new IsNotNullOrEmptyRule() { ValidationMessage = Localization.Resources.EmailEmptyMsg });
         }
 
 

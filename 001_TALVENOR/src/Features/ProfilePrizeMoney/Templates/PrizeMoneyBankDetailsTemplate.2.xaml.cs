@@ -1,23 +1,33 @@
 using TALVENOR.Controls;
 using TALVENOR.Features.Localization;
 using TALVENOR.Models;
-using TALVENOR.Models.PrizeMoney;
 using TALVENOR.Services;
-using TALVENOR.Services.API;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Features.ProfilePrizeMoney.Templates
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PrizeMoneyBankDetailsTemplate : ContentView
     {
-        public PrizeMoneyBankDetailsTemplate()
-        {
-            InitializeComponent();
-            filterControl.FilterSelectedTapped += filterControl_FilterSelectedTapped;
-        }
+        private PrizeMoneyBankDetailsTemplate PrizeMoneyBankDetailsName;
+        private Grid mainGrid;
+        private FilterControl filterControl;
+        private Label NationalityErrorLabel;
+        private PMPassportInfoFrame pmPassportInfoFrame;
+        private LineEntry SocialSecurityName;
+        private Label TaxIdSsnErrorLabel;
+        private PerferredPaymentFrame perferredPaymentFrame;
+        private ProfileAddressFrame profileMailAddressFrame;
+        private ProfileAddressFrame ProfileTaxAddressFrame;
+        private Label labelIsUSDBankEnabled;
+        private BankInfoFrame USDBankInfoFrame;
+        private Label labelIsEURBankEnabled;
+        private BankInfoFrame EURBankInfoFrame;
+        private ContactInfoFrame contactInfoFrame;
+        private Button CancelBtnName;
+        private Button SaveBtnName;
+        private Button ContactQuatezoBtnName;
 
         /// <summary>
         /// Builds the whole view in code. The main grid has 20 auto rows: row 0 stays empty, rows 1
@@ -124,14 +134,12 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
 
             profileMailAddressFrame = new ProfileAddressFrame();
             profileMailAddressFrame.MailingAddressEvent += profileMailAddressFrame_MailingAddressEvent;
-            profileMailAddressFrame.SetBinding(ProfileAddressFrame.SelectedCommandProperty, new Binding("."));
             AddToMainGrid(profileMailAddressFrame, 9, 0, 2);
 
             AddToMainGrid(CreateHeading("TaxResidenceAddressText", "MidHeadinglabelStyle", toUpperConverter), 10, 0, 2);
 
             ProfileTaxAddressFrame = new ProfileAddressFrame();
             ProfileTaxAddressFrame.MailingAddressEvent += profileTaxAddressFrame_MailingAddressEvent;
-            ProfileTaxAddressFrame.SetBinding(ProfileAddressFrame.SelectedCommandProperty, new Binding("."));
             AddToMainGrid(ProfileTaxAddressFrame, 11, 0, 2);
 
             labelIsUSDBankEnabled = CreateHeading("BankInfoUsdText", "MidHeadinglabelStyle", toUpperConverter);
@@ -254,220 +262,6 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
                 Style = StaticResource<Style>("BankDetailsButtonStyle"),
                 Text = Translate(textKey, converter)
             };
-        }
-
-        private void filterControl_FilterSelectedTapped(object sender, FilterItemArgs e)
-        {
-            // Only a FilterControl sender is handled. Any other sender is ignored.
-            var selectedCountry = sender as FilterControl;
-            if (selectedCountry != null)
-            {
-                // After a choice the title shrinks to the small label type and is redrawn.
-                selectedCountry.LabelType = LabelTypes.Small;
-                selectedCountry.UpdateTitle();
-            }
-        }
-
-        private void perferredPaymentFrame_EURFilterControlSelectedItem(object sender, EventArgs e)
-        {
-            // The EUR heading and bank card show only while EUR payout is enabled. The USD pair
-            // below follows the same rule.
-            EURBankInfoFrame.IsVisible = perferredPaymentFrame.IsEUREnabled ? true : false;
-            labelIsEURBankEnabled.IsVisible = perferredPaymentFrame.IsEUREnabled ? true : false;
-        }
-        private void perferredPaymentFrame_USDFilterControlSelectedItem(object sender, EventArgs e)
-        {
-            USDBankInfoFrame.IsVisible = perferredPaymentFrame.IsUSDEnabled ? true : false;
-            labelIsUSDBankEnabled.IsVisible = perferredPaymentFrame.IsUSDEnabled ? true : false;
-        }
-
-        private void  SocialSecurityName_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            // Typing in the tax id clears the error left by a failed save.
-            TaxIdSsnErrorLabel.IsVisible = false;
-            TaxIdSsnErrorLabel.Text = string.Empty;
-        }
-
-        private void profileMailAddressFrame_MailingAddressEvent(object sender, EventArgs e)
-        {
-          
-        }
-
-        private void profileTaxAddressFrame_MailingAddressEvent(object sender, EventArgs e)
-        {
-          
-        }
-
-        private void CancelBtnName_Clicked(object sender, EventArgs e)
-        {
-            // An empty or missing setting skips the counter. Otherwise each cancel raises Counter
-            // by one until it reaches PossiblePrizeMoney.MaxCounter, then writes it back as JSON.
-            if (!string.IsNullOrEmpty(UserSettings.PossiblePrizeMoneyJSON))
-            {
-                var possiblePrizeMoney = UserSettings.PossiblePrizeMoneyJSON.ToObjFromJson<PossiblePrizeMoney>();
-                if (possiblePrizeMoney.Counter < PossiblePrizeMoney.MaxCounter)
-                {
-                    possiblePrizeMoney.Counter++;
-                    UserSettings.PossiblePrizeMoneyJSON = possiblePrizeMoney.ToJson();
-                }
-            }
-            // The returned task is not awaited, so the handler ends before the pop finishes.
-            Application.Current.MainPage.Navigation.PopAsync();
-        }
-
-        private async void SaveBtnName_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-
-                // The checks run in a fixed order (nationality, tax id, currency), and each
-                // returns on failure, so only the first missing entry is reported per tap.
-                if (string.IsNullOrEmpty(filterControl.SelectedItem.Key))
-                {
-                    // Marks the country picker with a red border. The style is not reset here when
-                    // a country is later chosen.
-                    filterControl.CustomFilterStyle = Application.Current.Resources[Tokens.redBorderFilterControlStyleKey] as Style;
-                    await Services.ModalService.ShowErrorAlert(TextResources.SaveChangesBankDetailsEmptyNationality);
-                    return;
-                }
-
-                if (string.IsNullOrEmpty(SocialSecurityName.Text))
-                {
-                    TaxIdSsnErrorLabel.IsVisible = true;
-                    TaxIdSsnErrorLabel.Text = TextResources.SaveChangesBankDetailsEmptyTaxId;
-                    return;
-                }
-
-                // At least one payout currency must be on. Otherwise an information alert is shown
-                // and nothing is sent.
-                if (!perferredPaymentFrame.IsUSDEnabled && !perferredPaymentFrame.IsEUREnabled)
-                {
-                    await Services.ModalService.ShowInformationAlert(TextResources.PrizeMoneyPaymentMethodInfo);
-                    return;
-                }
-
-                var userPrizeMoney = new AddPrizeMoney()
-                {
-                    QuatezoHandle = UserSettings.UserName ?? "",
-                    Nationality = filterControl.SelectedItem.Key,
-                    TaxIdSsn = SocialSecurityName.Text,
-                    IsEURPayment = perferredPaymentFrame.IsEUREnabled,
-                    IsUSDPayment = perferredPaymentFrame.IsUSDEnabled,
-                    MailingAddress = profileMailAddressFrame.MailingAddressString,
-                    TaxResidence = ProfileTaxAddressFrame.MailingAddressString
-                };
-
-                // The selected payout item's key must parse as an integer: 0 means both
-                // currencies, 1 USD only, 2 EUR only. A non-numeric key throws here and lands in
-                // the catch below, which shows the submit error.
-                switch (int.Parse( perferredPaymentFrame.SelectedCommand.SelectedFilterItem.Key.ToString()))
-                {
-                    case 0://Both Enabled
-                        // Both mode needs all five USD fields and all five EUR fields to be
-                        // non-empty before any of them are copied into the request.
-                        if(string.IsNullOrEmpty(USDBankInfoFrame.AccountAddressString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.AccountNumberString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.BankAddressString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.BankNameString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.RoutingNumberString)
-                        || string.IsNullOrEmpty(EURBankInfoFrame.AccountAddressString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.AccountNumberString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.BankAddressString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.BankNameString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.RoutingNumberString))
-                        await Services.ModalService.ShowInformationAlert(TextResources.PrizeMoneySaveActivityInfo);
-                        else
-                        {
-                            userPrizeMoney.AccountAddressUSD = USDBankInfoFrame.AccountAddressString;
-                            userPrizeMoney.AccountNumberUSD = USDBankInfoFrame.AccountNumberString;
-                            userPrizeMoney.BankAddressUSD = USDBankInfoFrame.BankAddressString;
-                            userPrizeMoney.BankNameUSD = USDBankInfoFrame.BankNameString;
-                            userPrizeMoney.RoutingNumberUSD = USDBankInfoFrame.RoutingNumberString;
-                            userPrizeMoney.AccountAddressEUR = EURBankInfoFrame.AccountAddressString;
-                            userPrizeMoney.AccountNumberEUR = EURBankInfoFrame.AccountNumberString;
-                            userPrizeMoney.BankAddressEUR = EURBankInfoFrame.BankAddressString;
-                            userPrizeMoney.BankNameEUR = EURBankInfoFrame.BankNameString;
-                            userPrizeMoney.RoutingNumberEUR = EURBankInfoFrame.RoutingNumberString;
-                        }
-                        break;
-                    case 1://USD
-                        if(string.IsNullOrEmpty(USDBankInfoFrame.AccountAddressString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.AccountNumberString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.BankAddressString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.BankNameString) 
-                        || string.IsNullOrEmpty(USDBankInfoFrame.RoutingNumberString))
-                        await Services.ModalService.ShowInformationAlert(TextResources.PrizeMoneySaveActivityInfo);
-                        else
-                        {
-                            userPrizeMoney.AccountAddressUSD = USDBankInfoFrame.AccountAddressString;
-                            userPrizeMoney.AccountNumberUSD = USDBankInfoFrame.AccountNumberString;
-                            userPrizeMoney.BankAddressUSD = USDBankInfoFrame.BankAddressString;
-                            userPrizeMoney.BankNameUSD = USDBankInfoFrame.BankNameString;
-                            userPrizeMoney.RoutingNumberUSD = USDBankInfoFrame.RoutingNumberString;
-                        }
-                        break;
-                    case 2://EUR
-                        if(string.IsNullOrEmpty(EURBankInfoFrame.AccountAddressString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.AccountNumberString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.BankAddressString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.BankNameString) 
-                        || string.IsNullOrEmpty(EURBankInfoFrame.RoutingNumberString))
-                        await Services.ModalService.ShowInformationAlert(TextResources.PrizeMoneySaveActivityInfo);
-                        else
-                        {
-                            userPrizeMoney.AccountAddressEUR = EURBankInfoFrame.AccountAddressString;
-                            userPrizeMoney.AccountNumberEUR = EURBankInfoFrame.AccountNumberString;
-                            userPrizeMoney.BankAddressEUR = EURBankInfoFrame.BankAddressString;
-                            userPrizeMoney.BankNameEUR = EURBankInfoFrame.BankNameString;
-                            userPrizeMoney.RoutingNumberEUR = EURBankInfoFrame.RoutingNumberString;
-                        }
-                        break;
-                }
-
-
-                // On success the loader is stopped after the call returns. The failure paths stop
-                // it when their alert is dismissed.
-                ModalService.ShowLoader();
-                await UpdateAddPrizeMoney(userPrizeMoney);
-                ModalService.StopLoader();
-            }
-            catch (Exception ex)
-            {
-                // Catches anything thrown above, including the key parse and the service call.
-                // Dismissing the alert stops the loader.
-                await ModalService.DisplayAlert(TextResources.ErrorString,
-                                               TextResources.ProfileAccountSubmitErrorString,
-                                               TextResources.OKString, new Action(ModalService.StopLoader));
-            }
-         
-        }
-
-        private async void ContactQuatezoBtnName_Clicked(object sender, EventArgs e)
-        {
-            await ModalService.PushPage(new Views.ContactPage());
-        }
-
-        /// <summary>
-        /// Sends the request under the stored user name, or an empty string if none is stored. On
-        /// success it confirms and pops the page; on failure it shows an error whose dismissal
-        /// stops the loader.
-        /// </summary>
-        private async System.Threading.Tasks.Task UpdateAddPrizeMoney(AddPrizeMoney userPrizeMoney)
-        {
-            var apiResult = await APIService.Current.UpdateAddPrizeMoney(userPrizeMoney, UserSettings.UserName ?? "");
-            if (apiResult.IsSuccess)
-            {
-                await Application.Current.MainPage.DisplayAlert(TextResources.SaveChangesTitle,
-                                   TextResources.SaveChangesSubTitle,
-                                   TextResources.OKString);
-                await Application.Current.MainPage.Navigation.PopAsync();
-            }
-            else
-            {
-                await ModalService.DisplayAlert(TextResources.ErrorString,
-                TextResources.ProfileAccountSubmitErrorString,
-                TextResources.OKString, new Action(ModalService.StopLoader));
-            }
         }
     }
 }

@@ -43,10 +43,10 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             TaxIdSSn = new ValidatableObject<string>();
             // The rule reads CountrySelectedItem when Validate runs, not now, so a later change of
             // nationality changes whether an empty ID is accepted.
-            TaxIdSSn.Validations.Add(new ActionValidationRule<string>(IsNullTaxId, Resources.SocialSecurityEmptyMsg));
+            TaxIdSSn.Validations.Add(new ActionValidationRule<string>(IsNullTaxId, Localization.Resources.SocialSecurityEmptyMsg));
 
             CountrySelectedItem = new ValidatableObject<QUATEZOCheckMenuItem>();
-            CountrySelectedItem.Validations.Add(new ActionValidationRule<QUATEZOCheckMenuItem>(AddressInfo.IsNullCountry, Resources.CountryEmptyMsg));
+            CountrySelectedItem.Validations.Add(new ActionValidationRule<QUATEZOCheckMenuItem>(AddressInfo.IsNullCountry, Localization.Resources.CountryEmptyMsg));
         }
 
         /// <summary>
@@ -422,7 +422,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             EURPaymentSelectedItem = (e as FilterItemArgs).QUATEZOCheckMenuItem;
             // Compares the title to the localized wire-transfer text exactly and case-sensitively.
             // Any other choice hides the EUR bank frame, so its data is skipped by ValidateAll.
-            if (EURPaymentSelectedItem.Title.Equals(Resources.EURWireTransferText))
+            if (EURPaymentSelectedItem.Title.Equals(Localization.Resources.EURWireTransferText))
             {
                 IsEURBankEnabled = true;
             }
@@ -437,7 +437,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             USDPaymentSelectedItem = (e as FilterItemArgs).QUATEZOCheckMenuItem;
             // Same as the EUR handler: only the localized USD wire-transfer title shows and
             // validates the USD bank frame.
-            if (USDPaymentSelectedItem.Title.Equals(Resources.USDWireTransferText))
+            if (USDPaymentSelectedItem.Title.Equals(Localization.Resources.USDWireTransferText))
             {
                 IsUSDBankEnabled = true;
             }

@@ -5,7 +5,6 @@ using TALVENOR.Models;
 using TALVENOR.Features.Localization;
 using TALVENOR.Features.Tournament.Models;
 using TALVENOR.Utils;
-using TALVENOR.Features.Tournament.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
