@@ -6,6 +6,18 @@ namespace TALVENOR.Utils
     public static class HttpClientFactory
     {
         /// <summary>
+        /// When the environment variable TALVENOR_SERVICE_URL is set, every client is created with
+        /// that base address instead of the configured one, e.g. a local server stand-in.
+        /// </summary>
+        private const string ServiceUrlVariable = "TALVENOR_SERVICE_URL";
+
+        private static string ServiceUrl(string baseUri)
+        {
+            var serviceUrl = Environment.GetEnvironmentVariable(ServiceUrlVariable);
+            return string.IsNullOrEmpty(serviceUrl) ? baseUri : serviceUrl;
+        }
+
+        /// <summary>
         /// HttpClient with no Auth
         /// </summary>
         public static HttpClient CreateBasic(string baseUri)
@@ -14,7 +26,7 @@ namespace TALVENOR.Utils
             // constructor throws. The timeout is two minutes.
             return new HttpClient
             {
-                BaseAddress = new Uri(baseUri),
+                BaseAddress = new Uri(ServiceUrl(baseUri)),
                 Timeout = new TimeSpan(0, 2, 0)
             };
         }
@@ -28,7 +40,7 @@ namespace TALVENOR.Utils
             // where an Authorization header is already set.
             return new HttpClient(new AuthenticatedHttpClientHandler())
             {
-                BaseAddress = new Uri(baseUri),
+                BaseAddress = new Uri(ServiceUrl(baseUri)),
                 Timeout = new TimeSpan(0, 2, 0)
             };
         }

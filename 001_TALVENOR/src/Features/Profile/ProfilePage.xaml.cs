@@ -19,7 +19,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Features.Profile
 {
-    [XamlFilePath("Features\\Profile\\ProfilePage.xaml")]
     public partial class ProfilePage : ContentBasePage
     {
         readonly IProfileService _profileService;
@@ -64,7 +63,7 @@ namespace TALVENOR.Features.Profile
 
             // Unsubscribing from Message Center Events
             MessagingCenter.Unsubscribe<PhotoInfo>(this, "MyAccountPhoto");
-            MessagingCenter.Unsubscribe<TeamMemberInfo>(this, "AddEditTeamMember");
+            MessagingCenter.Unsubscribe<AddEditTeamResponse>(this, "AddEditTeamMember");
         }
 
         protected override async void OnAppearing()
@@ -95,76 +94,7 @@ namespace TALVENOR.Features.Profile
         private async Task LoadPageData(bool isForceUpdate = false)
         {
             // Refresh and team-member changes pass true here. The first appearance passes false.
-            var profile = await _profileService.GetProfileInfo(isForceUpdate);
-            if (profile != null)
-            {
-                this.ProfileInfoGridName.IsVisible = true;
-
-                _profile = profile;
-                BindingContext = profile;
-                this.ProfileImageName.Source = _profile.ImageSource;
-
-                if (!profile.IsPlayerRegistered)
-                {
-                    this.AddTeamMemberButtonName.IsVisible = false;
-                    this.TeamMemberLabelName.IsVisible = false;
-                    this.TeamMembersStackName.IsVisible = false;
-                    this.PlayerRankingFrameName.IsVisible = false;
-
-                    this.PendingStatusLabelName.FormattedText = new FormattedString()
-                    {
-                        Spans =
-                        {
-                            new Span { Text = _profile.FirstName, FontAttributes = FontAttributes.Bold, FontSize = SetFontSize(_profile.FirstName) },
-                            new Span { Text = " "},
-                            new Span { Text = _profile.LastName, FontAttributes = FontAttributes.Bold, FontSize = SetFontSize(_profile.LastName) },
-                            new Span { Text = "\n"},
-                            new Span { Text = "PENDING FOR REGISTRATION"}
-                        }
-                    };
-                    this.PendingStatusLabelName.IsVisible = true;
-
-                    this.ProfileStatusLabelName.Text = "PENDING FOR REGISTRATION";
-                    this.ActivityStatusGridName.HideActivityMessage();
-                }
-                else
-                {
-                    this.SpanFirstName.Text = _profile.FirstName;
-                    this.SpanFirstName.FontAttributes = FontAttributes.Bold;
-
-                    this.SpanLastName.Text = _profile.LastName;
-                    this.SpanLastName.FontAttributes = FontAttributes.Bold;
-
-                    if (profile.TeamMembers != null)
-                    {
-                        // The last entry of the team-member list is removed before the page shows
-                        // it. This happens on every load that returns a non-null list, including
-                        // forced reloads.
-                        _profile.TeamMembers.RemoveAt(_profile.TeamMembers.Count - 1);
-                        // The country flag and label visibility is only updated when team members
-                        // are present. Otherwise they keep their previous state.
-                        this.CountryFlagImageName.IsVisible = this.CountryLabelName.IsVisible = !IsLoadingExternalStats;
-                    }
-
-                    this.TeamMemberLabelName.IsVisible = !IsLoadingExternalStats;
-
-                    this.ProfileStatusLabelName.IsVisible = !_profile.IsActivePlayer;
-                    this.PlayerRankingFrameName.IsVisible = !IsLoadingExternalStats;
-                    this.ProfilePrizeMoneyLabelName.IsVisible = _profile.IsActivePlayer && !IsLoadingExternalStats;
-
-                    this.PendingStatusLabelName.IsVisible = false;
-                    this.ActivityStatusGridName.HideActivityMessage();
-                }
-            }
-            else
-            {
-                // Clearing IsBusy matters because OnRefreshing refuses to reload while the grid is
-                // busy. Without it the pull-to-refresh prompt would have no effect.
-                this.ActivityStatusGridName.IsBusy = false;
-                this.ActivityStatusGridName.ShowActivityMessage(AppResources.PullToRefreshMessage);
-                this.ActivityStatusGridName.IsVisible = true;
-                this.ProfileInfoGridName.IsVisible = false;
-            }
+            await Initialize(isForceUpdate);
         }
 
         private double SetFontSize(string theString)

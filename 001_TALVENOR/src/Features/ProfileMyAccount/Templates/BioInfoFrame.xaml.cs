@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Features.ProfileMyAccount.Templates
 {
-	[XamlFilePath("Features\\ProfileMyAccount\\Templates\\BioInfoFrame.xaml")]
 	public partial class BioInfoFrame : Controls.CardFrame
 	{
 		public BioInfoFrame()

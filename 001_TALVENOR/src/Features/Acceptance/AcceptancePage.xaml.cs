@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using TALVENOR.Controls;
+using TALVENOR.Features.Acceptance.Models;
+using TALVENOR.Features.Audit;
+using TALVENOR.Features.Common;
+using TALVENOR.Framework;
+using TALVENOR.Models;
+using TALVENOR.Models.Enums;
+using TALVENOR.Utils;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TALVENOR.Features.Acceptance
+{
+    /// <summary>
+    /// Acceptance lists: singles and doubles per event (main draw and alternates), the doubles
+    /// on-site lists and the cup documents, one tab at a time from the header menu.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AcceptancePage : ContentBasePage
+    {
+        private const int SinglesTab = 1, DoublesTab = 2, DoublesOnSiteTab = 3, QUATEZOCupTab = 4;
+
+        private readonly IAcceptanceService _acceptanceService;
+        private FilterTextHeaderControl _navFilterControl;
+        private List<Event> _singlesEvents;
+        private List<Event> _doublesEvents;
+        private List<AcceptanceDetails> _singlesMainDraw;
+
+        public AcceptancePage()
+        {
+            InitializeComponent();
+            _acceptanceService = ServiceLocator.Instance.Resolve<IAcceptanceService>();
+
+            Xamarin.Forms.Shell.SetBackButtonBehavior(this, new BackButtonBehavior
+            {
+                IconOverride = (FontImageSource)Application.Current.Resources["BackArrowIconDark"],
+                Command = new Command(async () => await OnBackPress())
+            });
+
+            _navFilterControl = ShellHeaderTemplateName.FindByName<FilterTextHeaderControl>("NavFilterControl");
+            var displayInfo = DeviceDisplay.MainDisplayInfo;
+            _navFilterControl.ListHeight = (int)(displayInfo.Height / displayInfo.Density) - (Device.RuntimePlatform == Device.Android ? 165 : 105);
+            _navFilterControl.FilterHeaderTitle = Localization.Resources.AcceptanceListsTitle.ToUpper();
+            _navFilterControl.BorderColor = Color.Gray;
+            _navFilterControl.ItemsSource = QUATEZOMenuGenerator.GetAcceptanceNavigationMenu();
+            _navFilterControl.FilterValue = _navFilterControl.ItemsSource.FirstOrDefault()?.Title;
+            _navFilterControl.FilterControlSelectedTapped += NavFilterControl_FilterControlSelectedTapped;
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+
+            if (_navFilterControl.SelectedItem == null)
+            {
+                _navFilterControl.SelectedItem = _navFilterControl.ItemsSource.FirstOrDefault();
+                await LoadTab(_navFilterControl.SelectedItem.Id);
+            }
+
+            PZTelemetryService.SetName("AcceptanceList", "AcceptanceList");
+            await PZTelemetryService.SendAuditInfo("AcceptanceList", ActionType.PageLoad);
+        }
+
+        private async void NavFilterControl_FilterControlSelectedTapped(object sender, EventArgs e)
+        {
+            _navFilterControl.FilterValue = _navFilterControl.SelectedItem.Title;
+            await LoadTab(_navFilterControl.SelectedItem.Id);
+        }
+
+        private async void OnRetryTapped(object sender, EventArgs e)
+        {
+            await LoadTab(_navFilterControl.SelectedItem?.Id ?? SinglesTab);
+        }
+
+        private async Task LoadTab(int tab)
+        {
+            SinglesTabSection.IsVisible = tab == SinglesTab;
+            DoublesTabSection.IsVisible = tab == DoublesTab;
+            DoublesOnSiteTabSection.IsVisible = tab == DoublesOnSiteTab;
+            QUATEZOCupTabSection.IsVisible = tab == QUATEZOCupTab;
+
+            await RunLoad(async () =>
+            {
+                switch (tab)
+                {
+                    case SinglesTab:
+                        if (_singlesEvents == null)
+                        {
+                            _singlesEvents = (await _acceptanceService.GetSinglesAcceptanceAvailableEventsAsync())?.EventsData;
+                            SinglesTabSection.QuatezoSinglesFilterEventsItems = ToFilterItems(_singlesEvents);
+                        }
+                        return _singlesEvents != null;
+                    case DoublesTab:
+                        if (_doublesEvents == null)
+                        {
+                            _doublesEvents = (await _acceptanceService.GetDoublesAcceptanceAvailableEventsAsync())?.EventsData;
+                            DoublesTabSection.QuatezoDoublesFilterEventsItems = ToFilterItems(_doublesEvents);
+                        }
+                        return _doublesEvents != null;
+                    case DoublesOnSiteTab:
+                        var onSite = (await _acceptanceService.GetDoublesOnSiteAcceptanceListAsync())?.DoublesOnSiteEventsResponse?.DoublesOnSiteEvents;
+                        DoublesOnSiteTabSection.DoublesOnSiteAcceptanceList = onSite;
+                        return onSite != null;
+                    default:
+                        var cup = (await _acceptanceService.GetQUATEZOCupAcceptanceListAsync())?.QUATEZOCupAcceptanceDetails;
+                        QUATEZOCupTabSection.QUATEZOCupAcceptanceList = cup?.AcceptanceListDocuments;
+                        QUATEZOCupTabSection.QUATEZOCupDescription = cup?.DescriptionText;
+                        return cup != null;
+                }
+            });
+        }
+
+        private async void OnSingleFilterSelectedTapped(object sender, FilterItemArgs e)
+        {
+            var selectedEvent = _singlesEvents?.FirstOrDefault(ev => ev.EventId == e.QUATEZOCheckMenuItem?.Id);
+            if (selectedEvent == null)
+                return;
+
+            await RunLoad(async () =>
+            {
+                var list = (await _acceptanceService.GetSinglesAcceptanceListAsync(selectedEvent.EventYear, selectedEvent.EventId))?.Data;
+                if (list == null)
+                    return false;
+
+                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, list.OriginalCutOff, (item, isCutLine) => item.PlayerCutLine = isCutLine);
+                _singlesMainDraw = mainDraw;
+                SinglesTabSection.AcceptanceSelectedEvent = selectedEvent;
+                SinglesTabSection.AcceptanceListSinglesResponseData = list;
+                SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(mainDraw);
+                SinglesTabSection.QuatezoAlternateDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(alternates);
+                SinglesTabSection.IsSinglesEventSelected = true;
+                return true;
+            });
+        }
+
+        private async void OnDoubleFilterSelectedTapped(object sender, FilterItemArgs e)
+        {
+            var selectedEvent = _doublesEvents?.FirstOrDefault(ev => ev.EventId == e.QUATEZOCheckMenuItem?.Id);
+            if (selectedEvent == null)
+                return;
+
+            await RunLoad(async () =>
+            {
+                var list = (await _acceptanceService.GetDoublesAcceptanceListAsync(selectedEvent.EventYear, selectedEvent.EventId))?.Data;
+                if (list == null)
+                    return false;
+
+                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, list.DoublesOriginalCutOff, (item, isCutLine) => item.DoublesCutLine = isCutLine);
+                DoublesTabSection.AcceptanceDoublesSelectedEvent = selectedEvent;
+                DoublesTabSection.AcceptanceListDoublesResponseData = list;
+                DoublesTabSection.QuatezoMainDrawDoublesAcceptanceList = mainDraw;
+                DoublesTabSection.QuatezoAlternateDrawDoublesAcceptanceList = alternates;
+                DoublesTabSection.IsDoublesEventSelected = true;
+                return true;
+            });
+        }
+
+        private void OnPlayerNameSortTapped(object sender, EventArgs e)
+        {
+            if (_singlesMainDraw != null)
+                SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(_singlesMainDraw.OrderBy(a => a.PlayerName));
+        }
+
+        private void OnRankSortTapped(object sender, EventArgs e)
+        {
+            if (_singlesMainDraw != null)
+                SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(_singlesMainDraw.OrderBy(a => int.TryParse(a.PlayerSglRank, out var rank) ? rank : int.MaxValue));
+        }
+
+        /// <summary>
+        /// The on-site events and the cup documents open their link outside the app.
+        /// </summary>
+        private async void OnEventLinkTapped(object sender, EventArgs e)
+        {
+            var context = (sender as BindableObject)?.BindingContext;
+            var link = (context as DoublesOnSiteEvent)?.EventLink ?? (context as QUATEZOCupDocument)?.EventLink;
+            if (!string.IsNullOrEmpty(link))
+                await LaunchExternalSite(link);
+        }
+
+        /// <summary>
+        /// Places up to the original cut-off form the main draw, the rest are the alternates,
+        /// numbered from 1; the last main-draw row carries the cut line.
+        /// </summary>
+        private static (List<AcceptanceDetails>, List<AcceptanceDetails>) SplitAtCutOff(List<AcceptanceDetails> list, int cutOff, Action<AcceptanceDetails, bool> setCutLine)
+        {
+            var ordered = (list ?? new List<AcceptanceDetails>()).OrderBy(a => a.Position).ToList();
+            var mainDraw = ordered.Where(a => a.Position <= cutOff).ToList();
+            var alternates = ordered.Where(a => a.Position > cutOff).ToList();
+            mainDraw.ForEach(a => setCutLine(a, a == mainDraw.Last()));
+            for (int i = 0; i < alternates.Count; i++)
+                alternates[i].AlternateRowNumber = i + 1;
+            return (mainDraw, alternates);
+        }
+
+        private static ObservableRangeCollection<QUATEZOCheckMenuItem> ToFilterItems(List<Event> events)
+        {
+            return new ObservableRangeCollection<QUATEZOCheckMenuItem>((events ?? new List<Event>()).Select(ev => new QUATEZOCheckMenuItem
+            {
+                Id = ev.EventId,
+                EventYear = ev.EventYear,
+                Title = ev.EventDisplayName
+            }));
+        }
+
+        /// <summary>
+        /// Runs a load with the busy indicator; false or a failure shows the message with a retry.
+        /// </summary>
+        private async Task RunLoad(Func<Task<bool>> load)
+        {
+            ActivityIndicator.IsBusy = true;
+            ActivityIndicator.ShowMessage = false;
+            try
+            {
+                if (!await load())
+                {
+                    ActivityIndicator.Message = Localization.Resources.EmptyMsg;
+                    ActivityIndicator.MessageType = MessageTypes.InformationMsg;
+                    ActivityIndicator.ShowMessage = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                ActivityIndicator.Message = Localization.Resources.ErrorMessage;
+                ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
+                ActivityIndicator.IsTryAgainButtonVisible = ActivityIndicator.ShowMessage = true;
+                PZTelemetryService.TrackException(ex);
+            }
+            finally
+            {
+                ActivityIndicator.IsBusy = false;
+            }
+        }
+    }
+}
