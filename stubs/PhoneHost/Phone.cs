@@ -152,7 +152,7 @@ namespace PhoneHost
             if (page != null)
             {
                 sb.AppendLine($"== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? "" : $" \"{page.Title}\"")} ==");
-                if (shown.FirstOrDefault(p => p is Shell) is Shell shell && shell.CurrentItem != null)
+                if (shown.FirstOrDefault(p => p is Shell) is Shell shell && shell.CurrentItem != null && Shell.GetTabBarIsVisible(page))
                     sb.AppendLine("tabs: " + string.Join(" | ", shell.CurrentItem.Items.Where(s => s.IsVisible)
                         .Select(s => (s == shell.CurrentItem.CurrentItem ? "*" : "") + (s.Title ?? s.Route))));
                 if (popup == null) PageText(page, sb);

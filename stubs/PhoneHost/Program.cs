@@ -9,6 +9,9 @@ const string help = "commands: show | type <field> <text> | tap <element> | tap 
     + "select <item> | tab <name> | back | answer [button or text] | wait <text> | sleep | resume | quit\n"
     + "an element is its number in the listing, a \"quoted text\" or one word (tap, toggle, select, tab: the rest of the line)";
 
+// The phone's network leads to this machine: the server stand-in's address unless TALVENOR_SERVICE_URL says another.
+if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TALVENOR_SERVICE_URL")))
+    Environment.SetEnvironmentVariable("TALVENOR_SERVICE_URL", "http://127.0.0.1:5080");
 var phone = new Phone(() => new TALVENOR.App());
 var gate = new object();
 string printed = null;
