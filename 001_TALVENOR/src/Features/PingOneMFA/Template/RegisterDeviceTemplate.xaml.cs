@@ -10,9 +10,11 @@ using System;
 using System.Text.RegularExpressions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace TALVENOR.Features.PingOneMFA.Template
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RegisterDeviceTemplate : ContentView
     {
         /// <summary>
