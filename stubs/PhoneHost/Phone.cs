@@ -41,6 +41,7 @@ namespace PhoneHost
         readonly List<Dialog> dialogs = new List<Dialog>();
         readonly List<Exception> errors = new List<Exception>();
         readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
+        readonly HashSet<IShellContentController> made = new HashSet<IShellContentController>();
         List<Page> shown = new List<Page>();
         List<Target> listed = new List<Target>(), rendering;
 
@@ -106,7 +107,7 @@ namespace PhoneHost
             }
         }
 
-        static void Walk(Page page, List<Page> chain, List<Page> all, bool create)
+        void Walk(Page page, List<Page> chain, List<Page> all, bool create)
         {
             if (page == null) return;
             chain.Add(page);
@@ -117,7 +118,9 @@ namespace PhoneHost
                     if (section == null) return;
                     all.AddRange(section.Stack.Where(p => p != null));
                     var content = (IShellContentController)section.CurrentItem;
-                    var top = section.Stack.LastOrDefault() ?? (create ? content?.GetOrCreateContent() : content?.Page);
+                    // A tab page is made once: one whose creation threw is not tried again (a phone would have crashed).
+                    if (create && content != null && content.Page == null && made.Add(content)) content.GetOrCreateContent();
+                    var top = section.Stack.LastOrDefault() ?? content?.Page;
                     Walk(top, chain, all, create);
                     break;
                 case NavigationPage nav:
@@ -195,8 +198,8 @@ namespace PhoneHost
             rendering.Add(t);
             if (alias != null) lastLabel = null;
             var off = element is VisualElement v && !v.IsEnabled ? " (disabled)" : "";
-            var name = t.Text ?? alias;
-            sb.AppendLine($"{new string(' ', depth * 2)}[{t.Number}] {kind}{(name == null ? "" : $" \"{name}\"")}{(state == null ? "" : ": " + state)}{off}");
+            var name = string.IsNullOrEmpty(t.Text) ? alias : t.Text;
+            sb.AppendLine($"{new string(' ', depth * 2)}[{t.Number}] {kind}{(name == null ? (kind == "tap" ? $" ({element.GetType().Name})" : "") : $" \"{name}\"")}{(state == null ? "" : ": " + state)}{off}");
             return t;
         }
 
@@ -214,7 +217,9 @@ namespace PhoneHost
         static IEnumerable<Element> Children(Element e) => ((IElementController)e).LogicalChildren;
 
         /// <summary>The visible text inside a view, for tappable views and list items.</summary>
-        static string TextOf(Element e)
+        static string TextOf(Element e) => TextOf(e, true);
+
+        static string TextOf(Element e, bool top)
         {
             if (e is VisualElement v && !v.IsVisible) return "";
             var own = e switch
@@ -222,10 +227,10 @@ namespace PhoneHost
                 Label l => LabelText(l),
                 Button b => b.Text,
                 InputView i => i.Placeholder,
-                Image img => (img.Source as FileImageSource)?.File,
+                Image img when top => (img.Source as FileImageSource)?.File,
                 _ => null,
             };
-            var parts = new[] { Clean(own) }.Concat(e is ItemsView || e is ListView ? new string[0] : Children(e).Select(TextOf));
+            var parts = new[] { Clean(own) }.Concat(e is ItemsView || e is ListView ? new string[0] : Children(e).Select(c => TextOf(c, false)));
             return string.Join(" | ", parts.Where(p => !string.IsNullOrEmpty(p)));
         }
 
