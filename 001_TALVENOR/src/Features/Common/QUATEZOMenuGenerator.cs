@@ -335,9 +335,9 @@ namespace TALVENOR.Features.Common
         {
 
             var filterEventsItems = new ObservableRangeCollection<QUATEZOCheckMenuItem>();
-            // Ids start at -1 and rise by one per country, so the first country gets -1 and the
-            // third gets 1. An Id is always one less than the country's list position.
-            var IdCount = -1;
+            // Ids start at 0 and rise by one per country, so the first country gets 0 and the
+            // third gets 2; -1 stays the "select a country" placeholder that validation rejects.
+            var IdCount = 0;
 
             // The list keeps the order of App.Countries, so a country's Id depends on that order.
             App.Countries.ForEach(eventInfo =>
