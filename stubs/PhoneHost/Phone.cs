@@ -313,7 +313,8 @@ namespace PhoneHost
                     var cell = group[i];
                     var t = Add(sb, depth + 1, "item", CellText(cell), cell, ReferenceEquals(lv.SelectedItem, cell.BindingContext) && lv.SelectedItem != null ? "selected" : null);
                     t.List = lv; t.Group = g; t.Index = i; t.Item = cell.BindingContext;
-                    if (cell is ViewCell vc) Walk(vc.View, sb, depth + 2, true);
+                    if (cell is ViewCell vc && vc.View != null)
+                        foreach (var c in Tappable(vc.View) ? Children(vc.View) : new[] { vc.View }) Walk(c, sb, depth + 2, true);
                 }
             }
             Walk(lv.FooterElement, sb, depth, false);
@@ -484,16 +485,20 @@ namespace PhoneHost
         /// <summary>Selects a list item (by its text) as a touch does.</summary>
         public void Select(string target) => Act(target, new[] { "item" }, Choose);
 
+        /// <summary>A touch on a list item: a tap gesture on the item's view takes it, else the list selects the item.</summary>
         int Choose(Target t)
         {
+            var root = t.Element as View ?? (t.Element as ViewCell)?.View;
+            if (root != null && Tappable(root))
+            {
+                foreach (var g in root.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(root);
+                return 0;
+            }
             switch (t.List)
             {
                 case ListView lv:
                     if (!lv.IsEnabled || !((Cell)t.Element).IsEnabled) throw new InvalidOperationException("the item is disabled");
                     lv.NotifyRowTapped(t.Group, t.Index, (Cell)t.Element);
-                    break;
-                case ItemsView _ when t.Element is View v && Tappable(v):
-                    foreach (var g in v.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(v);
                     break;
                 case SelectableItemsView sel when sel.SelectionMode == SelectionMode.Single:
                     sel.SelectedItem = t.Item;
