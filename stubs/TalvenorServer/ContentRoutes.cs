@@ -16,7 +16,7 @@ namespace TalvenorServer
             auth.MapGet(G + "/news/getarticle", (HttpRequest req) =>
             {
                 var a = s.Seed.Items("articles").FirstOrDefault(a => a.Str("Id") == Q(req, "articleid"));
-                return Env(a == null ? null : Article(s, a).With(new JsonObject { ["Body"] = a.Str("Body"), ["Links"] = a["Links"]?.DeepClone() }), null);
+                return a == null ? Results.NotFound() : Env(Article(s, a).With(new JsonObject { ["Body"] = a.Str("Body"), ["Links"] = a["Links"]?.DeepClone() }), null);
             });
 
             auth.MapGet(G + "/resources/resourcelist", (HttpContext ctx) =>
