@@ -75,8 +75,18 @@ namespace PhoneHost
 
         // ---- lifecycle ----
 
-        /// <summary>Creates the App and sends Start; the first page then gets Appearing.</summary>
-        public void Start() => Run(() => { shown.Clear(); App = createApp(); App.SendStart(); });
+        /// <summary>Creates the App and sends Start; the first page then gets Appearing. A start after an earlier one is
+        /// a restart: the earlier run's alerts, popups, errors and timers are gone.</summary>
+        public void Start() => Run(() =>
+        {
+            shown.Clear();
+            lock (dialogs) dialogs.Clear();
+            lock (errors) errors.Clear();
+            while (Popups.Count > 0) PopupNavigation.Instance.PopAsync();
+            HeadlessPlatform.Restarted();
+            App = createApp();
+            App.SendStart();
+        });
         public void Sleep() => Run(() => App.SendSleep());
         public void Resume() => Run(() => App.SendResume());
 

@@ -119,14 +119,19 @@ namespace PhoneHost
             NamedSize.Subtitle => 16, _ => 14,
         };
 
+        static int run;
+        /// <summary>The app is started again: the timers of its earlier run stop (its process would have ended).</summary>
+        public static void Restarted() => Interlocked.Increment(ref run);
+
         /// <summary>Device.StartTimer: the callback runs on the main thread and repeats while it returns true.</summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             var stopped = false;
+            var startedIn = run;
             Timer timer = null;
             timer = new Timer(_ => Main.Post(__ =>
             {
-                if (!stopped && !callback()) { stopped = true; timer?.Dispose(); }
+                if (!stopped && (startedIn != run || !callback())) { stopped = true; timer?.Dispose(); }
             }, null), null, interval, interval);
         }
 

@@ -1,8 +1,10 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using PhoneHost;
+using TALVENOR.Utils;
 using Xamarin.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -17,7 +19,7 @@ namespace TALVENOR.Tests
     public abstract class AppTest : IDisposable
     {
         public const string Password = "Player@123";
-        static readonly Lazy<Phone> phone = new(() => new Phone(() => new App()));
+        static readonly Lazy<Phone> phone = new(() => new Phone(NewApp));
         readonly string deviceDir = Directory.CreateTempSubdirectory("talvenor-device").FullName;
 
         protected Phone Phone => phone.Value;
@@ -33,6 +35,18 @@ namespace TALVENOR.Tests
             listener.Stop();
             Server = TalvenorServer.Server.Start(url);
             Environment.SetEnvironmentVariable("TALVENOR_SERVICE_URL", url);
+        }
+
+        /// <summary>On a phone each start of the app is a new process; here the tests share one, so what the app keeps
+        /// for its process (the service container with its singletons, the session, the idle stopwatch) starts afresh.</summary>
+        static App NewApp()
+        {
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(ServiceLocator).GetField("_container", field).SetValue(ServiceLocator.Instance, null);
+            typeof(ServiceLocator).GetField("_containerBuilder", field).SetValue(ServiceLocator.Instance, new Autofac.ContainerBuilder());
+            App.UserSession = null;
+            App.ResetIdleTimer();
+            return new App();
         }
 
         /// <summary>Starts the app as the phone does and waits for the sign-in page.</summary>
