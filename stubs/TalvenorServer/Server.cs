@@ -140,7 +140,10 @@ namespace TalvenorServer
         public readonly JsonObject Settings;
         public readonly List<JsonObject> Players, Users, Events, Entries, Receipts, Activity = new();
         public readonly Dictionary<string, string> Tokens = new(), RefreshTokens = new();
-        public readonly DateTime Today = DateTime.Today;
+        public readonly DateTime Today = Now.Date;
+
+        /// <summary>The tour's clock: deadlines and entry times are New York times, as the app reads them.</summary>
+        public static DateTime Now => TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "America/New_York");
         public readonly DateTime Monday;
 
         public State(JsonObject seed)

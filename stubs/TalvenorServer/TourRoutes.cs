@@ -19,7 +19,7 @@ namespace TalvenorServer
             auth.MapGet(G + "/home", (HttpRequest req) =>
             {
                 var until = s.Today.AddDays(7 * (int.TryParse(Q(req, "numberofweeks"), out var w) ? w : 40));
-                var now = DateTime.Now;
+                var now = State.Now;
                 var deadlines = s.Events.Where(e => State.D(e, "SglEntryDeadline") >= now && State.D(e, "EventDate") <= until)
                     .GroupBy(e => State.D(e, "SglEntryDeadline")).OrderBy(g => g.Key)
                     .Select(g => (JsonNode)new JsonObject { ["DeadlineDate"] = Json.Date(g.Key), ["Events"] = Json.Array(g) });
@@ -81,7 +81,7 @@ namespace TalvenorServer
             auth.MapPost(G + "/atpcup/entry", async (HttpContext ctx) =>
             {
                 var body = await Body(ctx.Request);
-                var now = DateTime.Now;
+                var now = State.Now;
                 var cup = s.Cup;
                 var ok = body.Int("EventId") == cup.Int("EventId") && s.Player(body.Str("PlayerId")) != null
                     && now >= State.D(cup, "RegistrationStart") && now < State.D(cup, "RegistrationEnd");
@@ -151,7 +151,7 @@ namespace TalvenorServer
             foreach (var matchType in new[] { "Singles", "Doubles" })
             {
                 auth.MapGet(G + "/acceptancelist/events/" + matchType.ToLowerInvariant(), () =>
-                    Env(null, Json.Array(s.Events.Where(e => DateTime.Now > State.D(e, DeadlineKey(matchType)) && State.D(e, "EventEndDate") >= s.Today))));
+                    Env(null, Json.Array(s.Events.Where(e => State.Now > State.D(e, DeadlineKey(matchType)) && State.D(e, "EventEndDate") >= s.Today))));
                 auth.MapGet(G + "/acceptancelist/" + matchType.ToLowerInvariant(), (HttpRequest req) =>
                 {
                     var e = s.Event(int.TryParse(Q(req, "eventId"), out var id) ? id : 0, int.TryParse(Q(req, "eventYear"), out var y) ? y : null);
@@ -188,7 +188,7 @@ namespace TalvenorServer
                 {
                     var weeks = s.Entries.Where(x => x.Str("matchType") == "Doubles" && x.Str("status") == "E" && x.Str("partnerId") == null)
                         .Select(x => (x, e: s.Event(x.Int("eventId") ?? 0, x.Int("year")), p: s.Player(x.Str("playerId"))))
-                        .Where(t => t.e != null && t.p != null && State.D(t.e, "DblEntryDeadline") >= DateTime.Now)
+                        .Where(t => t.e != null && t.p != null && State.D(t.e, "DblEntryDeadline") >= State.Now)
                         .GroupBy(t => t.e.Str("EventDate")).OrderBy(g => g.Key)
                         .Select(g => (JsonNode)new JsonObject
                         {
@@ -311,10 +311,10 @@ namespace TalvenorServer
             DateTime.TryParse(value?.Replace('_', ':'), CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d.Date : DateTime.MinValue;
 
         static IEnumerable<JsonObject> OpenForEntry(State s, string matchType) =>
-            s.Events.Where(e => State.D(e, DeadlineKey(matchType)) >= DateTime.Now);
+            s.Events.Where(e => State.D(e, DeadlineKey(matchType)) >= State.Now);
 
         static IEnumerable<JsonObject> OnSiteEvents(State s) =>
-            s.Events.Where(e => e.Bool("IsDblOnSite") && State.D(e, "EventDblOnSiteDeadlinePVB") >= DateTime.Now).OrderBy(e => e.Str("EventDblOnSiteDeadlinePVB"));
+            s.Events.Where(e => e.Bool("IsDblOnSite") && State.D(e, "EventDblOnSiteDeadlinePVB") >= State.Now).OrderBy(e => e.Str("EventDblOnSiteDeadlinePVB"));
 
         static JsonObject FindEntry(State s, string playerId, JsonNode e, string matchType) =>
             s.Entries.FirstOrDefault(x => x.Str("playerId").Is(playerId) && x.Int("eventId") == e.Int("EventId") && x.Int("year") == e.Int("EventYear") && x.Str("matchType") == matchType);
@@ -325,7 +325,7 @@ namespace TalvenorServer
             lock (s.Lock)
                 return s.Entries.Where(x => x.Str("playerId").Is(playerId) && x.Str("matchType") == MatchType(matchType) && x.Str("status") == "E" && x.Bool("onSite") == onSite)
                     .Select(x => (x, e: s.Event(x.Int("eventId") ?? 0, x.Int("year"))))
-                    .Where(t => t.e != null && State.D(t.e, onSite ? "EventDblOnSiteDeadlinePVB" : WithdrawalKey(matchType)) >= DateTime.Now)
+                    .Where(t => t.e != null && State.D(t.e, onSite ? "EventDblOnSiteDeadlinePVB" : WithdrawalKey(matchType)) >= State.Now)
                     .OrderBy(t => t.e.Str("EventDate")).ToList();
         }
 
@@ -343,7 +343,7 @@ namespace TalvenorServer
                 ["Choice"] = x.Int("choice"), ["Within"] = x.Int("within"), ["UseProtectedRank"] = x.Bool("useProtectedRanking"),
                 ["CanUsePrForThisEvent"] = hasPr && matchType == "Singles", ["PartnerId"] = partner.Str("PlayerId"),
                 ["PartnerFirstName"] = partner.Str("FirstName"), ["PartnerLastName"] = partner.Str("LastName"), ["PartnerNatlId"] = partner.Str("NatlId"),
-                ["EligibleToWithdraw"] = DateTime.Now < withdrawBy ? 0 : 2, ["Mandatory"] = false, ["IsDblOnSite"] = onSite,
+                ["EligibleToWithdraw"] = State.Now < withdrawBy ? 0 : 2, ["Mandatory"] = false, ["IsDblOnSite"] = onSite,
                 ["DblOnSiteEntryMDOnly"] = onSite ? x.Bool("mainDrawOnly") : (bool?)null, ["DblOnSiteShowMDOnlyControl"] = onSite
             });
         }
@@ -368,7 +368,7 @@ namespace TalvenorServer
             var existing = e == null ? null : FindEntry(s, playerId, e, matchType);
             var closes = e == null ? DateTime.MinValue
                 : State.D(e, onSite ? "EventDblOnSiteDeadlinePVB" : status == "W" ? WithdrawalKey(matchType) : DeadlineKey(matchType));
-            var now = DateTime.Now;
+            var now = State.Now;
             var ok = e != null && playerId != null && now < closes && (status != "W" || existing?.Str("status") == "E")
                 && (q.Str("PartnerId") == null || s.Player(q.Str("PartnerId")) != null);
             if (ok)

@@ -29,9 +29,13 @@ namespace TALVENOR.Framework
             return Navigation.PopAsync();
         }
 
+        /// <summary>
+        /// Pushes on the app's current stack, so a page already popped (the receipt's Done pops to
+        /// the root first) still opens the next one.
+        /// </summary>
         public Task NavigateToAsync(Page page)
         {
-            return Navigation.PushAsync(page);
+            return Application.Current.MainPage.Navigation.PushAsync(page);
         }
 
         /// <summary>

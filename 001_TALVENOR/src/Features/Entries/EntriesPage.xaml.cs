@@ -918,8 +918,7 @@ namespace TALVENOR.Features.Entries
                     if (deadLineDate != null)
                     {
                         DoublesOnsiteTabSection.DoublesOnSiteDeadlineDate = deadLineDate ?? DateTime.Now;
-                        // The label text goes on the Doubles section, not the on-site section.
-                        DoublesTabSection.DeadlineDateMessage = TALVENOR.Features.Localization.Resources.EntriesDeadlineText + ": " + DoublesOnsiteTabSection.DoublesOnSiteDeadlineDate.ToString("dd MMM yyyy");
+                        DoublesOnsiteTabSection.DeadlineDateMessage = TALVENOR.Features.Localization.Resources.EntriesDeadlineText + ": " + DoublesOnsiteTabSection.DoublesOnSiteDeadlineDate.ToString("dd MMM yyyy");
 
                         var entriesDetail = await _entryService.GetDoublesOnsiteEntriesAsync(App.UserSession.PlayerId, DoublesOnsiteTabSection.DoublesOnSiteDeadlineDate.ToString("s"));
                         if (entriesDetail != null)
