@@ -140,7 +140,8 @@ namespace TalvenorServer
                         ["Event"] = new JsonArray(g.Select(x => (JsonNode)x.e.With(new JsonObject
                         {
                             ["DeadlineDate"] = x.e.Str(DeadlineKey(matchType)), ["WithdrawalDeadlineDate"] = x.e.Str(WithdrawalKey(matchType)),
-                            ["Activity"] = Json.Array(x.log.Select(a => a["item"]).Reverse())
+                            // no Within is 0 in the entries and withdrawals, and none (null) in the activity
+                            ["Activity"] = Json.Array(x.log.Select(a => a["item"].With(new JsonObject { ["Within"] = a["item"].Int("Within") is 0 ? null : a["item"].Int("Within") })).Reverse())
                         })).ToArray())
                     });
                     return Env(null, new JsonArray(days.ToArray()));
@@ -319,13 +320,14 @@ namespace TalvenorServer
         static JsonObject FindEntry(State s, string playerId, JsonNode e, string matchType) =>
             s.Entries.FirstOrDefault(x => x.Str("playerId").Is(playerId) && x.Int("eventId") == e.Int("EventId") && x.Int("year") == e.Int("EventYear") && x.Str("matchType") == matchType);
 
-        /// <summary>The player's entered events of a match type whose withdrawal (or on-site) deadline is still ahead.</summary>
+        /// <summary>The player's entered events of a match type that have not ended; past the withdrawal (or on-site) deadline they stay
+        /// listed, as no longer eligible to withdraw.</summary>
         static List<(JsonObject x, JsonObject e)> Withdrawable(State s, string playerId, string matchType, bool onSite = false)
         {
             lock (s.Lock)
                 return s.Entries.Where(x => x.Str("playerId").Is(playerId) && x.Str("matchType") == MatchType(matchType) && x.Str("status") == "E" && x.Bool("onSite") == onSite)
                     .Select(x => (x, e: s.Event(x.Int("eventId") ?? 0, x.Int("year"))))
-                    .Where(t => t.e != null && State.D(t.e, onSite ? "EventDblOnSiteDeadlinePVB" : WithdrawalKey(matchType)) >= DateTime.Now)
+                    .Where(t => t.e != null && State.D(t.e, "EventEndDate") >= s.Today)
                     .OrderBy(t => t.e.Str("EventDate")).ToList();
         }
 

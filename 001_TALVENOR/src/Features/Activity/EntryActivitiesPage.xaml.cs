@@ -100,25 +100,25 @@ namespace TALVENOR.Features.Activity
                 //Load current tab & details
                 _currentMenu = currentMenu;
                 ActivityStatusGridName.IsBusy = true;
-                // Menu ids are compared with MatchType values; an id matching none of them leaves
-                // every tab hidden.
+                // Menu ids are 1 Singles, 2 Doubles and 3 DoublesOnSite (the tab the cards pass on); an
+                // id matching none of them leaves every tab hidden.
                 switch (_currentMenu)
                 {
-                    case (int)MatchType.Singles:
+                    case 1: //Singles
                         SinglesTabSection.IsVisible = true;
                         await GetSinglesActivityListAsync();
                         PZTelemetryService.SetName("EntryActivity", "Singles");
                         await PZTelemetryService.SendAuditInfo("EntryActivity/Singles", ActionType.PageLoad, LogType.Message, 0);
                         break;
 
-                    case (int)MatchType.Doubles:
+                    case 2: //Doubles
                         DoublesTabSection.IsVisible = true;
                         await GetDoublesActivityListAsync(true);
                         PZTelemetryService.SetName("EntryActivity", "Doubles");
                         await PZTelemetryService.SendAuditInfo("EntryActivity/Doubles", ActionType.PageLoad, LogType.Message, 0);
                         break;
 
-                    case (int)MatchType.DoublesOnSite:
+                    case 3: //DoublesOnSite
                         DoublesOnSiteTabSection.IsVisible = true;
                         await GetDoublesActivityListAsync(false);
                         PZTelemetryService.SetName("EntryActivity", "DoublesOnSite");
@@ -148,10 +148,10 @@ namespace TALVENOR.Features.Activity
                 {
                     // Doubles and on-site doubles come from the same response and are split here
                     // by IsDoublesOnSite.
-                    if (_currentMenu != (int)MatchType.Singles)
+                    if (_currentMenu != 1) //not Singles
                     {
                         obj.HasDouble = true;
-                        if (_currentMenu == (int)MatchType.Doubles)
+                        if (_currentMenu == 2) //Doubles
                         {
                             obj.EntryActivities = obj.EntryActivities.Where(k => !k.IsDoublesOnSite)?.ToList();
                             EntryActivity.AddRange(obj.EntryActivities);
@@ -241,7 +241,7 @@ namespace TALVENOR.Features.Activity
                 //Doubles 
                 if (_availableDoublesResponse != null)
                 {
-                    if (_currentMenu == (int)MatchType.Doubles)
+                    if (_currentMenu == 2) //Doubles
                     {
                         DoublesTabSection.ActivityDoublesResponseData = SetActivityResponseData(_availableDoublesResponse);
                     }

@@ -890,18 +890,16 @@ namespace TALVENOR.Features.Withdrawals
             switch (CurrentMenu)
             {
                 case 1:
-                    // All is used only for its side effect. The lambda's assignment evaluates to
-                    // false, so All stops after the first item and only that item is reset.
-                    SinglesTabSection.WithdrawalSinglesQUATEZOEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
-                    SinglesTabSection.WithdrawalSinglesQUATEZOQualifyChallengerEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
+                    SinglesTabSection.WithdrawalSinglesQUATEZOEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
+                    SinglesTabSection.WithdrawalSinglesQUATEZOQualifyChallengerEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
                     break;
                 case 2:
-                    DoublesTabSection.WithdrawalDoublesQUATEZOEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
-                    DoublesTabSection.WithdrawalDoublesQUATEZOQualifyChallengerEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
+                    DoublesTabSection.WithdrawalDoublesQUATEZOEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
+                    DoublesTabSection.WithdrawalDoublesQUATEZOQualifyChallengerEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
                     break;
                 case 3:
-                    DoublesOnSiteTabSection.WithdrawalDoublesOnSiteQUATEZOEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
-                    DoublesOnSiteTabSection.WithdrawalDoublesOnSiteQUATEZOQualifyChallengerEventsDetails?.All(item => item.IsWithdrawSwitchToggled = false);
+                    DoublesOnSiteTabSection.WithdrawalDoublesOnSiteQUATEZOEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
+                    DoublesOnSiteTabSection.WithdrawalDoublesOnSiteQUATEZOQualifyChallengerEventsDetails?.ForEach(item => item.IsWithdrawSwitchToggled = false);
                     break;
             }
         }
