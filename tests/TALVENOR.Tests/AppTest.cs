@@ -18,6 +18,15 @@ namespace TALVENOR.Tests
     {
         public const string Password = "Player@123";
         static readonly Lazy<Phone> phone = new(() => new Phone(() => new App()));
+        // One port for the whole run: the app's services keep the clients they made for the first test.
+        static readonly Lazy<string> url = new(() =>
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return $"http://127.0.0.1:{port}";
+        });
         readonly string deviceDir = Directory.CreateTempSubdirectory("talvenor-device").FullName;
 
         protected Phone Phone => phone.Value;
@@ -27,12 +36,8 @@ namespace TALVENOR.Tests
         protected AppTest()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", deviceDir);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
-            listener.Stop();
-            Server = TalvenorServer.Server.Start(url);
-            Environment.SetEnvironmentVariable("TALVENOR_SERVICE_URL", url);
+            Server = TalvenorServer.Server.Start(url.Value);
+            Environment.SetEnvironmentVariable("TALVENOR_SERVICE_URL", url.Value);
         }
 
         /// <summary>Starts the app as the phone does and waits for the sign-in page.</summary>

@@ -40,7 +40,7 @@ namespace TALVENOR.Features.Tournament
             _navFilterControl.ItemsSource = new ObservableRangeCollection<QUATEZOCheckMenuItem>
             {
                 new QUATEZOCheckMenuItem { Id = CalendarTab, Title = Localization.Resources.CalendarText.ToUpper(), IsSelected = true },
-                new QUATEZOCheckMenuItem { Id = CutOffsTab, Title = Localization.Resources.CutOffsText.ToUpper() },
+                new QUATEZOCheckMenuItem { Id = CutOffsTab, Title = string.Format(Localization.Resources.CutOffsText, string.Empty).ToUpper() },
                 new QUATEZOCheckMenuItem { Id = DetailSheetsTab, Title = Localization.Resources.DetailSheetBtnText.ToUpper() },
                 new QUATEZOCheckMenuItem { Id = HotelsTab, Title = Localization.Resources.HotelsText.ToUpper() },
                 new QUATEZOCheckMenuItem { Id = VisasTab, Title = Localization.Resources.VisasText.ToUpper() },
@@ -48,6 +48,64 @@ namespace TALVENOR.Features.Tournament
             };
             _navFilterControl.FilterValue = _navFilterControl.ItemsSource.First().Title;
             _navFilterControl.FilterControlSelectedTapped += NavFilterControl_FilterControlSelectedTapped;
+
+            // Each section keeps its own filter items, so a choice in one does not mark another;
+            // the first item of each is chosen.
+            var calendarTypes = TypeFilterItems(TournamentType.All, TournamentType.Tour, TournamentType.CH, TournamentType.GS);
+            CalendarTabSection.QUATEZOFilterMenuItemLinks = calendarTypes;
+            CalendarTabSection.FilterSelectedItem = calendarTypes.First();
+            var cutOffTypes = TypeFilterItems(TournamentType.Tour, TournamentType.CH);
+            var cutOffYears = YearFilterItems();
+            CutOffTabSection.QUATEZOFilterMenuItemLinks = cutOffTypes;
+            CutOffTabSection.FilterSelectedItem = cutOffTypes.First();
+            CutOffTabSection.YearFilterLinks = cutOffYears;
+            CutOffTabSection.YearFilterSelectedItem = cutOffYears.First();
+            var detailSheetTypes = TypeFilterItems(TournamentType.All, TournamentType.Tour, TournamentType.CH, TournamentType.GS);
+            var detailSheetYears = YearFilterItems();
+            DetailSheetTabSection.QUATEZOEventFilterMenuItems = detailSheetTypes;
+            DetailSheetTabSection.EventFilterSelectedItem = detailSheetTypes.First();
+            DetailSheetTabSection.YearFilterLinks = detailSheetYears;
+            DetailSheetTabSection.YearFilterSelectedItem = detailSheetYears.First();
+            DetailSheetTabSection.ShowEventFilter = DetailSheetTabSection.ShowYearFilter = true;
+            var hotelLinks = LinkFilterItems();
+            HotelsTabSection.QUATEZOHotelFilterMenuItems = hotelLinks;
+            HotelsTabSection.HotelFilterSelectedItem = hotelLinks.First();
+            var visaLinks = LinkFilterItems();
+            VisasTabSection.VisaFilterMenuItemLinks = visaLinks;
+            VisasTabSection.VisaFilterSelectedItem = visaLinks.First();
+            VisasTabSection.ShowFilter = true;
+            var transportLinks = LinkFilterItems();
+            TransportationTabSection.TransportFilterMenuItemLinks = transportLinks;
+            TransportationTabSection.TransportFilterSelectedItem = transportLinks.First();
+        }
+
+        /// <summary>
+        /// Tournament types to filter by; the item id is the type's value.
+        /// </summary>
+        private static ObservableRangeCollection<QUATEZOCheckMenuItem> TypeFilterItems(params TournamentType[] types)
+        {
+            return new ObservableRangeCollection<QUATEZOCheckMenuItem>(types.Select(type => new QUATEZOCheckMenuItem { Id = (int)type, Title = type.ToString().ToUpper() }));
+        }
+
+        /// <summary>
+        /// The current event year and the one before it.
+        /// </summary>
+        private static ObservableRangeCollection<QUATEZOCheckMenuItem> YearFilterItems()
+        {
+            var eventYear = App.CurrentSettings.CurrentEventYear;
+            return new ObservableRangeCollection<QUATEZOCheckMenuItem>(new[] { eventYear, eventYear - 1 }.Select(year => new QUATEZOCheckMenuItem { Id = year, EventYear = year, Title = year.ToString() }));
+        }
+
+        /// <summary>
+        /// The tour's links or the challengers' links of hotels, visas and transportation.
+        /// </summary>
+        private static ObservableRangeCollection<QUATEZOCheckMenuItem> LinkFilterItems()
+        {
+            return new ObservableRangeCollection<QUATEZOCheckMenuItem>
+            {
+                new QUATEZOCheckMenuItem { Id = (int)TournamentType.Tour, Title = Localization.Resources.TourText.ToUpper() },
+                new QUATEZOCheckMenuItem { Id = (int)TournamentType.CH, Title = Localization.Resources.ChallengerText.ToUpper() },
+            };
         }
 
         protected override async void OnAppearing()
@@ -81,9 +139,7 @@ namespace TALVENOR.Features.Tournament
                 listView.IsRefreshing = false;
         }
 
-        private async void OnTypeFilterTapped(object sender, FilterItemArgs e) => await LoadTab(CurrentTab);
-
-        private async void OnYearFilterTapped(object sender, FilterItemArgs e) => await LoadTab(CurrentTab);
+        private async void OnFilterTapped(object sender, FilterItemArgs e) => await LoadTab(CurrentTab);
 
         private async Task LoadTab(int tab)
         {
@@ -94,48 +150,48 @@ namespace TALVENOR.Features.Tournament
             VisasTabSection.IsVisible = tab == VisasTab;
             TransportationTabSection.IsVisible = tab == TransportationTab;
 
-            var eventYear = App.CurrentSettings.CurrentEventYear;
             ActivityIndicator.IsBusy = true;
-            ActivityIndicator.ShowMessage = false;
+            ActivityIndicator.ShowMessage = ActivityIndicator.IsTryAgainButtonVisible = false;
             try
             {
                 bool hasData;
                 switch (tab)
                 {
                     case CalendarTab:
-                        var calendar = await _tournamentService.GetTournamentCalendar(eventYear, TournamentType.All);
-                        CalendarTabSection.CalendarGrouped = calendar?.Item1?.Select(week => new GroupedList<string, Tournament>(week.WeekofYear, week.Tournaments)).ToList();
-                        CalendarTabSection.IsPDFCalenderAvailable = !string.IsNullOrEmpty(calendar?.Item2?.PdfDownloadUrlTour);
-                        _calendarPdfUrl = calendar?.Item2?.PdfDownloadUrlTour;
-                        hasData = calendar?.Item1 != null;
+                        var calendarType = (TournamentType)CalendarTabSection.FilterSelectedItem.Id;
+                        var calendar = await _tournamentService.GetTournamentCalendar(App.CurrentSettings.CurrentEventYear, calendarType);
+                        _calendarWeeks = calendar.Item1;
+                        CalendarTabSection.CalendarGrouped = _calendarWeeks.Select(week => new GroupedList<string, Tournament>(week.WeekofYear, week.Tournaments)).ToList();
+                        _calendarPdfUrl = calendarType == TournamentType.CH ? calendar.Item2?.PdfDownloadUrlChallenger : calendar.Item2?.PdfDownloadUrlTour;
+                        CalendarTabSection.IsPDFCalenderAvailable = !string.IsNullOrEmpty(_calendarPdfUrl);
+                        hasData = _calendarWeeks.Any();
                         break;
                     case CutOffsTab:
-                        var cutOffs = await _tournamentService.GetTournamentCutoffs(eventYear, TournamentType.All);
-                        CutOffTabSection.CutOffGrouped = cutOffs?.Select(week => new GroupedList<string, TournamentCutOff>(week.WeekofYear, week.TournamentCutOffs)).ToList();
-                        hasData = cutOffs != null;
+                        var cutOffs = await _tournamentService.GetTournamentCutoffs(CutOffTabSection.YearFilterSelectedItem.EventYear, (TournamentType)CutOffTabSection.FilterSelectedItem.Id);
+                        // A cut-off's date is not in its JSON: it is the start of its week.
+                        cutOffs.ForEach(week => week.TournamentCutOffs.ForEach(cutOff => cutOff.EventDate = week.WeekStart));
+                        CutOffTabSection.CutOffGrouped = cutOffs.Select(week => new GroupedList<string, TournamentCutOff>(week.WeekofYear, week.TournamentCutOffs)).ToList();
+                        hasData = cutOffs.Any();
                         break;
                     case DetailSheetsTab:
-                        var detailSheets = await _tournamentService.GetDetailSheets(eventYear, TournamentType.All);
+                        var detailSheets = await _tournamentService.GetDetailSheets(DetailSheetTabSection.YearFilterSelectedItem.EventYear, (TournamentType)DetailSheetTabSection.EventFilterSelectedItem.Id);
                         DetailSheetTabSection.DetailListItems = detailSheets?.Content?.DetailSheets;
-                        hasData = detailSheets?.Content?.DetailSheets != null;
+                        hasData = detailSheets?.Content?.DetailSheets?.Any() == true;
                         break;
                     case HotelsTab:
-                        var hotels = (await _tournamentService.GetHotels())?.Content;
-                        HotelsTabSection.HotelInfo = hotels;
-                        HotelsTabSection.HotelCollection = AllLinks(hotels);
-                        hasData = hotels != null;
+                        HotelsTabSection.HotelInfo = (await _tournamentService.GetHotels())?.Content;
+                        HotelsTabSection.HotelCollection = Links(HotelsTabSection.HotelInfo, HotelsTabSection.HotelFilterSelectedItem);
+                        hasData = HotelsTabSection.HotelCollection.Any();
                         break;
                     case VisasTab:
-                        var visas = (await _tournamentService.GetVisas())?.Content;
-                        VisasTabSection.VisaInfo = visas;
-                        VisasTabSection.VisaCollection = AllLinks(visas);
-                        hasData = visas != null;
+                        VisasTabSection.VisaInfo = (await _tournamentService.GetVisas())?.Content;
+                        VisasTabSection.VisaCollection = Links(VisasTabSection.VisaInfo, VisasTabSection.VisaFilterSelectedItem);
+                        hasData = VisasTabSection.VisaCollection.Any();
                         break;
                     default:
-                        var transportation = (await _tournamentService.GetTransportation())?.Content;
-                        TransportationTabSection.TransportationInfo = transportation;
-                        TransportationTabSection.TransportCollection = AllLinks(transportation);
-                        hasData = transportation != null;
+                        TransportationTabSection.TransportationInfo = (await _tournamentService.GetTransportation())?.Content;
+                        TransportationTabSection.TransportCollection = Links(TransportationTabSection.TransportationInfo, TransportationTabSection.TransportFilterSelectedItem);
+                        hasData = TransportationTabSection.TransportCollection.Any();
                         break;
                 }
 
@@ -159,14 +215,26 @@ namespace TALVENOR.Features.Tournament
             }
         }
 
+        private List<TournamentGroup> _calendarWeeks;
         private string _calendarPdfUrl;
 
         /// <summary>
-        /// The tour links first, then the challenger links.
+        /// The tour's links or the challengers' links, as the section's filter says.
         /// </summary>
-        private static List<Challenger> AllLinks(TourDetails details)
+        private static List<Challenger> Links(TourDetails details, QUATEZOCheckMenuItem filter)
         {
-            return (details?.Tour ?? new List<Challenger>()).Concat(details?.Challenger ?? new List<Challenger>()).ToList();
+            return (filter.Id == (int)TournamentType.CH ? details?.Challenger : details?.Tour) ?? new List<Challenger>();
+        }
+
+        /// <summary>
+        /// The calendar's weeks are searched by week; the detail sheets as one list.
+        /// </summary>
+        private async void OnSearchTapped(object sender, EventArgs e)
+        {
+            if (CurrentTab == DetailSheetsTab)
+                await NavigateToAsync(new TournamentSearchPage(DetailSheetTabSection.DetailListItems ?? new List<Tournament>()));
+            else
+                await NavigateToAsync(new TournamentGroupSearchPage(_calendarWeeks ?? new List<TournamentGroup>()));
         }
 
         private async void OnDetailSheetTapped(object sender, EventArgs e)
