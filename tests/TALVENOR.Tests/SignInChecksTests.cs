@@ -108,13 +108,17 @@ namespace TALVENOR.Tests
         }
 
         [Fact]
-        public void ResumePastTheIdleTimeSignsOutAndBeforeItStaysOn()
+        public void ResumeRechecksHealthAndSignsOutOnlyPastTheIdleTime()
         {
             SignIn();
+            State.Settings["maintenance"]["status"] = true;
             Phone.Sleep();
             Phone.Resume();
-            Phone.Settle();
-            Assert.IsType<Features.Home.HomePage>(Phone.Current);
+            Phone.WaitForPage<Features.AppHealth.AppHealthPage>();
+            State.Settings["maintenance"]["status"] = false;
+            Phone.Sleep();
+            Phone.Resume();
+            Phone.WaitForPage<Features.Home.HomePage>();
 
             Phone.Sleep();
             AppConfigStore.BackgroundedTime = DateTime.Now.AddSeconds(-1).ToString();
