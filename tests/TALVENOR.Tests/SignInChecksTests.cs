@@ -36,6 +36,15 @@ namespace TALVENOR.Tests
             Phone.WaitForPage<Features.Home.HomePage>();
         }
 
+        [Fact]
+        public void AgreeingToTheTermsIsRecordedAndLetsTheUserOn()
+        {
+            SignInTo("tc.required");
+            Phone.Tap(R.IAgreeBtnText.ToUpper());
+            Phone.WaitForPage<Features.Home.HomePage>();
+            Assert.Empty(State.User("tc.required")["tripwires"].AsArray());
+        }
+
         [Theory]
         [InlineData("locked", null, "TripWireAccountLockedMessage", null)]
         [InlineData("inactive", null, "TripWireInActiveAccountMessage", null)]

@@ -108,6 +108,8 @@ namespace TALVENOR.Features.TripWire {
                         #region Open banner and Launch Site Dues
 
                         case TripWireType.IsTermsAndConditionsRequired:
+                            await AcceptTermsAndCondition(actionItem);
+                            break;
                         case TripWireType.IsTippDueAfterGracePeriod:
                         case TripWireType.IsElectronicConsentFormRequired:
                             await OnClosePopup();
