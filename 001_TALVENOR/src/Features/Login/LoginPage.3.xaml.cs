@@ -291,7 +291,7 @@ namespace TALVENOR.Features.Login
             };
             OTPEntry.SetValue(Entry.HorizontalTextAlignmentProperty, TextAlignment.Center);
             OTPEntry.SetValue(Entry.PlaceholderProperty, " __  __  __  __  __  __ ");
-            OTPEntry.TextChanged += OnUserNameTextChanged;
+            OTPEntry.TextChanged += OnOtpEntryChanged;
             Grid.SetRow(OTPEntry, 1);
             VerifyOTPGridName.Children.Add(OTPEntry);
 

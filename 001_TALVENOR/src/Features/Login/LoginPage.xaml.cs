@@ -645,6 +645,7 @@ namespace TALVENOR.Features.Login
                         if (!string.IsNullOrEmpty(secretKey.Item2))
                         {
                             RegisterDeviceTemplate.QRSecret = secretKey.Item2;
+                            RegisterDeviceTemplate.QRCodeImgSource = secretKey.Item1;
                         }
                         else
                         {

@@ -130,7 +130,7 @@ namespace TALVENOR.Features.PingOneMFA
                         RegisterTemplate.IsVisible = true;
                         await LoadDeviceData();
                         PZTelemetryService.SetName("MFA", "MFARegisterDevice");
-                        await PZTelemetryService.SendAuditInfo("MFA/ MFARegisterDevice", ActionType.PageLoad, LogType.Message);
+                        await PZTelemetryService.SendAuditInfo("MFA/MFARegisterDevice", ActionType.PageLoad, LogType.Message);
                         break;
 
                     //Delete Device
@@ -315,8 +315,8 @@ namespace TALVENOR.Features.PingOneMFA
                     var result = await _pingOneMFAService.RegisterTOTPDeviceAsync();
                     if (result != null)
                     {
-                        // Only the second tuple element, the secret, is kept for the QR view.
                         RegisterTemplate.QRSecret = result.Item2;
+                        RegisterTemplate.QRCodeImgSource = result.Item1;
                     }
                 }
             }

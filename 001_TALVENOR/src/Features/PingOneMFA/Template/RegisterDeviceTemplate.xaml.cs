@@ -7,6 +7,7 @@ using TALVENOR.Framework.Validations;
 using TALVENOR.Models;
 using TALVENOR.Utils;
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -37,9 +38,10 @@ namespace TALVENOR.Features.PingOneMFA.Template
 
         public void RegistrationInstructions()
         {
-            InfoMsgLbl.Text = " Already registered";
-            Info1Lbl.Text = " Already registered";
-            Info2Lbl.Text = " Already registered";
+            // The texts come with the MFA content, which is not loaded yet when the login page is built.
+            InfoMsgLbl.Text = AppSettings.PingOneAppContent?.AlreadyRegistered;
+            Info1Lbl.Text = AppSettings.PingOneAppContent?.Instructions;
+            Info2Lbl.Text = AppSettings.PingOneAppContent?.ValidatorMessage;
         }
 
         public bool HasDarkTheme
@@ -96,10 +98,15 @@ namespace TALVENOR.Features.PingOneMFA.Template
             }
         }
 
-         public string QRCodeImgSource
+        /// <summary>
+        /// The base64 PNG of the QR code (the data URL's part after the comma).
+        /// </summary>
+        public string QRCodeImgSource
         {
             set
             {
+                QRCodeImg.Source = string.IsNullOrEmpty(value) ? null : ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(value)));
+                QRCodeImg.IsVisible = QRCodeImg.Source != null;
             }
         }
         public string QRSecret
