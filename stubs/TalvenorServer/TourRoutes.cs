@@ -227,7 +227,8 @@ namespace TalvenorServer
                             ["ExpirationDate"] = pr == null ? null : Json.Date(s.InDays(pr, "expirationInDays")),
                             ["SinglesProtectedRankingRemaining"] = pr.Int("SinglesProtectedRankingRemaining"),
                             ["DoublesProtectedRankingRemaining"] = pr.Int("DoublesProtectedRankingRemaining"),
-                            ["TournamentsPlayedWithProtectedRanking"] = new JsonArray(played.ToArray())
+                            ["TournamentsPlayedWithProtectedRanking"] = new JsonArray(played.ToArray()),
+                            ["AppliedDate"] = s.Player(playerId)?["protectedRankingAppliedDate"]?.DeepClone()
                         }
                     });
                 }
@@ -236,7 +237,12 @@ namespace TalvenorServer
             auth.MapGet(G + "/entries/sendprotectedrankingemail", (HttpRequest req) =>
             {
                 var user = s.UserOfPlayer(Q(req, "playerId"));
-                if (user != null) Console.WriteLine($"[protected ranking] application e-mail sent for {user.Str("userName")} ({Q(req, "playerId")})");
+                if (user != null)
+                {
+                    // The request is recorded: the next summary read shows it applied (pending, no status yet).
+                    lock (s.Lock) s.Player(Q(req, "playerId"))["protectedRankingAppliedDate"] = Json.Date(DateTime.Now);
+                    Console.WriteLine($"[protected ranking] application e-mail sent for {user.Str("userName")} ({Q(req, "playerId")})");
+                }
                 return Env(null, new JsonObject { ["ProtectedRankingEmailSent"] = user != null });
             });
 

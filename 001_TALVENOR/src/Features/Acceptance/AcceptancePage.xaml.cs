@@ -30,6 +30,8 @@ namespace TALVENOR.Features.Acceptance
         private List<Event> _singlesEvents;
         private List<Event> _doublesEvents;
         private List<AcceptanceDetails> _singlesMainDraw;
+        private string _singlesSortedBy;
+        private bool _singlesSortedDescending;
 
         public AcceptancePage()
         {
@@ -93,6 +95,7 @@ namespace TALVENOR.Features.Acceptance
                         {
                             _singlesEvents = (await _acceptanceService.GetSinglesAcceptanceAvailableEventsAsync())?.EventsData;
                             SinglesTabSection.QuatezoSinglesFilterEventsItems = ToFilterItems(_singlesEvents);
+                            SinglesTabSection.SinglesFilterSelectedItem = SelectATournamentItem();
                         }
                         return _singlesEvents != null;
                     case DoublesTab:
@@ -100,6 +103,7 @@ namespace TALVENOR.Features.Acceptance
                         {
                             _doublesEvents = (await _acceptanceService.GetDoublesAcceptanceAvailableEventsAsync())?.EventsData;
                             DoublesTabSection.QuatezoDoublesFilterEventsItems = ToFilterItems(_doublesEvents);
+                            DoublesTabSection.DoublesFilterSelectedItem = SelectATournamentItem();
                         }
                         return _doublesEvents != null;
                     case DoublesOnSiteTab:
@@ -127,8 +131,11 @@ namespace TALVENOR.Features.Acceptance
                 if (list == null)
                     return false;
 
-                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, list.OriginalCutOff, (item, isCutLine) => item.PlayerCutLine = isCutLine);
+                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, a => a.PlayerSglRank, list.OriginalCutOff, (item, isCutLine) => item.PlayerCutLine = isCutLine);
                 _singlesMainDraw = mainDraw;
+                // The list comes in ranking order, so a first tap on Rank reverses it.
+                _singlesSortedBy = nameof(AcceptanceDetails.PlayerSglRank);
+                _singlesSortedDescending = false;
                 SinglesTabSection.AcceptanceSelectedEvent = selectedEvent;
                 SinglesTabSection.AcceptanceListSinglesResponseData = list;
                 SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(mainDraw);
@@ -150,7 +157,7 @@ namespace TALVENOR.Features.Acceptance
                 if (list == null)
                     return false;
 
-                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, list.DoublesOriginalCutOff, (item, isCutLine) => item.DoublesCutLine = isCutLine);
+                var (mainDraw, alternates) = SplitAtCutOff(list.AcceptanceList, a => a.TeamCombinedRank, list.DoublesOriginalCutOff, (item, isCutLine) => item.DoublesCutLine = isCutLine);
                 DoublesTabSection.AcceptanceDoublesSelectedEvent = selectedEvent;
                 DoublesTabSection.AcceptanceListDoublesResponseData = list;
                 DoublesTabSection.QuatezoMainDrawDoublesAcceptanceList = mainDraw;
@@ -162,14 +169,26 @@ namespace TALVENOR.Features.Acceptance
 
         private void OnPlayerNameSortTapped(object sender, EventArgs e)
         {
-            if (_singlesMainDraw != null)
-                SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(_singlesMainDraw.OrderBy(a => a.PlayerName));
+            SortSinglesMainDraw(nameof(AcceptanceDetails.PlayerName), a => a.PlayerName);
         }
 
         private void OnRankSortTapped(object sender, EventArgs e)
         {
-            if (_singlesMainDraw != null)
-                SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(_singlesMainDraw.OrderBy(a => int.TryParse(a.PlayerSglRank, out var rank) ? rank : int.MaxValue));
+            SortSinglesMainDraw(nameof(AcceptanceDetails.PlayerSglRank), a => int.TryParse(a.PlayerSglRank, out var rank) ? rank : int.MaxValue);
+        }
+
+        /// <summary>
+        /// Sorts the main draw up by the tapped column; a second tap on the same column sorts it down.
+        /// </summary>
+        private void SortSinglesMainDraw(string column, Func<AcceptanceDetails, IComparable> key)
+        {
+            if (_singlesMainDraw == null)
+                return;
+
+            _singlesSortedDescending = _singlesSortedBy == column && !_singlesSortedDescending;
+            _singlesSortedBy = column;
+            var sorted = _singlesSortedDescending ? _singlesMainDraw.OrderByDescending(key) : _singlesMainDraw.OrderBy(key);
+            SinglesTabSection.QuatezoMainDrawSinglesAcceptanceList = new ObservableRangeCollection<AcceptanceDetails>(sorted);
         }
 
         /// <summary>
@@ -184,18 +203,27 @@ namespace TALVENOR.Features.Acceptance
         }
 
         /// <summary>
-        /// Places up to the original cut-off form the main draw, the rest are the alternates,
-        /// numbered from 1; the last main-draw row carries the cut line.
+        /// The original cut-off is a ranking: rows ranked within it form the main draw and the row
+        /// at the cut-off carries the cut line; the rest are the alternates, numbered from 1.
         /// </summary>
-        private static (List<AcceptanceDetails>, List<AcceptanceDetails>) SplitAtCutOff(List<AcceptanceDetails> list, int cutOff, Action<AcceptanceDetails, bool> setCutLine)
+        private static (List<AcceptanceDetails>, List<AcceptanceDetails>) SplitAtCutOff(List<AcceptanceDetails> list, Func<AcceptanceDetails, string> rankOf, int cutOff, Action<AcceptanceDetails, bool> setCutLine)
         {
+            int Rank(AcceptanceDetails a) => int.TryParse(rankOf(a), out var rank) ? rank : int.MaxValue;
             var ordered = (list ?? new List<AcceptanceDetails>()).OrderBy(a => a.Position).ToList();
-            var mainDraw = ordered.Where(a => a.Position <= cutOff).ToList();
-            var alternates = ordered.Where(a => a.Position > cutOff).ToList();
-            mainDraw.ForEach(a => setCutLine(a, a == mainDraw.Last()));
+            var mainDraw = ordered.Where(a => Rank(a) <= cutOff).ToList();
+            var alternates = ordered.Where(a => Rank(a) > cutOff).ToList();
+            mainDraw.ForEach(a => setCutLine(a, Rank(a) == cutOff));
             for (int i = 0; i < alternates.Count; i++)
                 alternates[i].AlternateRowNumber = i + 1;
             return (mainDraw, alternates);
+        }
+
+        /// <summary>
+        /// The placeholder the event filter shows until an event is chosen.
+        /// </summary>
+        private static QUATEZOCheckMenuItem SelectATournamentItem()
+        {
+            return new QUATEZOCheckMenuItem { Id = 0, Title = Localization.Resources.SelectATournament.ToUpper() };
         }
 
         private static ObservableRangeCollection<QUATEZOCheckMenuItem> ToFilterItems(List<Event> events)

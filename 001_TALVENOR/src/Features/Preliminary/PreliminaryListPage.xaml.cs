@@ -76,9 +76,9 @@ namespace TALVENOR.Features.Preliminary
             else
             {
                 // Maps the selected menu id to the audit path segment. Any id other than Singles
-                // or Doubles gives an empty segment, so the path ends in "EntryActivity/".
+                // or Doubles gives an empty segment, so the path ends in "PreliminaryList/".
                 var preliminary = this._navFilterControl.SelectedItem.Id == (int)MatchType.Singles ? "Singles" : this._navFilterControl.SelectedItem.Id == (int)MatchType.Doubles ? "Doubles" : string.Empty;
-                await this.PZTelemetryService.SendAuditInfo("EntryActivity/" + preliminary, ActionType.PageLoad, LogType.Message, default);
+                await this.PZTelemetryService.SendAuditInfo("PreliminaryList/" + preliminary, ActionType.PageLoad, LogType.Message, default);
             }
         }
 
@@ -193,7 +193,7 @@ namespace TALVENOR.Features.Preliminary
                     this._matchType = MatchType.Doubles;
                     await this.LoadDoublesTournamentEvents();
                     this.PZTelemetryService.SetName("PreliminaryList", "Doubles");
-                    await this.PZTelemetryService.SendAuditInfo("PreliminaryList /Doubles", ActionType.PageLoad, LogType.Message, default);
+                    await this.PZTelemetryService.SendAuditInfo("PreliminaryList/Doubles", ActionType.PageLoad, LogType.Message, default);
                     break;
             }
         }
