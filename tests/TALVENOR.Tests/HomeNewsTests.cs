@@ -9,7 +9,7 @@ namespace TALVENOR.Tests
     public class HomeNewsTests : AppTest
     {
         /// <summary>The server's upcoming entry deadlines, each with its events' names, in date order.</summary>
-        List<string[]> DeadlineGroups() => State.Events.Where(e => TalvenorServer.State.D(e, "SglEntryDeadline") >= DateTime.Now)
+        List<string[]> DeadlineGroups() => State.Events.Where(e => TalvenorServer.State.D(e, "SglEntryDeadline") >= TalvenorServer.State.Now)
             .GroupBy(e => TalvenorServer.State.D(e, "SglEntryDeadline")).OrderBy(g => g.Key)
             .Select(g => g.Select(e => e["EventDisplayName"].ToString()).ToArray()).ToList();
 
