@@ -1,4 +1,4 @@
-// Stand-in for the backend's content side: news articles, resources (by the reader's role), forms, benefits
+// Stand-in for the backend's content side: news articles, resources (with the roles that may read each), forms, benefits
 // and the contact sections (player relations, medical services, council and board, directories, FAQs).
 using System.Text.Json.Nodes;
 
@@ -19,11 +19,11 @@ namespace TalvenorServer
                 return Env(a == null ? null : Article(s, a).With(new JsonObject { ["Body"] = a.Str("Body"), ["Links"] = a["Links"]?.DeepClone() }), null);
             });
 
-            auth.MapGet(G + "/resources/resourcelist", (HttpContext ctx) =>
-                Env(new JsonArray(Resources(s, s.UserOf(ctx)).Select(r => (JsonNode)r).ToArray()), null));
+            auth.MapGet(G + "/resources/resourcelist", () =>
+                Env(new JsonArray(Resources(s).Select(r => (JsonNode)r).ToArray()), null));
 
-            auth.MapGet(G + "/resources/getresource", (HttpContext ctx) =>
-                Env(Resources(s, s.UserOf(ctx)).FirstOrDefault(r => r.Str("Id") == Q(ctx.Request, "resourceid")), null));
+            auth.MapGet(G + "/resources/getresource", (HttpRequest req) =>
+                Env(Resources(s).FirstOrDefault(r => r.Str("Id") == Q(req, "resourceid")), null));
 
             auth.MapGet(G + "/resources/forms", () => Env(s.Seed["forms"].DeepClone(), null));
 
@@ -52,13 +52,13 @@ namespace TalvenorServer
             ["Date"] = Json.Date(s.InDays(a, "days").AddHours(8))
         };
 
-        /// <summary>The resources the user's role may read, with their roles as the app's enum names.</summary>
-        static IEnumerable<JsonObject> Resources(State s, JsonObject user) =>
-            s.Seed.Items("resources").Where(r => r.Items("Roles").Any(role => role.ToString().Is(user.Str("role"))))
-                .Select(r => r.With(new JsonObject
-                {
-                    ["Date"] = Json.Date(s.InDays(r, "days")),
-                    ["Roles"] = new JsonArray(r.Items("Roles").Select(role => (JsonNode)EnumName(role.ToString())).ToArray())
-                }));
+        /// <summary>All resources, with their roles as the app's enum names: the app asks for no role and shows those
+        /// that list the reader's.</summary>
+        static IEnumerable<JsonObject> Resources(State s) =>
+            s.Seed.Items("resources").Select(r => r.With(new JsonObject
+            {
+                ["Date"] = Json.Date(s.InDays(r, "days")),
+                ["Roles"] = new JsonArray(r.Items("Roles").Select(role => (JsonNode)EnumName(role.ToString())).ToArray())
+            }));
     }
 }

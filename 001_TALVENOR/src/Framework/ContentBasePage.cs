@@ -14,11 +14,13 @@ namespace TALVENOR.Framework
     {
         protected readonly ITelemetryService PZTelemetryService;
         protected readonly IAuthorizationService AuthorizationManager;
+        protected readonly ITracker Tracker;
 
         public ContentBasePage()
         {
             PZTelemetryService = ServiceLocator.Instance.Resolve<ITelemetryService>();
             AuthorizationManager = ServiceLocator.Instance.Resolve<IAuthorizationService>();
+            Tracker = ServiceLocator.Instance.Resolve<ITracker>();
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using TALVENOR.Features.Activity;
 using TALVENOR.Features.AddEditTeamMember;
 using TALVENOR.Features.AppHealth;
 using TALVENOR.Features.ArticleResource;
+using TALVENOR.Features.CarbonTracker;
 using TALVENOR.Features.Audit;
 using TALVENOR.Features.Benefits.Service;
 using TALVENOR.Features.Config;
@@ -95,7 +96,7 @@ namespace TALVENOR.Utils
             // SingleInstance registration gives one instance shared by all resolves from the
             // container.
             _containerBuilder.Register(_ => new ReleaseConfig()).As<IEnvironmentConfig>().SingleInstance();
-            _containerBuilder.RegisterType<TelemetryService>().As<ITelemetryService>().SingleInstance();
+            _containerBuilder.RegisterType<TelemetryService>().As<ITelemetryService>().As<ITracker>().SingleInstance();
 
             // Mock mode swaps in mock implementations for most services. CountryService,
             // AuthorizationService, AuditService and TippService are the same types in both
@@ -165,6 +166,7 @@ namespace TALVENOR.Utils
                 _containerBuilder.RegisterType<ContactsService>().As<IContactsService>().SingleInstance();
                 _containerBuilder.RegisterType<NewsArticleService>().As<INewsArticleService>().SingleInstance();
                 _containerBuilder.RegisterType<NewsResourceService>().As<INewsResourceService>().SingleInstance();
+                _containerBuilder.RegisterType<CarbonTrackerService>().As<ICarbonTrackerService>().SingleInstance();
                 _containerBuilder.RegisterType<AuditService>().As<IAuditService>().SingleInstance();
                 // Only the real branch registers IPingOneService; with mock services, resolving it
                 // throws ComponentNotRegisteredException.

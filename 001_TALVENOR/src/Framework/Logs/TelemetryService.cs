@@ -16,7 +16,7 @@ namespace TALVENOR.Framework.Logs
     /// Sends crashes and events to App Center, screen names to the platform analytics service, and
     /// audits to the audit service.
     /// </summary>
-    public class TelemetryService : ITelemetryService
+    public class TelemetryService : ITelemetryService, ITracker
     {
         private readonly IEnvironmentConfig _envConfig;
         private readonly IAnalyticsService analyticsService;
@@ -57,6 +57,14 @@ namespace TALVENOR.Framework.Logs
         public void TrackEvent(string name, Dictionary<string, string> properties = null)
         {
             Analytics.TrackEvent(name, properties);
+        }
+
+        /// <summary>
+        /// ITracker's form: one event with a single named parameter.
+        /// </summary>
+        public void TrackEvent(string eventId, string paramName, string value)
+        {
+            TrackEvent(eventId, new Dictionary<string, string> { { paramName, value } });
         }
 
         public void SetName(string screenName, string className)
