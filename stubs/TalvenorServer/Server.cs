@@ -245,7 +245,10 @@ namespace TalvenorServer
                 ["UsdBankNameOnAccount"] = $"{u.Str("firstName")} {u.Str("lastName")}",
                 ["EurBankNameOnAccount"] = $"{u.Str("firstName")} {u.Str("lastName")}"
             });
-            u["bank"] = wires.Contains("IsFinancialInfoIncomplete") ? new JsonObject { ["IsBankUpdatedForFirstTime"] = true } : bank;
+            // Incomplete bank details still carry the passport dates the tour holds (the app's date pickers need them).
+            u["bank"] = wires.Contains("IsFinancialInfoIncomplete")
+                ? new JsonObject { ["IsBankUpdatedForFirstTime"] = true, ["PassportIssuedDate"] = bank["PassportIssuedDate"].DeepClone(), ["PassportExpirationDate"] = bank["PassportExpirationDate"].DeepClone() }
+                : bank;
             return u;
         }
 

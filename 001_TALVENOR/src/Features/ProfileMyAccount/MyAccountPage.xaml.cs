@@ -189,7 +189,7 @@ namespace TALVENOR.Features.ProfileMyAccount
                     PhotoTemplate.IsVisible = true;
                     await LoadPhotoInfo();
                     PZTelemetryService.SetName("MyAccount", "Photo");
-					await PZTelemetryService.SendAuditInfo("MyAccount/ Photo", ActionType.PageLoad, LogType.Message);
+					await PZTelemetryService.SendAuditInfo("MyAccount/Photo", ActionType.PageLoad, LogType.Message);
 
 					break;
                 case 3:
@@ -209,7 +209,7 @@ namespace TALVENOR.Features.ProfileMyAccount
                 case 5:
                     PasswordTemplate.IsVisible = true;
                     LoadPassword();
-                    PZTelemetryService.SetName("PrizeMoney", "Password");
+                    PZTelemetryService.SetName("MyAccount", "Password");
 					await PZTelemetryService.SendAuditInfo("MyAccount/Password", ActionType.PageLoad, LogType.Message);
 					break;
             }

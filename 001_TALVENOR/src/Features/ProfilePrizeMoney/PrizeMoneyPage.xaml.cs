@@ -42,7 +42,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney
         /// Set by the receipt filter; Retry reloads the receipt only when this is non-null.
         /// </summary>
         TournamentEventPM _receiptSelectedEvent { get; set; }
-        QUATEZOCheckMenuItem _selectACountryItem { get; set; }
+        QUATEZOCheckMenuItem _selectACountryItem { get; set; } = new QUATEZOCheckMenuItem { Title = Localization.Resources.SelectText, Id = -1 };
         int _currentpage;
         /// <summary>
         /// Reassigned from the sender on every filter tap, so it always points at the control that
@@ -506,8 +506,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney
 
             if (_bankDetails != null)
             {
-                // _selectACountryItem is never assigned in this class, so an empty nationality
-                // sets the selected value to null here.
+                // An empty nationality shows the "select" placeholder, which validation rejects.
                 BankDetailTabSection.CountrySelectedItemValue = !string.IsNullOrEmpty(_bankDetails.FinancialInfo?.TaxNationality) ? new QUATEZOCheckMenuItem { Title = _bankDetails.FinancialInfo.TaxNationality, IsSelected = true } : _selectACountryItem;
                 BankDetailTabSection.PassportNumberValue = _bankDetails.FinancialInfo?.PassportNumber;
                 BankDetailTabSection.PassportCityValue = _bankDetails.FinancialInfo?.PassportCity;

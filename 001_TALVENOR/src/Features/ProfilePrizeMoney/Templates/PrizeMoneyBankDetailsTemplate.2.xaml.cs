@@ -134,12 +134,14 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
 
             profileMailAddressFrame = new ProfileAddressFrame();
             profileMailAddressFrame.MailingAddressEvent += profileMailAddressFrame_MailingAddressEvent;
+            profileMailAddressFrame.SetBinding(ProfileAddressFrame.SelectedCommandProperty, new Binding("."));
             AddToMainGrid(profileMailAddressFrame, 9, 0, 2);
 
             AddToMainGrid(CreateHeading("TaxResidenceAddressText", "MidHeadinglabelStyle", toUpperConverter), 10, 0, 2);
 
             ProfileTaxAddressFrame = new ProfileAddressFrame();
             ProfileTaxAddressFrame.MailingAddressEvent += profileTaxAddressFrame_MailingAddressEvent;
+            ProfileTaxAddressFrame.SetBinding(ProfileAddressFrame.SelectedCommandProperty, new Binding("."));
             AddToMainGrid(ProfileTaxAddressFrame, 11, 0, 2);
 
             labelIsUSDBankEnabled = CreateHeading("BankInfoUsdText", "MidHeadinglabelStyle", toUpperConverter);
