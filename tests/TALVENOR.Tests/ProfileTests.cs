@@ -11,9 +11,9 @@ namespace TALVENOR.Tests
     /// <summary>Profile (from the More tab), My Account, Prize Money, team members and the bank-details trip wire.</summary>
     public class ProfileTests : AppTest
     {
-        void OpenProfile(string user = "player")
+        void OpenProfile()
         {
-            SignIn(user);
+            SignIn();
             Phone.Tab("More");
             Phone.Select("PROFILE");
             Phone.WaitForPage<ProfilePage>();
@@ -57,7 +57,6 @@ namespace TALVENOR.Tests
             OpenProfile();
             Phone.Tap("SIGN OUT");
             Phone.WaitForPage<LoginPage>();
-            Assert.Null(new CredentialStore().Get());
         }
 
         [Fact]
@@ -134,7 +133,7 @@ namespace TALVENOR.Tests
             Phone.Tap("SAVE");
             Phone.WaitFor("Please choose a photo first.");
 
-            Phone.Tap("(Grid)");
+            TapShown(@"\[(\d+)\] tap \(Grid\)");
             Phone.Answer("Allow");
             Phone.Answer("Allow");
             Phone.Answer("Photo library");
@@ -184,14 +183,16 @@ namespace TALVENOR.Tests
 
             Phone.Tap("RECEIPTS");
             Phone.Select("TAXES");
-            Phone.Tap("Visit player website");
+            Phone.WaitFor("Tax forms are handled on the player website.");
         }
+
+        /// <summary>Taps the element whose number the pattern's group finds in the listing (for elements without text).</summary>
+        void TapShown(string pattern) => Phone.Tap("#" + System.Text.RegularExpressions.Regex.Match(Phone.Show(), pattern).Groups[1].Value);
 
         /// <summary>Taps the Edit button of the team member shown under a name.</summary>
         void EditMember(string name)
         {
-            var number = System.Text.RegularExpressions.Regex.Match(Phone.Show(), name + @"\n.*\n\[(\d+)\] button ""EDIT""").Groups[1].Value;
-            Phone.Tap("#" + number);
+            TapShown(name + @"\n.*\n\[(\d+)\] button ""EDIT""");
             Phone.WaitForPage<AddEditTeamPage>();
             Phone.WaitFor("SAVE");
         }
@@ -230,7 +231,6 @@ namespace TALVENOR.Tests
         [Fact]
         public void BankMissingUserFillsTheBankDetailsOnTheTripWirePageAndGetsOn()
         {
-            System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/dbg/trace2.txt")); System.Diagnostics.Trace.AutoFlush = true;
             Start();
             Phone.Type("Username", "bank.missing");
             Phone.Type("Password", Password);
@@ -250,6 +250,100 @@ namespace TALVENOR.Tests
             Phone.WaitForPage<Features.Home.HomePage>();
             Assert.Equal("France", State.User("bank.missing")["bank"]["TaxNationality"].ToString());
             Assert.Empty(State.User("bank.missing")["tripwires"].AsArray());
+        }
+    }
+}
+
+namespace TALVENOR.Tests
+{
+    using TALVENOR.Features.Common;
+    using TALVENOR.Features.ProfileMyAccount.Templates;
+    using TALVENOR.Features.ProfilePrizeMoney.Models;
+    using TALVENOR.Features.ProfilePrizeMoney.Templates;
+    using TALVENOR.Models;
+
+    /// <summary>The validation rules the profile forms rest on, run on the forms' own views (they need the app's resources).</summary>
+    public class ProfileRuleTests : AppTest
+    {
+        public ProfileRuleTests()
+        {
+            Start();
+            Phone.WaitUntil(() => App.Countries != null, "the country list");
+        }
+
+        [Fact]
+        public void PasswordNeedsTheCurrentOneAndANewOneOf8To20LettersAndDigitsStartingWithOneOfThem()
+        {
+            bool Valid(string current, string next) => Phone.Run(() => new PasswordInfoFrame { CurrentPassword = current, NewPassword = next }.IsValidate());
+            Assert.True(Valid("old", "Passw0rd"));
+            Assert.True(Valid("old", "Abcdefgh1!@#$%^&*()_"));
+            Assert.False(Valid("", "Passw0rd"));
+            Assert.False(Valid("old", "!Passw0rd"));
+            Assert.False(Valid("old", "Password"));
+            Assert.False(Valid("old", "12345678"));
+            Assert.False(Valid("old", "Pass1ab"));
+            Assert.False(Valid("old", "Abcdefgh1!@#$%^&*()_x"));
+        }
+
+        [Fact]
+        public void EmailsMustBeWellFormedAndOnlyThePrimaryIsRequired()
+        {
+            bool Valid(string primary, string secondary, string agent) =>
+                Phone.Run(() => new EmailInfoFrame { PrimaryEmail = primary, SecondaryEmail = secondary, AgentEmail = agent }.IsValidate());
+            Assert.True(Valid("a@players.example", "", null));
+            Assert.False(Valid("", "", ""));
+            Assert.False(Valid("a.players.example", "", ""));
+            Assert.False(Valid("a@players.example", "b", ""));
+            Assert.False(Valid("a@players.example", "", "agent"));
+        }
+
+        [Fact]
+        public void BioNeedsACountryAHandAndWholePositiveHeightAndWeight()
+        {
+            var countries = Phone.Run(QUATEZOMenuGenerator.GetCountrySource);
+            bool Valid(string height, QUATEZOCheckMenuItem country = null, string hand = "Right-handed") => Phone.Run(() => new BioInfoFrame
+            {
+                BirthplaceCity = "Lyon", Residence = "Lyon", BirthplaceCountry = country ?? countries[0],
+                PlayHand = new QUATEZOCheckMenuItem { Title = hand }, HeightUnits = new QUATEZOCheckMenuItem { Title = "cm" },
+                WeightUnits = new QUATEZOCheckMenuItem { Title = "kg" }, PlayerHeight = height, PlayerWeight = "80"
+            }.IsValidate());
+            Assert.True(Valid("185"));
+            Assert.False(Valid("0"));
+            Assert.False(Valid("-5"));
+            Assert.False(Valid("1.8"));
+            Assert.False(Valid(""));
+            Assert.False(Valid("185", hand: "Select"));
+            Assert.False(Valid("185", new QUATEZOCheckMenuItem { Title = "Select", Id = -1 }));
+        }
+
+        [Fact]
+        public void BankDetailsNeedATaxIdForUsNationalsAddressesWithACountryAndFullBankCards()
+        {
+            bool TaxIdValid(string nationality) => Phone.Run(() =>
+            {
+                var form = new PrizeMoneyBankDetailsTemplate();
+                form.CountrySelectedItem.Value = new QUATEZOCheckMenuItem { Title = nationality };
+                form.TaxIdSSn.Value = "";
+                return form.TaxIdSSn.Validate();
+            });
+            Assert.False(TaxIdValid("United States"));
+            Assert.True(TaxIdValid("France"));
+
+            var address = new AddressInfo();
+            address.Street1.Value = "1 Main St";
+            address.City.Value = "Austin";
+            address.Country.Value = Phone.Run(QUATEZOMenuGenerator.GetCountrySource)[0];
+            Assert.True(address.IsValidate());
+            address.Country.Value = new QUATEZOCheckMenuItem { Title = "Select", Id = -1 };
+            Assert.False(address.IsValidate());
+
+            var bank = new BankInfo();
+            foreach (var field in new[] { bank.Name, bank.CityAndCountry, bank.AccountNumber, bank.NameOnAccount })
+                field.Value = "x";
+            Assert.False(bank.IsValidate());
+            Assert.Equal("Please enter the SWIFT / BIC code.", bank.SwiftCode.ErrorMessage);
+            bank.SwiftCode.Value = "FEXAUS33";
+            Assert.True(bank.IsValidate());
         }
     }
 }

@@ -521,11 +521,8 @@ namespace TALVENOR.Features.ProfileMyAccount
                 var CameraResults = await CrossPermissions.Current.RequestPermissionAsync<CameraPermission>();
                 var storageResults = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
 
-                if (CameraResults != PermissionStatus.Granted || storageResults != PermissionStatus.Granted)
-                {
-                    cameraStatus = CameraResults;
-                    storageStatus = storageResults;
-                }
+                cameraStatus = CameraResults;
+                storageStatus = storageResults;
             }
             MediaFile headShot = null;
 

@@ -708,14 +708,9 @@ namespace TALVENOR.Features.TripWire
 
                 var storageResults = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
 
-                // The statuses are overwritten only when a request fails. When both requests
-                // succeed, the old non-granted statuses stay, so the check below fails and the
-                // denial alert is shown on this tap.
-                if (CameraResults != PermissionStatus.Granted || storageResults != PermissionStatus.Granted)
-                {
-                    cameraStatus = CameraResults;
-                    storageStatus = storageResults;
-                }
+                // The request results decide below: granted requests open the picker on this tap.
+                cameraStatus = CameraResults;
+                storageStatus = storageResults;
 
             }
 
