@@ -106,9 +106,13 @@ namespace TALVENOR.Tests
             OpenMyAccount("PASSWORD");
             Phone.Type("Current password", "Wrong@123");
             Phone.Type("New password", "Newpass123");
+            Phone.Type("Confirm new password", "Newpass124");
+            Phone.Tap("SAVE");
+            Phone.WaitFor("The new password and its confirmation do not match.");
             Phone.Type("Confirm new password", "Newpass123");
             Phone.Tap("SAVE");
             Phone.WaitFor("Your current password is incorrect.");
+            Assert.Equal(Password, State.User("player")["password"].ToString());
 
             Phone.Type("Current password", Password);
             Phone.Tap("SAVE");
@@ -226,6 +230,17 @@ namespace TALVENOR.Tests
             Phone.Tap("OK");
             Phone.WaitFor("You have 1 of 8 team members.");
             Assert.Null(Member());
+        }
+
+        [Fact]
+        public void TeamOfEightIsFullAndAddIsDisabled()
+        {
+            var team = State.User("player")["team"].AsArray();
+            for (var i = 2; i <= 8; i++)
+                team.Add(new JsonObject { ["RequestId"] = $"T00{i}", ["FullName"] = $"Member {i}", ["Email"] = $"m{i}@team.example", ["Role"] = "Other", ["RoleId"] = "5", ["PermissionIds"] = new JsonArray() });
+            OpenProfile();
+            Assert.Contains("Your team is full (8 members).", Phone.Screen);
+            Assert.Throws<InvalidOperationException>(() => Phone.Tap("ADD TEAM MEMBER"));
         }
 
         [Fact]
