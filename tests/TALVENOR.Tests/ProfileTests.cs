@@ -134,6 +134,7 @@ namespace TALVENOR.Tests
             File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4 });
             OpenProfile();
             OpenMyAccount("PHOTO");
+            Phone.WaitFor("Headshot");
             Phone.Tap("SAVE");
             Phone.WaitFor("Please choose a photo first.");
 
@@ -252,6 +253,7 @@ namespace TALVENOR.Tests
             Phone.Tap("SIGN IN");
             Phone.Tap("COMPLETE BANK DETAILS");
             Phone.WaitForPage<Features.TripWire.TripWirePage>();
+            Phone.WaitFor("bank.missing@players.example");
             Phone.Tap("SAVE");
             Phone.WaitFor("Please select a country.");
 
