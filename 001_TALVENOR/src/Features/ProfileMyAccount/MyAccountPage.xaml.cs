@@ -189,7 +189,7 @@ namespace TALVENOR.Features.ProfileMyAccount
                     PhotoTemplate.IsVisible = true;
                     await LoadPhotoInfo();
                     PZTelemetryService.SetName("MyAccount", "Photo");
-					await PZTelemetryService.SendAuditInfo("MyAccount/ Photo", ActionType.PageLoad, LogType.Message);
+					await PZTelemetryService.SendAuditInfo("MyAccount/Photo", ActionType.PageLoad, LogType.Message);
 
 					break;
                 case 3:
@@ -209,7 +209,7 @@ namespace TALVENOR.Features.ProfileMyAccount
                 case 5:
                     PasswordTemplate.IsVisible = true;
                     LoadPassword();
-                    PZTelemetryService.SetName("PrizeMoney", "Password");
+                    PZTelemetryService.SetName("MyAccount", "Password");
 					await PZTelemetryService.SendAuditInfo("MyAccount/Password", ActionType.PageLoad, LogType.Message);
 					break;
             }
@@ -521,11 +521,8 @@ namespace TALVENOR.Features.ProfileMyAccount
                 var CameraResults = await CrossPermissions.Current.RequestPermissionAsync<CameraPermission>();
                 var storageResults = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
 
-                if (CameraResults != PermissionStatus.Granted || storageResults != PermissionStatus.Granted)
-                {
-                    cameraStatus = CameraResults;
-                    storageStatus = storageResults;
-                }
+                cameraStatus = CameraResults;
+                storageStatus = storageResults;
             }
             MediaFile headShot = null;
 
