@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using TALVENOR.Features.Acceptance.Models;
 using TALVENOR.Services;
@@ -11,7 +10,7 @@ namespace TALVENOR.Features.Acceptance
     /// Live implementation over IAcceptanceAPI. Every call returns null instead of throwing;
     /// failures go to telemetry.
     /// </summary>
-    public class AcceptanceService : BaseService, IAcceptanceService
+    public class AcceptanceService : NullOnErrorService, IAcceptanceService
     {
         private readonly IAcceptanceAPI AcceptanceAPI;
 
@@ -50,25 +49,6 @@ namespace TALVENOR.Features.Acceptance
         public Task<AcceptanceQUATEZOCupResponse> GetQUATEZOCupAcceptanceListAsync()
         {
             return CallAsync(() => AcceptanceAPI.GetQUATEZOCupAcceptanceList(), nameof(GetQUATEZOCupAcceptanceListAsync));
-        }
-
-        private async Task<T> CallAsync<T>(Func<Task<T>> call, string operation) where T : class
-        {
-            try
-            {
-                watchTimer.Start();
-                return await call();
-            }
-            catch (Exception ex)
-            {
-                PZTelemetryService.TrackException(ex);
-                return null;
-            }
-            finally
-            {
-                watchTimer.Stop();
-                LogAPIPerformance(nameof(AcceptanceService) + " - " + operation);
-            }
         }
     }
 }

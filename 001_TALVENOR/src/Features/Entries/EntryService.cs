@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TALVENOR.Features.Entries.Models;
@@ -14,7 +13,7 @@ namespace TALVENOR.Features.Entries
     /// returns null instead of throwing; failures go to telemetry and the pages show their error
     /// state.
     /// </summary>
-    public class EntryService : BaseService, IEntryService
+    public class EntryService : NullOnErrorService, IEntryService
     {
         private readonly IEntryAPI EntryAPI;
 
@@ -105,25 +104,6 @@ namespace TALVENOR.Features.Entries
                 });
             }
             return queries;
-        }
-
-        private async Task<T> CallAsync<T>(Func<Task<T>> call, string operation) where T : class
-        {
-            try
-            {
-                watchTimer.Start();
-                return await call();
-            }
-            catch (Exception ex)
-            {
-                PZTelemetryService.TrackException(ex);
-                return null;
-            }
-            finally
-            {
-                watchTimer.Stop();
-                LogAPIPerformance(nameof(EntryService) + " - " + operation);
-            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using TALVENOR.Features.Contacts.Models;
 using TALVENOR.Services;
@@ -11,7 +10,7 @@ namespace TALVENOR.Features.Contacts.Service
     /// Live implementation over IContactsAPI. Every call returns null instead of throwing;
     /// failures go to telemetry and the page shows its empty message.
     /// </summary>
-    public class ContactsService : BaseService, IContactsService
+    public class ContactsService : NullOnErrorService, IContactsService
     {
         private readonly IContactsAPI ContactsAPI;
 
@@ -29,24 +28,5 @@ namespace TALVENOR.Features.Contacts.Service
         public Task<FAQsResponse> GetFAQs() => CallAsync(() => ContactsAPI.GetFAQs(), nameof(GetFAQs));
 
         public Task<DirectoriesResponse> GetDirectories() => CallAsync(() => ContactsAPI.GetDirectories(), nameof(GetDirectories));
-
-        private async Task<T> CallAsync<T>(Func<Task<T>> call, string operation) where T : class
-        {
-            try
-            {
-                watchTimer.Start();
-                return await call();
-            }
-            catch (Exception ex)
-            {
-                PZTelemetryService.TrackException(ex);
-                return null;
-            }
-            finally
-            {
-                watchTimer.Stop();
-                LogAPIPerformance(nameof(ContactsService) + " - " + operation);
-            }
-        }
     }
 }
