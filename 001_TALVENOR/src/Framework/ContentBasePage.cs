@@ -1,6 +1,9 @@
+using System;
 using System.Threading.Tasks;
+using TALVENOR.Controls;
 using TALVENOR.Framework.Authorization;
 using TALVENOR.Framework.Logs;
+using TALVENOR.Models.Enums;
 using TALVENOR.Utils;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -54,6 +57,36 @@ namespace TALVENOR.Framework
         protected Task LaunchExternalSite(string url)
         {
             return Browser.OpenAsync(url);
+        }
+
+        /// <summary>
+        /// Runs a load with the grid's busy indicator; false shows the empty message, a failure the
+        /// error message with a retry.
+        /// </summary>
+        protected async Task RunLoad(ActivityStatusGrid activityIndicator, Func<Task<bool>> load)
+        {
+            activityIndicator.IsBusy = true;
+            activityIndicator.ShowMessage = activityIndicator.IsTryAgainButtonVisible = false;
+            try
+            {
+                if (!await load())
+                {
+                    activityIndicator.Message = Features.Localization.Resources.EmptyMsg;
+                    activityIndicator.MessageType = MessageTypes.InformationMsg;
+                    activityIndicator.ShowMessage = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                activityIndicator.Message = Features.Localization.Resources.ErrorMessage;
+                activityIndicator.MessageType = MessageTypes.ErrorMsg;
+                activityIndicator.IsTryAgainButtonVisible = activityIndicator.ShowMessage = true;
+                PZTelemetryService.TrackException(ex);
+            }
+            finally
+            {
+                activityIndicator.IsBusy = false;
+            }
         }
     }
 }

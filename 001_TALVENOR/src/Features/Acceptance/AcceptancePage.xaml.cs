@@ -8,7 +8,6 @@ using TALVENOR.Features.Audit;
 using TALVENOR.Features.Common;
 using TALVENOR.Framework;
 using TALVENOR.Models;
-using TALVENOR.Models.Enums;
 using TALVENOR.Utils;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -86,7 +85,7 @@ namespace TALVENOR.Features.Acceptance
             DoublesOnSiteTabSection.IsVisible = tab == DoublesOnSiteTab;
             QUATEZOCupTabSection.IsVisible = tab == QUATEZOCupTab;
 
-            await RunLoad(async () =>
+            await RunLoad(ActivityIndicator, async () =>
             {
                 switch (tab)
                 {
@@ -125,7 +124,7 @@ namespace TALVENOR.Features.Acceptance
             if (selectedEvent == null)
                 return;
 
-            await RunLoad(async () =>
+            await RunLoad(ActivityIndicator, async () =>
             {
                 var list = (await _acceptanceService.GetSinglesAcceptanceListAsync(selectedEvent.EventYear, selectedEvent.EventId))?.Data;
                 if (list == null)
@@ -151,7 +150,7 @@ namespace TALVENOR.Features.Acceptance
             if (selectedEvent == null)
                 return;
 
-            await RunLoad(async () =>
+            await RunLoad(ActivityIndicator, async () =>
             {
                 var list = (await _acceptanceService.GetDoublesAcceptanceListAsync(selectedEvent.EventYear, selectedEvent.EventId))?.Data;
                 if (list == null)
@@ -234,35 +233,6 @@ namespace TALVENOR.Features.Acceptance
                 EventYear = ev.EventYear,
                 Title = ev.EventDisplayName
             }));
-        }
-
-        /// <summary>
-        /// Runs a load with the busy indicator; false or a failure shows the message with a retry.
-        /// </summary>
-        private async Task RunLoad(Func<Task<bool>> load)
-        {
-            ActivityIndicator.IsBusy = true;
-            ActivityIndicator.ShowMessage = false;
-            try
-            {
-                if (!await load())
-                {
-                    ActivityIndicator.Message = Localization.Resources.EmptyMsg;
-                    ActivityIndicator.MessageType = MessageTypes.InformationMsg;
-                    ActivityIndicator.ShowMessage = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ActivityIndicator.Message = Localization.Resources.ErrorMessage;
-                ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
-                ActivityIndicator.IsTryAgainButtonVisible = ActivityIndicator.ShowMessage = true;
-                PZTelemetryService.TrackException(ex);
-            }
-            finally
-            {
-                ActivityIndicator.IsBusy = false;
-            }
         }
     }
 }

@@ -150,11 +150,8 @@ namespace TALVENOR.Features.Tournament
             VisasTabSection.IsVisible = tab == VisasTab;
             TransportationTabSection.IsVisible = tab == TransportationTab;
 
-            ActivityIndicator.IsBusy = true;
-            ActivityIndicator.ShowMessage = ActivityIndicator.IsTryAgainButtonVisible = false;
-            try
+            await RunLoad(ActivityIndicator, async () =>
             {
-                bool hasData;
                 switch (tab)
                 {
                     case CalendarTab:
@@ -164,55 +161,31 @@ namespace TALVENOR.Features.Tournament
                         CalendarTabSection.CalendarGrouped = _calendarWeeks.Select(week => new GroupedList<string, Tournament>(week.WeekofYear, week.Tournaments)).ToList();
                         _calendarPdfUrl = calendarType == TournamentType.CH ? calendar.Item2?.PdfDownloadUrlChallenger : calendar.Item2?.PdfDownloadUrlTour;
                         CalendarTabSection.IsPDFCalenderAvailable = !string.IsNullOrEmpty(_calendarPdfUrl);
-                        hasData = _calendarWeeks.Any();
-                        break;
+                        return _calendarWeeks.Any();
                     case CutOffsTab:
                         var cutOffs = await _tournamentService.GetTournamentCutoffs(CutOffTabSection.YearFilterSelectedItem.EventYear, (TournamentType)CutOffTabSection.FilterSelectedItem.Id);
                         // A cut-off's date is not in its JSON: it is the start of its week.
                         cutOffs.ForEach(week => week.TournamentCutOffs.ForEach(cutOff => cutOff.EventDate = week.WeekStart));
                         CutOffTabSection.CutOffGrouped = cutOffs.Select(week => new GroupedList<string, TournamentCutOff>(week.WeekofYear, week.TournamentCutOffs)).ToList();
-                        hasData = cutOffs.Any();
-                        break;
+                        return cutOffs.Any();
                     case DetailSheetsTab:
                         var detailSheets = await _tournamentService.GetDetailSheets(DetailSheetTabSection.YearFilterSelectedItem.EventYear, (TournamentType)DetailSheetTabSection.EventFilterSelectedItem.Id);
                         DetailSheetTabSection.DetailListItems = detailSheets?.Content?.DetailSheets;
-                        hasData = detailSheets?.Content?.DetailSheets?.Any() == true;
-                        break;
+                        return detailSheets?.Content?.DetailSheets?.Any() == true;
                     case HotelsTab:
                         HotelsTabSection.HotelInfo = (await _tournamentService.GetHotels())?.Content;
                         HotelsTabSection.HotelCollection = Links(HotelsTabSection.HotelInfo, HotelsTabSection.HotelFilterSelectedItem);
-                        hasData = HotelsTabSection.HotelCollection.Any();
-                        break;
+                        return HotelsTabSection.HotelCollection.Any();
                     case VisasTab:
                         VisasTabSection.VisaInfo = (await _tournamentService.GetVisas())?.Content;
                         VisasTabSection.VisaCollection = Links(VisasTabSection.VisaInfo, VisasTabSection.VisaFilterSelectedItem);
-                        hasData = VisasTabSection.VisaCollection.Any();
-                        break;
+                        return VisasTabSection.VisaCollection.Any();
                     default:
                         TransportationTabSection.TransportationInfo = (await _tournamentService.GetTransportation())?.Content;
                         TransportationTabSection.TransportCollection = Links(TransportationTabSection.TransportationInfo, TransportationTabSection.TransportFilterSelectedItem);
-                        hasData = TransportationTabSection.TransportCollection.Any();
-                        break;
+                        return TransportationTabSection.TransportCollection.Any();
                 }
-
-                if (!hasData)
-                {
-                    ActivityIndicator.Message = Localization.Resources.EmptyMsg;
-                    ActivityIndicator.MessageType = MessageTypes.InformationMsg;
-                    ActivityIndicator.ShowMessage = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ActivityIndicator.Message = Localization.Resources.ErrorMessage;
-                ActivityIndicator.MessageType = MessageTypes.ErrorMsg;
-                ActivityIndicator.IsTryAgainButtonVisible = ActivityIndicator.ShowMessage = true;
-                PZTelemetryService.TrackException(ex);
-            }
-            finally
-            {
-                ActivityIndicator.IsBusy = false;
-            }
+            });
         }
 
         private List<TournamentGroup> _calendarWeeks;
