@@ -30,8 +30,7 @@ namespace TalvenorServer
                     else if (form["grant_type"] == "refresh_token" && s.RefreshTokens.Remove(form["refresh_token"].ToString(), out var name))
                         user = s.User(name);
                     if (user == null)
-                        return Results.Text(new JsonObject { ["error"] = "invalid_grant", ["error_description"] = "The user name or password is incorrect." }.ToJsonString(),
-                            "application/json", statusCode: 400);
+                        return Results.BadRequest();
                     string token = State.NewId(), refresh = State.NewId();
                     s.Tokens[token] = s.RefreshTokens[refresh] = user.Str("userName");
                     var now = DateTime.UtcNow;
@@ -363,7 +362,6 @@ namespace TalvenorServer
                     if (valid)
                     {
                         u.Remove("otp");
-                        u["mfa"]["lastAuth"] = Json.Date(DateTime.Now);
                         return Ok(new JsonObject { ["Data"] = new JsonObject { ["status"] = "COMPLETED" } });
                     }
                     if (otp != null) otp["attempts"] = attempts = Math.Max(0, attempts - 1);

@@ -228,8 +228,7 @@ namespace TalvenorServer
                             ["ExpirationDate"] = pr == null ? null : Json.Date(s.InDays(pr, "expirationInDays")),
                             ["SinglesProtectedRankingRemaining"] = pr.Int("SinglesProtectedRankingRemaining"),
                             ["DoublesProtectedRankingRemaining"] = pr.Int("DoublesProtectedRankingRemaining"),
-                            ["TournamentsPlayedWithProtectedRanking"] = new JsonArray(played.ToArray()),
-                            ["AppliedDate"] = s.Player(playerId)?["protectedRankingAppliedDate"]?.DeepClone()
+                            ["TournamentsPlayedWithProtectedRanking"] = new JsonArray(played.ToArray())
                         }
                     });
                 }
@@ -240,7 +239,7 @@ namespace TalvenorServer
                 var user = s.UserOfPlayer(Q(req, "playerId"));
                 if (user != null)
                 {
-                    // The request is recorded: the next summary read shows it applied (pending, no status yet).
+                    // The request is recorded with the player: when it was sent.
                     lock (s.Lock) s.Player(Q(req, "playerId"))["protectedRankingAppliedDate"] = Json.Date(DateTime.Now);
                     Console.WriteLine($"[protected ranking] application e-mail sent for {user.Str("userName")} ({Q(req, "playerId")})");
                 }
