@@ -31,10 +31,6 @@ namespace FFImageLoading.Forms
 
     public enum LoadingPriority
     {
-        Lowest = -2,
-        Low = -1,
-        Normal = 0,
-        High = 1,
         Highest = 2
     }
 

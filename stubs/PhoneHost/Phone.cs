@@ -39,7 +39,6 @@ namespace PhoneHost
 
         readonly Func<Application> createApp;
         readonly List<Dialog> dialogs = new List<Dialog>();
-        readonly List<Exception> errors = new List<Exception>();
         readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
         readonly HashSet<IShellContentController> made = new HashSet<IShellContentController>();
         List<Page> shown = new List<Page>();
@@ -50,7 +49,7 @@ namespace PhoneHost
             HeadlessPlatform.Init();
             this.createApp = createApp;
             Main.AfterEach = Refresh;
-            Main.Error = e => { lock (errors) errors.Add(e); Console.Error.WriteLine($"app error: {e}"); };
+            Main.Error = e => Console.Error.WriteLine($"app error: {e}");
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => AddDialog(new Dialog { Page = p, Alert = a }));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (p, a) => AddDialog(new Dialog { Page = p, Sheet = a }));
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (p, a) => AddDialog(new Dialog { Page = p, Prompt = a }));
@@ -60,12 +59,8 @@ namespace PhoneHost
         /// <summary>How long actions on text targets, Answer and the waits look for what they need.</summary>
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(15);
         public Application App { get; private set; }
-        /// <summary>Exceptions that escaped the app on the main thread (on a phone, a crash).</summary>
-        public IReadOnlyList<Exception> Errors { get { lock (errors) return errors.ToList(); } }
         /// <summary>The page on top: the top popup, else the page the user sees.</summary>
         public Page Current => Run(() => (Page)Popups.LastOrDefault() ?? shown.LastOrDefault());
-        /// <summary>The text of the pending alert, action sheet or prompt, or null.</summary>
-        public string Alert => Run(() => { var sb = new StringBuilder(); DialogText(sb); return sb.Length == 0 ? null : sb.ToString(); });
 
         void AddDialog(Dialog d) { lock (dialogs) dialogs.Add(d); }
 
@@ -76,12 +71,11 @@ namespace PhoneHost
         // ---- lifecycle ----
 
         /// <summary>Creates the App and sends Start; the first page then gets Appearing. A start after an earlier one is
-        /// a restart: the earlier run's alerts, popups, errors and timers are gone.</summary>
+        /// a restart: the earlier run's alerts, popups and timers are gone.</summary>
         public void Start() => Run(() =>
         {
             shown.Clear();
             lock (dialogs) dialogs.Clear();
-            lock (errors) errors.Clear();
             while (Popups.Count > 0) PopupNavigation.Instance.PopAsync();
             HeadlessPlatform.Restarted();
             App = createApp();

@@ -8,7 +8,6 @@ namespace Xamarin.Essentials
 {
     public enum AppTheme
     {
-        Unspecified,
         Light,
         Dark
     }
@@ -70,10 +69,6 @@ namespace Xamarin.Essentials
 
     public enum NetworkAccess
     {
-        Unknown,
-        None,
-        Local,
-        ConstrainedInternet,
         Internet
     }
 

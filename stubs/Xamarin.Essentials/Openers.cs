@@ -9,14 +9,6 @@ namespace Xamarin.Essentials
 {
     public class FeatureNotSupportedException : NotSupportedException
     {
-        public FeatureNotSupportedException()
-        {
-        }
-
-        public FeatureNotSupportedException(string message)
-            : base(message)
-        {
-        }
     }
 
     public static class Launcher

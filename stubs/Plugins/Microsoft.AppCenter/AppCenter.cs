@@ -40,13 +40,9 @@ namespace Microsoft.AppCenter.Crashes
 
     public class ErrorAttachmentLog
     {
-        public string Text { get; private set; }
-
-        public string FileName { get; private set; }
-
         public static ErrorAttachmentLog AttachmentWithText(string text, string fileName)
         {
-            return new ErrorAttachmentLog { Text = text, FileName = fileName };
+            return new ErrorAttachmentLog();
         }
     }
 }

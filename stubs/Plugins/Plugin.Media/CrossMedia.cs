@@ -45,9 +45,7 @@ namespace Plugin.Media.Abstractions
 {
     public enum PhotoSize
     {
-        Small,
         Medium,
-        Large,
         Full
     }
 

@@ -63,7 +63,6 @@ namespace Plugin.Permissions.Abstractions
     public enum PermissionStatus
     {
         Denied,
-        Granted,
-        Unknown
+        Granted
     }
 }
