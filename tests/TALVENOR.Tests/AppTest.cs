@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using PhoneHost;
 using TALVENOR.Utils;
-using Xamarin.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
