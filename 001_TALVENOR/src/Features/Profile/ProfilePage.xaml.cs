@@ -28,6 +28,7 @@ namespace TALVENOR.Features.Profile
         public ProfilePage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(TeamMembersStackName, CreateTeamMemberTemplate());
             _authenticationService = ServiceLocator.Instance.Resolve<IAuthenticationService>();
             _profileService = ServiceLocator.Instance.Resolve<IProfileService>();
 
