@@ -381,6 +381,14 @@ namespace PhoneHost
 
         // ---- actions ----
 
+        /// <summary>The platform's user-interaction hook (an Android activity's OnUserInteraction), called on the main
+        /// thread before each touch or key is handled: the app's idle timing starts again from now.</summary>
+        static void Interacted()
+        {
+            TALVENOR.App.ResetIdleTimer();
+            TALVENOR.App.StartTimer();
+        }
+
         static readonly string[] TapKinds = { "button", "tap", "link", "item", "toolbar", "radio", "switch", "checkbox" };
 
         /// <summary>Finds a target in a fresh rendering, by "#n" (the last Show()) or by text; text waits for it to appear.</summary>
@@ -393,6 +401,7 @@ namespace PhoneHost
                 {
                     var screen = Render();
                     var t = Find(target, kinds);
+                    if (t != null) Interacted();
                     return t == null ? (false, default(T), screen) : (true, action(t), screen);
                 });
                 if (found) return result;
@@ -519,6 +528,7 @@ namespace PhoneHost
         /// <summary>Switches to a Shell tab (by title or route); the current tab again goes back to its first page.</summary>
         public void Tab(string name) => Run(() =>
         {
+            Interacted();
             var shell = App.MainPage as Shell ?? throw new InvalidOperationException("the screen has no tabs");
             var sections = shell.Items.SelectMany(i => i.Items).Where(s => s.IsVisible).ToList();
             bool Is(string s) => string.Equals(s, name, StringComparison.OrdinalIgnoreCase);
@@ -532,13 +542,18 @@ namespace PhoneHost
         });
 
         /// <summary>Taps the area around the top popup (it closes if the popup agrees).</summary>
-        public void TapOutside() => Run(() => (Popups.LastOrDefault() ?? throw new InvalidOperationException("no popup is open")).SendBackgroundClick());
+        public void TapOutside() => Run(() =>
+        {
+            Interacted();
+            (Popups.LastOrDefault() ?? throw new InvalidOperationException("no popup is open")).SendBackgroundClick();
+        });
 
         /// <summary>Goes back as the phone does: the top popup's back, the top modal page's back, the Shell back button's
         /// command where the page sets one, else the back key (OnBackButtonPressed, then a pop). False when nothing
         /// handled it (a phone would leave the app).</summary>
         public bool Back() => Run(() =>
         {
+            Interacted();
             var popup = Popups.LastOrDefault();
             if (popup != null)
             {
@@ -562,6 +577,7 @@ namespace PhoneHost
             WaitUntil(() => { lock (dialogs) return dialogs.Count > 0; }, "an alert");
             Run(() =>
             {
+                Interacted();
                 Dialog d;
                 lock (dialogs) d = dialogs.Last();
                 bool Is(string s) => s != null && string.Equals(s, reply, StringComparison.OrdinalIgnoreCase);

@@ -183,7 +183,7 @@ namespace TalvenorServer
                         ["Username"] = u.Str("userName"), ["PhotoBase64"] = u["photo"].Str("PhotoBase64"), ["Firstname"] = u.Str("firstName"),
                         ["Lastname"] = u.Str("lastName"), ["CountryCode"] = player.Str("NatlId") ?? u["contact"].Str("Country"),
                         ["Status"] = u.Str("profileStatus"), ["PrizeMoney"] = player == null ? (double?)null : prize,
-                        ["Rankings"] = player?["Rankings"]?.DeepClone() ?? (player == null ? null : new JsonObject
+                        ["Rankings"] = player?["Rankings"]?.DeepClone() ?? (player == null ? new JsonObject() : new JsonObject
                         {
                             ["SinglesPosition"] = player.Int("SinglesRank") ?? 0, ["DoublesPosition"] = player.Str("DoublesRank")
                         }),
@@ -405,6 +405,7 @@ namespace TalvenorServer
             {
                 var audit = await Body(ctx.Request);
                 lock (s.Lock) s.Audits.Add(new JsonObject { ["username"] = Q(ctx.Request, "username"), ["audit"] = audit });
+                Console.WriteLine($"[audit] {Q(ctx.Request, "username")} {audit.Str("pageVisited")} {audit.Str("actionPerformed")}");
                 return Env(null, new JsonObject { ["UpdateResult"] = true, ["Description"] = "Audit entry recorded" });
             });
 

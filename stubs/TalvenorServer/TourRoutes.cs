@@ -234,16 +234,17 @@ namespace TalvenorServer
                 }
             });
 
-            auth.MapGet(G + "/entries/sendprotectedrankingemail", (HttpRequest req) =>
+            auth.MapGet(G + "/entries/sendprotectedrankingemail", (HttpContext ctx) =>
             {
-                var user = s.UserOfPlayer(Q(req, "playerId"));
-                if (user != null)
+                var user = s.UserOf(ctx);
+                var player = s.Player(user.Str("playerId"));
+                if (player != null)
                 {
                     // The request is recorded with the player: when it was sent.
-                    lock (s.Lock) s.Player(Q(req, "playerId"))["protectedRankingAppliedDate"] = Json.Date(DateTime.Now);
-                    Console.WriteLine($"[protected ranking] application e-mail sent for {user.Str("userName")} ({Q(req, "playerId")})");
+                    lock (s.Lock) player["protectedRankingAppliedDate"] = Json.Date(DateTime.Now);
+                    Console.WriteLine($"[protected ranking] application e-mail sent for {user.Str("userName")} ({player.Str("PlayerId")})");
                 }
-                return Env(null, new JsonObject { ["ProtectedRankingEmailSent"] = user != null });
+                return Env(null, new JsonObject { ["ProtectedRankingEmailSent"] = player != null });
             });
 
             // ---- calendar (no auth) ----
@@ -355,13 +356,12 @@ namespace TalvenorServer
             });
         }
 
-        /// <summary>[{Group, Entries}] with tour events first and challengers second; empty groups left out.</summary>
+        /// <summary>[{Group, Entries}] with tour events first and challengers second; a group without events has an empty list.</summary>
         static JsonArray Groups(IEnumerable<JsonObject> details)
         {
             var list = details.ToList();
             return new JsonArray(new[] { TourGroup, ChallengerGroup }
                 .Select(g => (g, items: list.Where(d => (d.Str("EventLevel") == "CH" ? ChallengerGroup : TourGroup) == g).ToList()))
-                .Where(t => t.items.Any())
                 .Select(t => (JsonNode)new JsonObject { ["Group"] = t.g, ["Entries"] = new JsonArray(t.items.ToArray()) }).ToArray());
         }
 

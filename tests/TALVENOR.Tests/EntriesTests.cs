@@ -93,6 +93,18 @@ namespace TALVENOR.Tests
         }
 
         [Fact]
+        public void SwitchingTheWeekListsOnlyThatWeeksEvents()
+        {
+            SignIn();
+            OpenEntries();
+            Phone.Tap(Deadline(106, "SglEntryDeadline"));
+            Phone.Select(Deadline(108, "SglEntryDeadline"));
+            var screen = Phone.WaitFor("METROPOLITAN MASTERS");
+            Assert.DoesNotContain("GRAND SLAM OF THE SOUTH", screen);
+            Assert.DoesNotContain("HIGHLAND CHALLENGER", screen);
+        }
+
+        [Fact]
         public void ASelectionThatBreaksARuleShowsItsMessageAndSendsNothing()
         {
             SignIn();

@@ -121,6 +121,18 @@ namespace TALVENOR.Tests
         }
 
         [Fact]
+        public void AContactsSectionWhoseCallFailsShowsTheErrorMessage()
+        {
+            lock (State.Lock) State.Seed["contacts"].AsObject().Remove("medicalServices");
+            More();
+            Phone.Select("CONTACTS");
+            Phone.WaitFor("Player relations manager");
+            Phone.Tap("PLAYER AND MEMBER SERVICES");
+            Phone.Select("MEDICAL SERVICES");
+            Phone.WaitFor(Features.Localization.Resources.ErrorMessage);
+        }
+
+        [Fact]
         public void FormsListOpensAFormsLink()
         {
             More();

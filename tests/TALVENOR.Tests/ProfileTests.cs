@@ -11,32 +11,34 @@ namespace TALVENOR.Tests
     /// <summary>Profile (from the More tab), My Account, Prize Money, team members and the bank-details trip wire.</summary>
     public class ProfileTests : AppTest
     {
-        void OpenProfile()
+        void OpenProfile(string userName = "player")
         {
-            SignIn();
+            SignIn(userName);
             Phone.Tab("More");
             Phone.Select("PROFILE");
             Phone.WaitForPage<ProfilePage>();
             Phone.WaitFor("SIGN OUT");
         }
 
-        /// <summary>Opens My Account on a tab of its header menu.</summary>
-        void OpenMyAccount(string tab)
+        /// <summary>Opens My Account on a tab of its header menu and waits for a text that its load brings (typing
+        /// before the load ends would be overwritten by it).</summary>
+        void OpenMyAccount(string tab, string loaded)
         {
             Phone.Tap("MY ACCOUNT");
             Phone.WaitForPage<MyAccountPage>();
             Phone.Tap("CONTACTS");
             Phone.Select(tab);
-            Phone.WaitFor("SAVE");
+            Phone.WaitFor(loaded);
         }
 
-        void OpenBankDetails()
+        /// <summary>Opens the bank details and waits for a text that their load brings.</summary>
+        void OpenBankDetails(string loaded)
         {
             Phone.Tap("MY PRIZE MONEY");
             Phone.WaitForPage<PrizeMoneyPage>();
             Phone.Tap("RECEIPTS");
             Phone.Select("BANK DETAILS");
-            Phone.WaitFor("Tax ID");
+            Phone.WaitFor(loaded);
         }
 
         [Fact]
@@ -52,9 +54,13 @@ namespace TALVENOR.Tests
         }
 
         [Fact]
-        public void SignOutReturnsToTheSignInPage()
+        public void ACoachsProfileHasNoPlayerPartsAndSignOutReturnsToTheSignInPage()
         {
-            OpenProfile();
+            OpenProfile("coach");
+            var screen = Phone.Screen;
+            Assert.Contains("MARIE", screen);
+            Assert.DoesNotContain("Singles", screen);
+            Assert.DoesNotContain("MY PRIZE MONEY", screen);
             Phone.Tap("SIGN OUT");
             Phone.WaitForPage<LoginPage>();
         }
@@ -63,7 +69,7 @@ namespace TALVENOR.Tests
         public void ContactSavedReadsBackAndAnEmptyStreetShowsItsMessage()
         {
             OpenProfile();
-            OpenMyAccount("CONTACTS");
+            OpenMyAccount("CONTACTS", "12 Court Lane");
             Phone.Type("City*", "Paris");
             Phone.Type("Street 1*", "");
             Phone.Tap("SAVE");
@@ -74,15 +80,15 @@ namespace TALVENOR.Tests
             Phone.Tap("SAVE");
             Phone.WaitFor("Saved successfully.");
             Phone.Back();
-            OpenMyAccount("CONTACTS");
-            Assert.Contains("entry \"City*\": Paris", Phone.WaitFor("1 Rue de Rivoli"));
+            OpenMyAccount("CONTACTS", "1 Rue de Rivoli");
+            Assert.Contains("entry \"City*\": Paris", Phone.Screen);
         }
 
         [Fact]
         public void BioSavedReadsBackAndAnEmptyCityShowsItsMessage()
         {
             OpenProfile();
-            OpenMyAccount("BIO");
+            OpenMyAccount("BIO", "Marie Laurent");
             Phone.Type("Birthplace (city)*", "");
             Phone.Type("Coach", "Ana Ruiz");
             Phone.Tap("SAVE");
@@ -93,8 +99,8 @@ namespace TALVENOR.Tests
             Phone.WaitFor("Saved successfully.");
             Assert.Equal("R", State.User("player")["bio"]["Play"].ToString());
             Phone.Back();
-            OpenMyAccount("BIO");
-            var screen = Phone.WaitFor("Ana Ruiz");
+            OpenMyAccount("BIO", "Ana Ruiz");
+            var screen = Phone.Screen;
             Assert.Contains("entry \"Birthplace (city)*\": Nice", screen);
             Assert.Contains("tap \"Right-handed\"", screen);
         }
@@ -103,7 +109,7 @@ namespace TALVENOR.Tests
         public void PasswordChangeNeedsTheCurrentPasswordAndTheNextSignInUsesTheNewOne()
         {
             OpenProfile();
-            OpenMyAccount("PASSWORD");
+            OpenMyAccount("PASSWORD", "SAVE");
             Phone.Type("Current password", "Wrong@123");
             Phone.Type("New password", "Newpass123");
             Phone.Type("Confirm new password", "Newpass124");
@@ -133,8 +139,7 @@ namespace TALVENOR.Tests
             var file = Path.GetTempFileName();
             File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4 });
             OpenProfile();
-            OpenMyAccount("PHOTO");
-            Phone.WaitFor("Headshot");
+            OpenMyAccount("PHOTO", "Headshot");
             Phone.Tap("SAVE");
             Phone.WaitFor("Please choose a photo first.");
 
@@ -153,7 +158,7 @@ namespace TALVENOR.Tests
         public void BankDetailsSavedReadBackAndAnEmptyBankNameShowsItsMessage()
         {
             OpenProfile();
-            OpenBankDetails();
+            OpenBankDetails("FR-000-000");
             Phone.Tap("No selection");
             Phone.Select("USD wire transfer");
             Phone.Type("Bank name*", "");
@@ -167,8 +172,8 @@ namespace TALVENOR.Tests
             Phone.Tap("SAVE");
             Phone.WaitFor("Saved successfully.");
             Phone.Back();
-            OpenBankDetails();
-            var screen = Phone.WaitFor("Second Example Bank");
+            OpenBankDetails("Second Example Bank");
+            var screen = Phone.Screen;
             Assert.Contains("FR-123-456", screen);
             Assert.Contains("tap \"USD wire transfer\"", screen);
         }

@@ -20,6 +20,7 @@ namespace TALVENOR.Controls
         public ProfileAddressFrame()
         {
             // This must run before any named element from the XAML is used.
+            // Must run first: builds the XAML tree and x:Reference bindings.
             InitializeComponent();
         }
 

@@ -9,6 +9,7 @@ namespace TALVENOR.DeviceStyles
         public AppStyles()
         {
             // Loads the styles from the paired XAML; without it the dictionary stays empty.
+            // Loads the entries from the paired XAML; without it the dictionary stays empty.
             InitializeComponent();
         }
     }

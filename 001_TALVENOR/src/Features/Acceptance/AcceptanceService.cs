@@ -1,16 +1,15 @@
 using System.Threading.Tasks;
 using TALVENOR.Features.Acceptance.Models;
-using TALVENOR.Services;
 using TALVENOR.Utils;
 using Refit;
 
 namespace TALVENOR.Features.Acceptance
 {
     /// <summary>
-    /// Live implementation over IAcceptanceAPI. Every call returns null instead of throwing;
-    /// failures go to telemetry.
+    /// Live implementation over IAcceptanceAPI. A failed call throws to the page, which shows its
+    /// error message.
     /// </summary>
-    public class AcceptanceService : NullOnErrorService, IAcceptanceService
+    public class AcceptanceService : IAcceptanceService
     {
         private readonly IAcceptanceAPI AcceptanceAPI;
 
@@ -22,33 +21,33 @@ namespace TALVENOR.Features.Acceptance
         public Task<AcceptanceListDataResponse> GetSinglesAcceptanceListAsync(int eventYear, int eventID)
         {
             var query = new EventQuery { EventYear = eventYear, EventId = eventID };
-            return CallAsync(() => AcceptanceAPI.GetSinglesAcceptanceList(query), nameof(GetSinglesAcceptanceListAsync));
+            return AcceptanceAPI.GetSinglesAcceptanceList(query);
         }
 
         public Task<AcceptanceListDataResponse> GetDoublesAcceptanceListAsync(int eventYear, int eventID)
         {
             var query = new EventQuery { EventYear = eventYear, EventId = eventID };
-            return CallAsync(() => AcceptanceAPI.GetDoublesAcceptanceList(query), nameof(GetDoublesAcceptanceListAsync));
+            return AcceptanceAPI.GetDoublesAcceptanceList(query);
         }
 
         public Task<AcceptanceEventsResponse> GetSinglesAcceptanceAvailableEventsAsync()
         {
-            return CallAsync(() => AcceptanceAPI.GetSinglesAcceptanceAvailableEvents(), nameof(GetSinglesAcceptanceAvailableEventsAsync));
+            return AcceptanceAPI.GetSinglesAcceptanceAvailableEvents();
         }
 
         public Task<AcceptanceEventsResponse> GetDoublesAcceptanceAvailableEventsAsync()
         {
-            return CallAsync(() => AcceptanceAPI.GetDoublesAcceptanceAvailableEvents(), nameof(GetDoublesAcceptanceAvailableEventsAsync));
+            return AcceptanceAPI.GetDoublesAcceptanceAvailableEvents();
         }
 
         public Task<AcceptanceDoublesOnSiteResponse> GetDoublesOnSiteAcceptanceListAsync()
         {
-            return CallAsync(() => AcceptanceAPI.GetDoublesOnSiteAcceptanceList(), nameof(GetDoublesOnSiteAcceptanceListAsync));
+            return AcceptanceAPI.GetDoublesOnSiteAcceptanceList();
         }
 
         public Task<AcceptanceQUATEZOCupResponse> GetQUATEZOCupAcceptanceListAsync()
         {
-            return CallAsync(() => AcceptanceAPI.GetQUATEZOCupAcceptanceList(), nameof(GetQUATEZOCupAcceptanceListAsync));
+            return AcceptanceAPI.GetQUATEZOCupAcceptanceList();
         }
     }
 }

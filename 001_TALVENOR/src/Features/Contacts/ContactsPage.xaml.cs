@@ -74,7 +74,7 @@ namespace TALVENOR.Features.Contacts
             }
             else
             {
-                await PZTelemetryService.SendAuditInfo($"Entries/{_navFilterControl.SelectedItem.Title}", ActionType.PageLoad, LogType.Message);
+                await PZTelemetryService.SendAuditInfo($"Contacts/{_navFilterControl.SelectedItem.Title}", ActionType.PageLoad, LogType.Message);
             }           
         }
 

@@ -2,18 +2,16 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TALVENOR.Features.Entries.Models;
 using TALVENOR.Models.Enums;
-using TALVENOR.Services;
 using TALVENOR.Utils;
 using Refit;
 
 namespace TALVENOR.Features.Entries
 {
     /// <summary>
-    /// Live implementation over a Refit client built on the authenticated HttpClient. Every call
-    /// returns null instead of throwing; failures go to telemetry and the pages show their error
-    /// state.
+    /// Live implementation over a Refit client built on the authenticated HttpClient. A failed
+    /// call throws to the page, which shows its error state.
     /// </summary>
-    public class EntryService : NullOnErrorService, IEntryService
+    public class EntryService : IEntryService
     {
         private readonly IEntryAPI EntryAPI;
 
@@ -26,47 +24,47 @@ namespace TALVENOR.Features.Entries
         {
             // The match type is sent as its enum name, for example "Singles", as for withdrawals.
             var query = new EntryDeadlineQuery { MatchType = matchType.ToString(), PlayerId = playerId, EntryDeadlineDate = deadlineDate };
-            return CallAsync(() => EntryAPI.GetEntries(query), nameof(GetEntriesAsync));
+            return EntryAPI.GetEntries(query);
         }
 
         public Task<EntryDetailGroupData> GetDoublesOnsiteEntriesAsync(string playerId, string deadlineDate)
         {
             var query = new EntryDeadlineQuery { PlayerId = playerId, EntryDeadlineDate = deadlineDate };
-            return CallAsync(() => EntryAPI.GetDoublesOnsiteEntries(query), nameof(GetDoublesOnsiteEntriesAsync));
+            return EntryAPI.GetDoublesOnsiteEntries(query);
         }
 
         public Task<EntryDeadlines> GetEntryDeadlineDatesAsync(string playerId, MatchType matchType)
         {
             var query = new EntryQuery { MatchType = matchType.ToString(), PlayerId = playerId };
-            return CallAsync(() => EntryAPI.GetEntryDeadlineDates(query), nameof(GetEntryDeadlineDatesAsync));
+            return EntryAPI.GetEntryDeadlineDates(query);
         }
 
         public Task<EntryEventDetailData> GetEntryEventsAsync(string playerId, MatchType matchType)
         {
             var query = new EntryQuery { MatchType = matchType.ToString(), PlayerId = playerId };
-            return CallAsync(() => EntryAPI.GetEntryEvents(query), nameof(GetEntryEventsAsync));
+            return EntryAPI.GetEntryEvents(query);
         }
 
         public Task<EntryDoublesOnsiteDescription> GetDoublesOnsiteEntryDescriptionAsync()
         {
-            return CallAsync(() => EntryAPI.GetDoublesOnsiteEntryDescription(), nameof(GetDoublesOnsiteEntryDescriptionAsync));
+            return EntryAPI.GetDoublesOnsiteEntryDescription();
         }
 
         public Task<EntryConfirmEventResponse> PostSinglesEntriesSelected(string userName, List<EntryDetail> enteredSelectedEvents)
         {
             var events = ToConfirmQueries(userName, enteredSelectedEvents);
-            return CallAsync(() => EntryAPI.PostSinglesEntriesSelected(userName, events), nameof(PostSinglesEntriesSelected));
+            return EntryAPI.PostSinglesEntriesSelected(userName, events);
         }
 
         public Task<EntryConfirmEventResponse> PostDoublesEntriesSelected(string userName, List<EntryDetail> enteredSelectedEvents)
         {
             var events = ToConfirmQueries(userName, enteredSelectedEvents);
-            return CallAsync(() => EntryAPI.PostDoublesEntriesSelected(userName, events), nameof(PostDoublesEntriesSelected));
+            return EntryAPI.PostDoublesEntriesSelected(userName, events);
         }
 
         public Task<EntryQUATEZOCupResponse> GetEntryQUATEZOCupAsync(string playerid)
         {
-            return CallAsync(() => EntryAPI.GetEntryQUATEZOCupDetails(playerid), nameof(GetEntryQUATEZOCupAsync));
+            return EntryAPI.GetEntryQUATEZOCupDetails(playerid);
         }
 
         public Task<QUATEZOCupPostResponse> PostATPCUPEntrySelected(string userName, EntryQUATEZOCup enteredSelectedEvents)
@@ -78,7 +76,7 @@ namespace TALVENOR.Features.Entries
                 PlayerId = enteredSelectedEvents.PlayerId,
                 IsRegistered = enteredSelectedEvents.IsRegistered
             };
-            return CallAsync(() => EntryAPI.PostATPCUPEntrySelected(request), nameof(PostATPCUPEntrySelected));
+            return EntryAPI.PostATPCUPEntrySelected(request);
         }
 
         /// <summary>

@@ -1,16 +1,15 @@
 using System.Threading.Tasks;
 using TALVENOR.Features.Contacts.Models;
-using TALVENOR.Services;
 using TALVENOR.Utils;
 using Refit;
 
 namespace TALVENOR.Features.Contacts.Service
 {
     /// <summary>
-    /// Live implementation over IContactsAPI. Every call returns null instead of throwing;
-    /// failures go to telemetry and the page shows its empty message.
+    /// Live implementation over IContactsAPI. A failed call throws to the page, which shows its
+    /// error message.
     /// </summary>
-    public class ContactsService : NullOnErrorService, IContactsService
+    public class ContactsService : IContactsService
     {
         private readonly IContactsAPI ContactsAPI;
 
@@ -19,14 +18,14 @@ namespace TALVENOR.Features.Contacts.Service
             ContactsAPI = RestService.For<IContactsAPI>(HttpClientFactory.CreateAuth(App.CurrentSettings.BaseTALVENORServiceUrl));
         }
 
-        public Task<PlayerRelationsResponse> GetPlayerRelations() => CallAsync(() => ContactsAPI.GetPlayerRelations(), nameof(GetPlayerRelations));
+        public Task<PlayerRelationsResponse> GetPlayerRelations() => ContactsAPI.GetPlayerRelations();
 
-        public Task<MedicalServiceResponse> GetMedicalServices() => CallAsync(() => ContactsAPI.GetMedicalServices(), nameof(GetMedicalServices));
+        public Task<MedicalServiceResponse> GetMedicalServices() => ContactsAPI.GetMedicalServices();
 
-        public Task<CouncilAndBoardResponse> GetCouncilAndBoard() => CallAsync(() => ContactsAPI.GetCouncilAndBoard(), nameof(GetCouncilAndBoard));
+        public Task<CouncilAndBoardResponse> GetCouncilAndBoard() => ContactsAPI.GetCouncilAndBoard();
 
-        public Task<FAQsResponse> GetFAQs() => CallAsync(() => ContactsAPI.GetFAQs(), nameof(GetFAQs));
+        public Task<FAQsResponse> GetFAQs() => ContactsAPI.GetFAQs();
 
-        public Task<DirectoriesResponse> GetDirectories() => CallAsync(() => ContactsAPI.GetDirectories(), nameof(GetDirectories));
+        public Task<DirectoriesResponse> GetDirectories() => ContactsAPI.GetDirectories();
     }
 }
