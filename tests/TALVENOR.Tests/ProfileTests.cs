@@ -20,25 +20,28 @@ namespace TALVENOR.Tests
             Phone.WaitFor("SIGN OUT");
         }
 
-        /// <summary>Opens My Account on a tab of its header menu and waits for a text that its load brings (typing
-        /// before the load ends would be overwritten by it).</summary>
+        /// <summary>Waits for a text that a load brings and for the page to be no longer busy: what is typed before the
+        /// load ends is overwritten by it, and a tap on SAVE while the page is busy is ignored.</summary>
+        void WaitLoaded(string loaded) => Phone.WaitUntil(() => Phone.Screen.Contains(loaded) && !Phone.Screen.Contains("(busy)"), loaded);
+
+        /// <summary>Opens My Account on a tab of its header menu, loaded.</summary>
         void OpenMyAccount(string tab, string loaded)
         {
             Phone.Tap("MY ACCOUNT");
             Phone.WaitForPage<MyAccountPage>();
             Phone.Tap("CONTACTS");
             Phone.Select(tab);
-            Phone.WaitFor(loaded);
+            WaitLoaded(loaded);
         }
 
-        /// <summary>Opens the bank details and waits for a text that their load brings.</summary>
+        /// <summary>Opens the bank details, loaded.</summary>
         void OpenBankDetails(string loaded)
         {
             Phone.Tap("MY PRIZE MONEY");
             Phone.WaitForPage<PrizeMoneyPage>();
             Phone.Tap("RECEIPTS");
             Phone.Select("BANK DETAILS");
-            Phone.WaitFor(loaded);
+            WaitLoaded(loaded);
         }
 
         [Fact]
