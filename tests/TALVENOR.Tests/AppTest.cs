@@ -61,6 +61,10 @@ namespace TALVENOR.Tests
             Phone.WaitForPage<Features.Home.HomePage>();
         }
 
+        /// <summary>Waits for a text that a load brings and for the page to be no longer busy: what is typed before the
+        /// load ends is overwritten by it, and a tap on SAVE while the page is busy is ignored.</summary>
+        protected void WaitLoaded(string loaded) => Phone.WaitUntil(() => Phone.Screen.Contains(loaded) && !Phone.Screen.Contains("(busy)"), loaded);
+
         public virtual void Dispose()
         {
             Server.StopAsync().Wait();

@@ -106,7 +106,7 @@ namespace TALVENOR.Tests
             {
                 Phone.Tap(from);
                 Phone.Select(to);
-                Phone.WaitUntil(() => Phone.Screen.Contains(shows) && !Phone.Screen.Contains("(busy)"), shows);
+                WaitLoaded(shows);
             }
             Tab("PLAYER AND MEMBER SERVICES", "MEDICAL SERVICES", "The medical team is on site at every event.");
             Assert.Contains("DR. ANA SILVA", Phone.Screen);

@@ -20,10 +20,6 @@ namespace TALVENOR.Tests
             Phone.WaitFor("SIGN OUT");
         }
 
-        /// <summary>Waits for a text that a load brings and for the page to be no longer busy: what is typed before the
-        /// load ends is overwritten by it, and a tap on SAVE while the page is busy is ignored.</summary>
-        void WaitLoaded(string loaded) => Phone.WaitUntil(() => Phone.Screen.Contains(loaded) && !Phone.Screen.Contains("(busy)"), loaded);
-
         /// <summary>Opens My Account on a tab of its header menu, loaded.</summary>
         void OpenMyAccount(string tab, string loaded)
         {
