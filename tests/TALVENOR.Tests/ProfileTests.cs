@@ -25,6 +25,8 @@ namespace TALVENOR.Tests
         {
             Phone.Tap("MY ACCOUNT");
             Phone.WaitForPage<MyAccountPage>();
+            // The contacts tab loads on appearing; picking a tab before that load ends would load it twice.
+            WaitLoaded("Street 1*");
             Phone.Tap("CONTACTS");
             Phone.Select(tab);
             WaitLoaded(loaded);
