@@ -78,7 +78,7 @@ namespace TALVENOR
             InitNavigation();
 
             // Any "AppStatus" message reruns the full resume checks.
-            MessagingCenter.Subscribe<string>("AppStatus", "", a => { OnResume(); });
+            MessagingCenter.Subscribe<string>(this, "AppStatus", a => { OnResume(); });
         }
 
         private async void LoadSettings()
