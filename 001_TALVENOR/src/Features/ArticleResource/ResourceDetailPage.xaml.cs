@@ -79,6 +79,7 @@ namespace TALVENOR.Features.ArticleResource
                     {
                         
                         articleResources = data;
+                        activityGrid.ShowMessage = false;
                         labelTitile.Text = data.Title;
                         labelSubText.Text = data.SubText;
                         imageUri.Source = data.ImageUri;
