@@ -203,7 +203,7 @@ namespace TALVENOR.Features.Contacts
             // first year.
             if (CouncilAndBoardTabSection.FilterSelectedItem != null)
             {
-                _yearFilterLinks.FirstOrDefault(a => a.EventYear == CouncilAndBoardTabSection.FilterSelectedItem.EventYear).IsSelected = true;
+                _yearFilterLinks.FirstOrDefault(a => a.Id == CouncilAndBoardTabSection.FilterSelectedItem.Id).IsSelected = true;
             }
             else
             {
