@@ -184,15 +184,19 @@ namespace TALVENOR.Features.Entries
                 }
                 else
                 {
+                    if (!ValidateEntryConfirmation())
+                    {
+                        return;
+                    }
+
                     // The GrandStandEvents tab posts singles; every other non-cup tab, onsite
                     // doubles included, goes through the doubles call.
                     var entryResponse = _tabTypeSlot == (int)EntryEventSlot.GrandStandEvents ? await _entryService.PostSinglesEntriesSelected(_authService.UserName, _quatezoUserEnteredDetails)
                                                     : await _entryService.PostDoublesEntriesSelected(_authService.UserName, _quatezoUserEnteredDetails);
 
-                    // Validation runs only after the post returns, so the entries are already sent
-                    // even when the deadline rule fails. In that case the rule's message is shown
-                    // and no receipt opens.
-                    if (entryResponse != null && ValidateEntryConfirmation())
+                    // Validation runs before the post, so nothing is sent when the deadline rule
+                    // fails. In that case the rule's message is shown and no receipt opens.
+                    if (entryResponse != null)
                     {
                         // One saved event is enough to open the receipt. The receipt still gets
                         // the full picked list, and only entries the server reported as saved have
