@@ -288,7 +288,7 @@ namespace TALVENOR.Features.Entries.Models
                 // When a partner is set, the name is built from the server fields as "Last, First
                 // (NATL)". Otherwise the locally set name is used, falling back to "Search
                 // Player".
-                return string.IsNullOrEmpty(PartnerId) ? _partnerName ?? "Search Player" : PartnerLastName + ", " + PartnerFirstName + " (" + PartnerNatlId.ToUpper() + ")"; ;
+                return string.IsNullOrEmpty(PartnerId) ? _partnerName ?? "Search Player" : PartnerLastName + ", " + PartnerFirstName + " (" + PartnerNatlId?.ToUpper() + ")"; ;
             }
             set
             {
