@@ -160,7 +160,7 @@ namespace TALVENOR.Features.Home
                 // to the external-site branch.
                 if (link.StartsWith(emailPre))
                 {
-                    var sub = link.Contains("=") ? link.Split('=')[1] : "";
+                    var sub = link.Contains("=") ? Uri.UnescapeDataString(link.Split('=')[1].Split('&')[0]) : "";
                     var toEmail = link.Split(':')[1].Split('?')[0];
                     await EmailTask.SendEmail(sub, "", new System.Collections.Generic.List<string>() { toEmail });
                 }
