@@ -265,12 +265,16 @@ namespace TALVENOR.Features.Login
                 {
                     RegisterDeviceTemplate.IsVisible = false;
                     // After activation, the login grid is hidden before the OTP is sent. If
-                    // sending fails, no grid is made visible.
+                    // sending fails, the login grid comes back.
                     LoginGridName.IsVisible = ForgotPasswordButton.IsVisible = false;
                     var isSent = await _pingOneService.SendOtpAsync();
                     if (isSent)
                     {
                         VerifyTOTPGridName.IsVisible = true;
+                    }
+                    else
+                    {
+                        LoginGridName.IsVisible = ForgotPasswordButton.IsVisible = true;
                     }
                 }
                 else
@@ -419,6 +423,13 @@ namespace TALVENOR.Features.Login
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
+                ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
+                ActivityStatusGridName.ShowMessage = true;
+                PZTelemetryService.TrackException(ex);
+            }
             finally
             {
                 ActivityStatusGridName.IsBusy = false;
@@ -450,6 +461,13 @@ namespace TALVENOR.Features.Login
 
                     await AuthenticateUser(true);
                 }
+            }
+            catch (Exception ex)
+            {
+                ActivityStatusGridName.Message = Localization.Resources.ErrorMessage;
+                ActivityStatusGridName.MessageType = MessageTypes.ErrorMsg;
+                ActivityStatusGridName.ShowMessage = true;
+                PZTelemetryService.TrackException(ex);
             }
             finally
             {
@@ -563,6 +581,10 @@ namespace TALVENOR.Features.Login
                                             OTPEntry.Focus();
                                         }
                                     }
+                                    else
+                                    {
+                                        LoginGridName.IsVisible = ForgotPasswordButton.IsVisible = true;
+                                    }
                                 }
                                 else
                                 {
@@ -575,7 +597,7 @@ namespace TALVENOR.Features.Login
                                     {
                                         // If sending fails on the TOTP branch, the login grid
                                         // comes back so the user is not left on an empty screen.
-                                        // The SMS branch has no such fallback.
+                                        // The SMS branch has the same fallback.
                                         LoginGridName.IsVisible = ForgotPasswordButton.IsVisible = true;
                                     }
                                 }
@@ -599,6 +621,10 @@ namespace TALVENOR.Features.Login
                         if (result)
                         {
                             RegisterDeviceTemplate.IsVisible = true;
+                        }
+                        else
+                        {
+                            LoginGridName.IsVisible = ForgotPasswordButton.IsVisible = true;
                         }
                     }
                 }
