@@ -337,9 +337,8 @@ namespace TALVENOR.Features.PingOneMFA.Services
                     // Only the status COMPLETED counts as a valid code.
                     IsValidOtpCode = validateOptInfo?.ValidateOTP?.Status == "COMPLETED";
 
-                    // A response without ValidateOTP data throws NullReferenceException here,
-                    // because the status check above is null-safe but this line is not.
-                    if (validateOptInfo.ValidateOTP.Details != null && validateOptInfo.ValidateOTP.Details.Any())
+                    // A response without ValidateOTP data skips this block and keeps the defaults.
+                    if (validateOptInfo.ValidateOTP?.Details != null && validateOptInfo.ValidateOTP.Details.Any())
                     {
                         validationMsg = validateOptInfo?.ValidateOTP?.Details?[0].message;
                         // Falls back to 3 remaining attempts when the detail carries no
