@@ -217,7 +217,7 @@ namespace TALVENOR.Features.PingOneMFA.Template
             RadioButton radioButton = (RadioButton)sender;
             // Any content other than "SMS" is treated as the authenticator option, so renaming the
             // SMS content in XAML breaks this switch.
-            if (radioButton.Content.Equals("SMS"))
+            if (radioButton.Content.Equals("SMS") == radioButton.IsChecked)
             {
                 TOTPGrid.IsVisible = false;
                 SMSGrid.IsVisible = true;
