@@ -75,8 +75,10 @@ namespace TALVENOR.Tests
             Set("Not Entered", "Entered");
             Phone.Tap("Search Player");
             Phone.WaitForPage<PlayerSearchPage>();
+            Phone.Type("SEARCH", "Castell");
+            Phone.WaitFor("B. CASTELL");
             Phone.Type("SEARCH", "Keller");
-            Phone.WaitFor("No players found");  // the only Keller is inactive
+            Assert.DoesNotContain("B. CASTELL", Phone.WaitFor("No players found"));  // the only Keller is inactive
             Phone.Type("SEARCH", "Castell");
             Phone.WaitFor("B. CASTELL");
             Phone.Tap("Select");

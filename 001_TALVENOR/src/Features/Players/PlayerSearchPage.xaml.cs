@@ -70,9 +70,8 @@ namespace TALVENOR.Features.Players
                     if (!string.IsNullOrEmpty(searchText) && searchText.Length >= 3)
                     {
                         _playersCollection = await _playerService.SearchPlayers(searchText);
-                        // Visibility only latches on here: once shown, the list stays visible even
-                        // when a later search returns no players or a null result.
-                        PlayerResultsView.IsVisible = PlayerResultsView.IsVisible ||
+                        // The list is shown only when this search returns players.
+                        PlayerResultsView.IsVisible =
                             _playersCollection != null && _playersCollection.Any();
 
                         // A null result from the service is not guarded here; the resulting
