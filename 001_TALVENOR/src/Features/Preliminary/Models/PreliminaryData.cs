@@ -91,18 +91,16 @@ namespace TALVENOR.Features.Preliminary.Models
         public bool HasPartner => !string.IsNullOrEmpty(PartnerId);
 
         /// <summary>
-        /// Throws when PlayerFirstName is null or empty, because the first character is indexed
-        /// without a check.
+        /// Uses only the last name when PlayerFirstName is null or empty.
         /// </summary>
         [JsonIgnore]
-        public string PlayerName => $"{PlayerFirstName[0]}. {PlayerLastName}";
+        public string PlayerName => string.IsNullOrEmpty(PlayerFirstName) ? PlayerLastName : $"{PlayerFirstName[0]}. {PlayerLastName}";
 
         /// <summary>
-        /// The PartnerId check does not protect against an empty PartnerFirstName, which still
-        /// throws.
+        /// Uses only the partner's last name when PartnerFirstName is null or empty.
         /// </summary>
         [JsonIgnore]
-        public string PartnerName => string.IsNullOrEmpty(PartnerId) ? "" : $"{PartnerFirstName[0]}. {PartnerLastName}";
+        public string PartnerName => string.IsNullOrEmpty(PartnerId) ? "" : string.IsNullOrEmpty(PartnerFirstName) ? PartnerLastName : $"{PartnerFirstName[0]}. {PartnerLastName}";
 
         [JsonIgnore]
         public string PlayerEventCountryFlagResourceId => string.IsNullOrEmpty(CountryCode) ? "missing" : CountryCode.ToLower();
