@@ -177,6 +177,11 @@ namespace TALVENOR.Tests
             var screen = Phone.Screen;
             Assert.Contains("FR-123-456", screen);
             Assert.Contains("tap \"USD wire transfer\"", screen);
+
+            // Cancel puts back what was loaded, the home number included.
+            Phone.Type("Home number", "0");
+            Phone.Tap("CANCEL");
+            Assert.Contains("+33 4 00 00 00 01", Phone.Settle());
         }
 
         [Fact]

@@ -597,15 +597,16 @@ namespace TALVENOR.Features.ProfilePrizeMoney
         }
 
         /// <summary>
-        /// Maps the picked title back to an event by splitting "Name - Year" on '-'. A display name
-        /// that itself contains '-' makes the split produce a wrong name and year, so no event
-        /// matches. A title without '-', such as the placeholder, throws on index 1.
+        /// Maps the picked title back to an event by splitting "Name - Year" at the last '-', so a
+        /// display name that itself contains '-' stays whole. A title without '-', such as the
+        /// placeholder, throws.
         /// </summary>
         private async void ReceiptTabSection_FilterSelectedTapped(object sender, EventArgs obj)
         {
             ReceiptTabSection.IsReceiptEventSelected = false;
             QUATEZOCheckMenuItem item = (obj as FilterItemArgs).QUATEZOCheckMenuItem;
-            var eventDisplayName = item.Title.Split('-');
+            var separatorIndex = item.Title.LastIndexOf('-');
+            var eventDisplayName = new[] { item.Title.Substring(0, separatorIndex), item.Title.Substring(separatorIndex + 1) };
             TournamentEventPM selectedItem = _tournamentEvents.FirstOrDefault(evt => string.Compare(evt.EventDisplayName, eventDisplayName[0].TrimEnd(), true) == 0 &&
                    string.Compare(evt.EventYear.ToString(), eventDisplayName[1].Trim(), true) == 0);
             // No match leaves this null, and LoadPrizeMoneyReceipt then throws; that failure is
@@ -648,6 +649,13 @@ namespace TALVENOR.Features.ProfilePrizeMoney
                 // _bankDetails by a failed save are dropped.
                 _bankDetails = JsonSerializer.Deserialize<PMBankDetails>(_bankDetailsJson);
                 SetBankDetailsInfo();
+                if (_bankDetails?.ContactInfo != null && _bankDetails?.FinancialInfo != null)
+                {
+                    BankDetailTabSection.PassportIssuedDate = _bankDetails.FinancialInfo.PassportIssuedDate ?? DateTime.Now;
+                    BankDetailTabSection.PassportExpirationDate = _bankDetails.FinancialInfo.PassportExpirationDate ?? DateTime.Now;
+                    BankDetailTabSection.HomeNumber = _bankDetails.ContactInfo.Phone1;
+                    BankDetailTabSection.FaxNumber = _bankDetails.ContactInfo.Phone4;
+                }
             }
             else
             {
