@@ -31,9 +31,9 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             set
             {
                 _enableOFXTripWire = value;
-                // Login sits in column 1, the same cell as SkipButton, so it is hidden whenever
-                // this property is assigned, whatever the value.
-                LoginButton.IsVisible = false;
+                // Login sits in column 1, the same cell as SkipButton, so it is hidden while
+                // the trip wire is enabled.
+                LoginButton.IsVisible = !value;
             }
         }
 
