@@ -77,6 +77,7 @@ namespace TALVENOR.Features.Tournament
                 {
                     // Select the tournament that match the give event type
                     tournamentGroups = results.TournamentPDFs.TournamentsResultSet.Weeks.FindAll(c => c.Tournaments.Any(t => t.EventLevel == eventType));
+                    tournamentGroups.ForEach(c => c.Tournaments.RemoveAll(t => t.EventLevel != eventType));
                 }
                 else
                 {
