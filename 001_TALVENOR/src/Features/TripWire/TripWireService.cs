@@ -117,9 +117,9 @@ namespace TALVENOR.Features.TripWire
                         if (!strCompleted.Contains("false")
                                 || !tippDetails.Payload.DateRegistered.Contains("false") && strCompleted.Contains("false"))
                         {
-                            // Convert.ToDateTime parses with the current culture, so the string
-                            // format must match the device locale.
-                            var result = Convert.ToDateTime(!strCompleted.Contains("false") ? tippDetails.Payload.LastCompleted : tippDetails.Payload.DateRegistered);
+                            // Parsed with the invariant culture so the result does not depend on
+                            // the device locale.
+                            var result = Convert.ToDateTime(!strCompleted.Contains("false") ? tippDetails.Payload.LastCompleted : tippDetails.Payload.DateRegistered, CultureInfo.InvariantCulture);
 
                             if (App.UserSession.TIUDate.HasValue)
                             {
