@@ -171,6 +171,8 @@ namespace TALVENOR.Tests
             Assert.True(TripWireValidationManager.ValidateAll(new SessionInfo { Role = Roles.QUATEZOStaff, TripWires = new() { TripWireType.IsDuesPaymentAfterGracePeriod } }).Item1);
             Assert.True(TripWireValidationManager.ValidateAll(new SessionInfo { Role = Roles.QUATEZOCoach, TripWires = new() { TripWireType.IsTippDueAfterGracePeriod, TripWireType.IsMandatoryPhysicalDuringGracePeriod } }).Item1);
             Assert.False(TripWireValidationManager.ValidateAll(new SessionInfo { Role = Roles.QUATEZOStaff, TripWires = new() { TripWireType.IsHeadshotMissing } }).Item1);
+            // A wire that does not apply to the role leaves the later checks in force.
+            Assert.False(TripWireValidationManager.ValidateAll(new SessionInfo { Role = Roles.QUATEZOStaff, TripWires = new() { TripWireType.IsDuesPaymentAfterGracePeriod, TripWireType.IsHeadshotMissing } }).Item1);
         }
     }
 }

@@ -42,31 +42,43 @@ namespace TALVENOR.Features.TripWire
             {
                 // After-grace payment is checked before during-grace, so if both flags are present
                 // the stricter message without a skip button wins.
-                return ValidatePaymentAfterGracePeriod(userSession.Role);
+                var paymentAfter = ValidatePaymentAfterGracePeriod(userSession.Role);
+                if (!paymentAfter.Item1)
+                    return paymentAfter;
             }
             if (userSession.TripWires.Contains(TripWireType.IsDuesPaymentDuringGracePeriod))
             {
-                // For roles outside the dues list this returns (true, null), which ends validation
-                // here and skips every later check such as training, bio or photo.
-                return ValidatePaymentDuringGracePeriod(userSession.Role);
+                // For roles outside the dues list this returns (true, null), and validation moves on
+                // to the later checks such as training, bio or photo.
+                var paymentDuring = ValidatePaymentDuringGracePeriod(userSession.Role);
+                if (!paymentDuring.Item1)
+                    return paymentDuring;
             }
             if (userSession.TripWires.Contains(TripWireType.IsTippDueAfterGracePeriod))
             {
-                // Same early exit as the payment checks: a non-player role returns success and the
-                // remaining trip wires are not examined.
-                return ValidateTippAfterGracePeriod(userSession);
+                // Same as the payment checks: a non-player role returns success and the remaining
+                // trip wires are still examined.
+                var tippAfter = ValidateTippAfterGracePeriod(userSession);
+                if (!tippAfter.Item1)
+                    return tippAfter;
             }
             if (userSession.TripWires.Contains(TripWireType.IsTippDueDuringGracePeriod))
             {
-                return ValidateTippDuringGracePeriod(userSession);
+                var tippDuring = ValidateTippDuringGracePeriod(userSession);
+                if (!tippDuring.Item1)
+                    return tippDuring;
             }
             if (userSession.TripWires.Contains(TripWireType.IsMandatoryPhysicalAfterGracePeriod))
             {
-                return ValidatePhysicalAfterGracePeriod(userSession);
+                var physicalAfter = ValidatePhysicalAfterGracePeriod(userSession);
+                if (!physicalAfter.Item1)
+                    return physicalAfter;
             }
             if (userSession.TripWires.Contains(TripWireType.IsMandatoryPhysicalDuringGracePeriod))
             {
-                return ValidatePhysicalDuringGracePeriod(userSession);
+                var physicalDuring = ValidatePhysicalDuringGracePeriod(userSession);
+                if (!physicalDuring.Item1)
+                    return physicalDuring;
             }
             if (userSession.TripWires.Contains(TripWireType.IsBioInfoIncomplete))
             {
