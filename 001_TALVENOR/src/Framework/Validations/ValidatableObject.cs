@@ -81,10 +81,10 @@ namespace TALVENOR.Framework.Validations
             }
             catch (System.Exception)
             {
+                IsValid = false;
                 
             }
-            // Any exception from a rule is swallowed, and the result is whatever IsValid held at
-            // that point.
+            // Any exception from a rule is swallowed, and the value is then reported as not valid.
             return IsValid;
         }
 
