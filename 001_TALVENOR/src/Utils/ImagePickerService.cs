@@ -20,12 +20,12 @@ namespace TALVENOR.Utils
             double targetHeight)
         {
             double newTargetWidth, newTargetHeight;
-            // A zero originalWidth yields Infinity or NaN rather than an exception. Equal target
-            // sides take the else branch.
+            // A zero original side used as the divisor yields Infinity or NaN rather than an
+            // exception. Equal target sides take the else branch.
             if (targetWidth < targetHeight)
             {
-                // Target height is kept; e.g. original 400x200 with target 100x300 gives 150x300.
-                newTargetWidth = (originalHeight / originalWidth) * targetHeight;
+                // Target height is kept; e.g. original 400x200 with target 100x300 gives 600x300.
+                newTargetWidth = (originalWidth / originalHeight) * targetHeight;
                 newTargetHeight = targetHeight;
             }
             else
