@@ -77,7 +77,7 @@ namespace Com.Symetec.Android {
 			SetHandle (
 					global::Android.Runtime.JNIEnv.StartCreateInstance (class_ref, id_ctor),
 					JniHandleOwnership.TransferLocalRef);
-			JNIEnv.FinishCreateInstance (Handle, id_ctor);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
 		}
 
 		static IntPtr id_deleteMessageFromInbox_Landroid_content_Context_Lcom_symetec_android_InAppInboxItem_;

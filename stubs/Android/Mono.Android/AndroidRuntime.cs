@@ -104,7 +104,7 @@ namespace Android.Runtime {
 				Vm.Construct (Vm.Deref (instance), constructorSignature, Vm.Arguments (constructorSignature, (long*) args));
 		}
 
-		public static unsafe void FinishCreateInstance (IntPtr instance, IntPtr constructorId, params JValue[] constructorParameters)
+		public static unsafe void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters)
 		{
 			fixed (JValue* args = constructorParameters)
 				Vm.CallId (constructorId, Vm.Deref (instance), (long*) args);
