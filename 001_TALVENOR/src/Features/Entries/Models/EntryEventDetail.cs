@@ -131,7 +131,7 @@ namespace TALVENOR.Features.Entries.Models
 				if (string.IsNullOrEmpty(this.PartnerId))
 					return string.Empty;
 
-				return $"{this.PartnerLastName}, {this.PartnerFirstName} ({this.PartnerNatlId.ToUpper()})";
+				return $"{this.PartnerLastName}, {this.PartnerFirstName} ({this.PartnerNatlId?.ToUpper()})";
 			}
 		}
 

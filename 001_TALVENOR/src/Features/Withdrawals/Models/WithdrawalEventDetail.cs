@@ -217,9 +217,9 @@ namespace TALVENOR.Features.Withdrawals.Models
                     return string.Empty;
                 }
 
-                // Result looks like "Doe, Jane (USA)"; PartnerNatlId must be non-null whenever
-                // PartnerId is set, or ToUpper throws.
-                return this.PartnerLastName + ", " + this.PartnerFirstName + " (" + this.PartnerNatlId.ToUpper() +
+                // Result looks like "Doe, Jane (USA)"; a missing PartnerNatlId leaves the
+                // brackets empty.
+                return this.PartnerLastName + ", " + this.PartnerFirstName + " (" + this.PartnerNatlId?.ToUpper() +
                        ")";
             }
         }
