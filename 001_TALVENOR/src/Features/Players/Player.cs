@@ -32,10 +32,10 @@ namespace TALVENOR.Features.Players
         public PlayerStatus Status { get; set; }
 
         /// <summary>
-        /// Throws if FirstName is null or empty.
+        /// Uses only the last name when FirstName is null or empty.
         /// </summary>
         [JsonIgnore]
-        public string DisplayName => $"{FirstName.Substring(0, 1)}. {LastName}";
+        public string DisplayName => string.IsNullOrEmpty(FirstName) ? LastName : $"{FirstName.Substring(0, 1)}. {LastName}";
 
         /// <summary>
         /// The code is trimmed before lower-casing, so padded codes still match a flag resource.
