@@ -158,7 +158,7 @@ namespace TALVENOR.Features.ArticleResource
                     if (selectedLink.Url.StartsWith("mailto:"))
                     {
                         var subjectParts = selectedLink.Url.Split('=');
-                        var emailSubject = subjectParts.Length > 1 ? subjectParts[1] : "";
+                        var emailSubject = subjectParts.Length > 1 ? Uri.UnescapeDataString(subjectParts[1].Split('&')[0]) : "";
                         // Text after the first ':' up to the first '?'.
                         var emailAddress = selectedLink.Url.Split(':')[1].Split('?')[0];
                         await EmailTask.SendEmail(emailSubject, "", new List<string>() { emailAddress });
