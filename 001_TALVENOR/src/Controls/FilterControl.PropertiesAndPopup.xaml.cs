@@ -169,7 +169,7 @@ namespace TALVENOR.Controls
 
         public object ObjectParameter
         {
-            get => (object)GetValue(ObjectParameterProperty);
+            get => GetValue(ObjectParameterProperty);
             set => SetValue(ObjectParameterProperty, value);
         }
 

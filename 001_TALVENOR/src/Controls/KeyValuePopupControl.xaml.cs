@@ -54,10 +54,10 @@ namespace TALVENOR.Controls
 
         private void OnFilterSelectedCommand(TeamManagementModel filterTextItem)
         {
-            // Casting to object forces a reference comparison, so only tapping the same instance
-            // again closes the popup. An equal-valued copy counts as a new pick. The field starts
-            // null, so the first pick always selects.
-            if ((object)selectedFilterItem == (object)filterTextItem)
+            // Compared by reference, so only tapping the same instance again closes the popup. An
+            // equal-valued copy counts as a new pick. The field starts null, so the first pick
+            // always selects.
+            if (selectedFilterItem == filterTextItem)
             {
                 this.ClosePopup();
                 return;
