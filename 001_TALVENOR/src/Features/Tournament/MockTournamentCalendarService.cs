@@ -112,11 +112,7 @@ namespace TALVENOR.Features.Tournament
         /// </summary>
         public async Task<DetailSheetModel> GetDetailSheets(int eventYear, TournamentType eventType)
         {
-            var detailSheets = new DetailSheetModel();
-
-            detailSheets = await ReadFile<DetailSheetModel>(MockDetailSheetFileName);
-
-            return detailSheets;
+            return await ReadFile<DetailSheetModel>(MockDetailSheetFileName);
         }
     }
 }

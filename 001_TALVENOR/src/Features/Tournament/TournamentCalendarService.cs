@@ -27,39 +27,23 @@ namespace TALVENOR.Features.Tournament
 
         public async Task<TourInfo> GetHotels()
         {
-            var tourInfo = new TourInfo();
-
-            tourInfo = await _calendarAPI.GetHotels();
-
-            return tourInfo;
+            return await _calendarAPI.GetHotels();
         }
 
         public async Task<TourInfo> GetVisas()
         {
-            var headerInfo = new TourInfo();
-
-            headerInfo = await _calendarAPI.GetVisas();
-
-            return headerInfo;
+            return await _calendarAPI.GetVisas();
         }
         public async Task<TourInfo> GetTransportation()
         {
-            var tourInfo = new TourInfo();
-
-            tourInfo = await _calendarAPI.GetTransportation();
-
-            return tourInfo;
+            return await _calendarAPI.GetTransportation();
         }
 
         public async Task<DetailSheetModel> GetDetailSheets(int eventYear, TournamentType eventType)
         {
-            var detailSheets = new DetailSheetModel();
-
             // The type goes to the API as its enum name text, so renaming an enum member changes
             // the request.
-            detailSheets = await _calendarAPI.GetDetailSheets(eventYear, eventType.ToString());
-
-            return detailSheets;
+            return await _calendarAPI.GetDetailSheets(eventYear, eventType.ToString());
         }
 
         public async Task<Tuple<List<TournamentGroup>, TournamentContent>> GetTournamentCalendar(int eventYear, TournamentType eventType)
