@@ -53,7 +53,7 @@ namespace TALVENOR.Features.AddEditTeamMember
         /// <summary>
         /// Write-only. true disables the name and email entries and shows the Remove button.
         /// </summary>
-        public bool IsAddMode
+        public bool IsEditMode
         {
             set
             {
@@ -139,7 +139,7 @@ namespace TALVENOR.Features.AddEditTeamMember
                         { permissionToSelect.IsSelected = _teamMemberInfo.PermissionIds.Contains(permissionToSelect.Key); });
                         // Locks name and email and shows Remove. Only this branch sets it, so
                         // Remove is shown only when _teamMemberInfo is set.
-                        IsAddMode = true;
+                        IsEditMode = true;
                     }
                     else
                     { 

@@ -20,12 +20,12 @@ namespace TALVENOR.Features.Config
 
         public async Task<AppConfig> GetGlobalConfiguration()
         {
-            var settingsDataA = await ReadFile<GlobalSettingsResponse>(MockGlobalSettingsFileName);
+            var settingsResponse = await ReadFile<GlobalSettingsResponse>(MockGlobalSettingsFileName);
 
             // If the file cannot be read, callers get a null configuration rather than an
             // exception, so they must check for null.
-            if (settingsDataA != null)
-                return settingsDataA.AppSettings;
+            if (settingsResponse != null)
+                return settingsResponse.AppSettings;
 
             return null;
         }

@@ -297,7 +297,7 @@ namespace TALVENOR.Features.Login
             }
         }
 
-        async void RegisterDeviceClicked(object sender, string message)
+        async void RegisterDeviceClicked(object sender, string phoneNumber)
         {
 
             try
@@ -310,7 +310,7 @@ namespace TALVENOR.Features.Login
                 if (_selectedCountryCode != null)
                 {
                     RegisterDeviceTemplate.ShowCountryCodeErrorMsg = false;
-                    var result = await _pingOneService.RegisterDeviceAsync($"{_selectedCountryCode}{message}");
+                    var result = await _pingOneService.RegisterDeviceAsync($"{_selectedCountryCode}{phoneNumber}");
                     if (result)
                     {
                         var issent = await _pingOneService.SendOtpAsync();

@@ -98,11 +98,11 @@ namespace TALVENOR.Features.Profile
             await Initialize(isForceUpdate);
         }
 
-        private double SetFontSize(string theString)
+        private double SetFontSize(string lastName)
         {
-            if (!string.IsNullOrEmpty(theString))
+            if (!string.IsNullOrEmpty(lastName))
             {
-                var length = theString.Length;
+                var length = lastName.Length;
                 if (length > 9)
                 {
                     // This writes to the shared application resource rather than a local value, so

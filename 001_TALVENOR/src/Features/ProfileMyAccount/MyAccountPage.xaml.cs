@@ -126,8 +126,8 @@ namespace TALVENOR.Features.ProfileMyAccount
             // reduced by a fixed per-platform allowance. For example, 2400 px at density 3 gives
             // 800, and 800 - 165 on Android gives a list height of 635.
             var height = displayInfo.Height / displayInfo.Density;
-            var count = Device.RuntimePlatform == "Android" ? 165 : 105;
-            _navFilterControl.ListHeight = (int)height - count;
+            var listHeightOffset = Device.RuntimePlatform == "Android" ? 165 : 105;
+            _navFilterControl.ListHeight = (int)height - listHeightOffset;
 
             _navFilterControl.FilterHeaderTitle = Localization.Resources.MyAccountTitle.ToUpper();
             _navFilterControl.BorderColor = Color.Gray;

@@ -722,10 +722,10 @@ namespace TALVENOR.Features.TripWire
                 // The action sheet returns the tapped button's text, so the choice is matched
                 // against the same localized strings, ignoring case. Cancel or any other answer
                 // leaves headShot null and nothing changes.
-                string filePath = await UserDialogs.Instance.ActionSheetAsync(Localization.Resources.OptionsText, Localization.Resources.CancelBtnText, null, null, Localization.Resources.CameraText, Localization.Resources.PhotosLibraryText);
+                string action = await UserDialogs.Instance.ActionSheetAsync(Localization.Resources.OptionsText, Localization.Resources.CancelBtnText, null, null, Localization.Resources.CameraText, Localization.Resources.PhotosLibraryText);
 
                 // If no camera is available, choosing Camera does nothing.
-                if (string.Compare(filePath, Localization.Resources.CameraText, true) == 0 && CrossMedia.Current.IsCameraAvailable)
+                if (string.Compare(action, Localization.Resources.CameraText, true) == 0 && CrossMedia.Current.IsCameraAvailable)
                 {
 
                     var storeCameraMediaOptions = new StoreCameraMediaOptions
@@ -736,7 +736,7 @@ namespace TALVENOR.Features.TripWire
 
                     headShot = await CrossMedia.Current.TakePhotoAsync(storeCameraMediaOptions);
                 }
-                else if (string.Compare(filePath, Localization.Resources.PhotosLibraryText, true) == 0)
+                else if (string.Compare(action, Localization.Resources.PhotosLibraryText, true) == 0)
                 {
                     var pickMediaOptions = new PickMediaOptions
                     {
