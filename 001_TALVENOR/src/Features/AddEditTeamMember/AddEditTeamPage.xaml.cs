@@ -329,8 +329,6 @@ namespace TALVENOR.Features.AddEditTeamMember
                 config.Action1Text = Localization.Resources.OKBtnText.ToUpper();
                 config.Id = "AddEditTeamPage";
             }
-            NavigationParameters parameters = new NavigationParameters();
-            parameters.Add("DialogConfigKey", config);
             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new DialogPage(config));
             // Subscribes after the dialog is pushed. Any "Dialog" message then sends the page
             // back.

@@ -179,11 +179,6 @@ namespace TALVENOR.Features.TripWire {
             }
         }
         private async Task NavigateToTripWirePage(string key) {
-            // These parameters are built but never passed; the key reaches the page only through
-            // the TripWirePage constructor.
-            NavigationParameters navigationParameters = new NavigationParameters();
-            navigationParameters.Add("TripWireKey", key);
-
             // The popup is removed before the modal push so the new page is not covered by it.
             await OnClosePopup();
             await Application.Current.MainPage.Navigation.PushModalAsync(new TripWirePage(key), true);

@@ -207,7 +207,7 @@ namespace TALVENOR.Features.PingOneMFA.Services
                     // IndexOutOfRangeException.
                     string[] QRCodeImg = registeredInfo.TOTPResponse.QRCodeUrl.Split(',');
                     QRCodeImgSource = QRCodeImg[1];
-                    TOTPSecret = TOTPSecret = registeredInfo.TOTPResponse.secret;
+                    TOTPSecret = registeredInfo.TOTPResponse.secret;
                     TOTPValidationUrl = registeredInfo.TOTPResponse.TOTPLinks?.TOTPCheck?.TOTPValidationUrl;
                 }
 

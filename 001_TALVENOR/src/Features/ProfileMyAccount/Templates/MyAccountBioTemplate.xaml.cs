@@ -22,8 +22,7 @@ namespace TALVENOR.Features.ProfileMyAccount.Templates
             {
                 // Chained assignment gives the frame, the heading, Cancel and Save the same
                 // visibility, so the bio section and its actions always show or hide together.
-                var isValue = BioFrame.IsVisible = BioInfoTextLbl.IsVisible = value;
-                CancelBtn.IsVisible = SaveBtn.IsVisible = isValue;
+                BioFrame.IsVisible = BioInfoTextLbl.IsVisible = CancelBtn.IsVisible = SaveBtn.IsVisible = value;
             }
         }
 
