@@ -44,7 +44,7 @@ namespace TALVENOR.Features.Benefits
         private async void BenefitsCollView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Deselect Item
-            ((CollectionView)BenefitsCollView).SelectedItem = null;
+            BenefitsCollView.SelectedItem = null;
 
             // Clearing the selection above raises SelectionChanged again with an empty selection,
             // so this call also runs with null and the callee has to ignore it.

@@ -470,7 +470,7 @@ namespace TALVENOR.Features.Login
             }
             // Calls the markup extension directly, with no service provider, so the text is
             // resolved once here; a later language change does not update it.
-            return (string)((IMarkupExtension)extension).ProvideValue(null);
+            return (string)extension.ProvideValue(null);
         }
     }
 }

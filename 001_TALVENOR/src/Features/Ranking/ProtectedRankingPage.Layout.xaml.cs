@@ -393,7 +393,7 @@ namespace TALVENOR.Features.Ranking
             var extension = new TranslateExtension { Text = key, Converter = converter };
             // ProvideValue is called with a null service provider, so the text is resolved once
             // here and does not refresh when the language changes.
-            return (string)((IMarkupExtension)extension).ProvideValue(null);
+            return (string)extension.ProvideValue(null);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
         {
             // Captions are translated once at build time, so changing the language later does not
             // update them, unlike the bound SWIFT caption.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
     }
 }

@@ -204,7 +204,7 @@ namespace TALVENOR.Features.ProfilePrizeMoney.Templates
             var extension = new TranslateExtension { Text = key, Converter = converter };
             // The text is resolved once when the view is built and stored as a plain string, so it
             // is not bound to the resource afterwards.
-            return (string)((IMarkupExtension)extension).ProvideValue(null);
+            return (string)extension.ProvideValue(null);
         }
 
         /// <summary>
