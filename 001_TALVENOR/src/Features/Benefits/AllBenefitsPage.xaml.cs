@@ -51,13 +51,13 @@ namespace TALVENOR.Features.Benefits
             view.SelectedItem = null; // Unselect the item
 
             //Get the selected benefit
-            AllBenefit Benefitdetail = e.CurrentSelection.FirstOrDefault() as AllBenefit;
+            AllBenefit benefit = e.CurrentSelection.FirstOrDefault() as AllBenefit;
 
             // Null here covers both that re-raised empty event and a selected item that is not an
             // AllBenefit.
-            if (Benefitdetail != null)
+            if (benefit != null)
             {
-                await NavigateToAsync(new BenefitDetailsPage(Benefitdetail.Id));
+                await NavigateToAsync(new BenefitDetailsPage(benefit.Id));
             }
         }
 
@@ -76,10 +76,10 @@ namespace TALVENOR.Features.Benefits
                 // A loaded list is reused unless a pull-to-refresh asks for new data.
                 if (_allBenefitslist == null || RefreshViewName.IsRefreshing)
                 {
-                    var allBenefit = await _allBenefitsService.GetAllBenefitList();
-                    if (allBenefit != null && allBenefit.AllBenefitsList != null && allBenefit.AllBenefitsList.Any())
+                    var response = await _allBenefitsService.GetAllBenefitList();
+                    if (response != null && response.AllBenefitsList != null && response.AllBenefitsList.Any())
                     {
-                        _allBenefitslist = allBenefit.AllBenefitsList;
+                        _allBenefitslist = response.AllBenefitsList;
                         BenefitsCollView.ItemsSource = _allBenefitslist;
                         ActivityStatusGridName.ShowMessage = false;
                     }

@@ -334,20 +334,20 @@ namespace TALVENOR.Features.Common
         public static ObservableRangeCollection<QUATEZOCheckMenuItem> GetCountrySource()
         {
 
-            var filterEventsItems = new ObservableRangeCollection<QUATEZOCheckMenuItem>();
+            var countryItems = new ObservableRangeCollection<QUATEZOCheckMenuItem>();
             // Ids start at 0 and rise by one per country, so the first country gets 0 and the
             // third gets 2; -1 stays the "select a country" placeholder that validation rejects.
-            var IdCount = 0;
+            var id = 0;
 
             // The list keeps the order of App.Countries, so a country's Id depends on that order.
-            App.Countries.ForEach(eventInfo =>
+            App.Countries.ForEach(country =>
             {
-                var item = new QUATEZOCheckMenuItem { Id = IdCount, Title = eventInfo.CountryName };
-                filterEventsItems.Add(item);
-                IdCount++;
+                var item = new QUATEZOCheckMenuItem { Id = id, Title = country.CountryName };
+                countryItems.Add(item);
+                id++;
             });
 
-            return filterEventsItems;
+            return countryItems;
         }
 
     }

@@ -477,7 +477,7 @@ namespace TALVENOR.Features.Contacts
         {
             // The Ids here are the slots handled in OnFilterMenuChanged. The first item starts as
             // selected and is the default tab on first appearance.
-            var itemsourceTest = new ObservableRangeCollection<QUATEZOCheckMenuItem>
+            var menuItems = new ObservableRangeCollection<QUATEZOCheckMenuItem>
             {
                 new QUATEZOCheckMenuItem
                 {
@@ -513,43 +513,43 @@ namespace TALVENOR.Features.Contacts
             // after removing tabs.
             if (AuthorizationManager.IsAuthorized(CONTENT_PLAYER_ROLES))
             {
-                _navFilterControl.ItemsSource = itemsourceTest;
+                _navFilterControl.ItemsSource = menuItems;
             }
 
             if (App.UserSession.Role == Roles.Other)
             {
                 // Most titles were uppercased above, so they are matched case-insensitively
                 // against the localized text. Single throws unless exactly one item matches.
-                var medicalService = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.MedicalServicesText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(medicalService);
+                var medicalService = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.MedicalServicesText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(medicalService);
 
-                var councilAndBoard = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(councilAndBoard);
+                var councilAndBoard = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(councilAndBoard);
 
-                var boardDirectories = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.DirectoriesText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(boardDirectories);
+                var boardDirectories = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.DirectoriesText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(boardDirectories);
 
-                _navFilterControl.ItemsSource = itemsourceTest;
+                _navFilterControl.ItemsSource = menuItems;
             }
 
             // Agents keep every tab except council and board.
             if (App.UserSession.Role == Roles.QUATEZOAgent)
             {
-                var councilAndBoard = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(councilAndBoard);
-                _navFilterControl.ItemsSource = itemsourceTest;
+                var councilAndBoard = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(councilAndBoard);
+                _navFilterControl.ItemsSource = menuItems;
             }
 
             // Registered players lose the council and board tab and the directories tab.
             if (App.UserSession.Role == Roles.RegisteredPlayer)
             {
-                var councilAndBoard = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(councilAndBoard);
+                var councilAndBoard = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.CouncilAndBoardText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(councilAndBoard);
 
-                var boardDirectories = itemsourceTest.Single(m => string.Compare(m.Title, Features.Localization.Resources.DirectoriesText, StringComparison.CurrentCultureIgnoreCase) == 0);
-                itemsourceTest.Remove(boardDirectories);
+                var boardDirectories = menuItems.Single(m => string.Compare(m.Title, Features.Localization.Resources.DirectoriesText, StringComparison.CurrentCultureIgnoreCase) == 0);
+                menuItems.Remove(boardDirectories);
 
-                _navFilterControl.ItemsSource = itemsourceTest;
+                _navFilterControl.ItemsSource = menuItems;
             }
         }
 

@@ -99,11 +99,11 @@ namespace TALVENOR.Features.Forms
 
     private void InitializeMenu()
     {
-      var moreMenu = new List<QUATEZOMenuItem>();
+      var formsMenu = new List<QUATEZOMenuItem>();
 
       _formsPageItems.ForEach(item =>
       {
-        var vMenu = new QUATEZOMenuItem
+        var menuItem = new QUATEZOMenuItem
         {
           LaunchImage = Application.Current.Resources["ExternalIconDark"],
           Title = item.Title,
@@ -111,12 +111,12 @@ namespace TALVENOR.Features.Forms
           PageNameOrUri = item.FormPageUrl
         };
 
-        moreMenu.Add(vMenu);
+        formsMenu.Add(menuItem);
       });
 
       // The collection is replaced as a whole rather than appended to, so a refresh never
       // duplicates entries.
-      _quatezoMenuCollection = moreMenu;
+      _quatezoMenuCollection = formsMenu;
       FormsCollView.ItemsSource = _quatezoMenuCollection;
     }
 

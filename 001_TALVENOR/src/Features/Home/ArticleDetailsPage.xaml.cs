@@ -112,14 +112,14 @@ namespace TALVENOR.Features.Home
                     // call.
                     if (ArticleDetails == null || RefreshView.IsRefreshing)
                     {
-                        var Items = await HomeService.GetArticleDetailsAsync(articleID);
-                        if (Items != null)
+                        var details = await HomeService.GetArticleDetailsAsync(articleID);
+                        if (details != null)
                         {
-                            ArticleDetails = Items;
+                            ArticleDetails = details;
                             imageUri.Source = ArticleDetails.ImageUri;
                             activityGrid.ShowMessage = false;
-                            labelTitile.Text = Items.Title;
-                            labelSubText.Text = Items.SubText;
+                            labelTitile.Text = details.Title;
+                            labelSubText.Text = details.SubText;
                             BindableLayout.SetItemsSource(DocumentLinksLayout, ArticleDetails.DocumentLink);
 
                             webView.Source = ArticleDetails.BodyHtml;
