@@ -69,9 +69,9 @@ namespace TALVENOR.Features.Entries
                     // daylight saving are applied.
                     lblMonteCarloDateTime.Text = string.Format("{0:dd MMM yyyy h:mm:ss tt}", _pvbDateTime.AddHours(6)); 
 
-                    // Slot 4 takes a single EntryQUATEZOCup under "EnteredEvents" instead of a
-                    // list of EntryDetail, so it must not reach the list handling below.
-                    if (_tabTypeSlot == 4)
+                    // The cup slot takes a single EntryQUATEZOCup under "EnteredEvents" instead of
+                    // a list of EntryDetail, so it must not reach the list handling below.
+                    if (_tabTypeSlot == (int)EntryEventSlot.QUATEZOCupEvents)
                     {
                         QUATEZOCupEntry.DataSource = _keyValuePairs.TryGetValue<EntryQUATEZOCup>("EnteredEvents");
                         lblSubmittedText.Text = Localization.Resources.UNITEDCUPEntrySubmittedText;
@@ -117,19 +117,18 @@ namespace TALVENOR.Features.Entries
                             await PopupNavigation.Instance.PushAsync(entryAlertTemplate, true);
                         }
 
-                        // Slots other than 1, 2 and 3 leave the submitted text and email text
-                        // unset.
+                        // Other slots leave the submitted text and email text unset.
                         switch (_tabTypeSlot)
                         {
-                            case 1:
+                            case (int)EntryEventSlot.GrandStandEvents:
                                 lblSubmittedText.Text = Localization.Resources.SinglesEntrySubmittedText;
                                 _emailText = Localization.Resources.SingleEmailSentText;
                                 break;
-                            case 2:
+                            case (int)EntryEventSlot.Doubles:
                                 lblSubmittedText.Text = Localization.Resources.DoublesEntrySubmittedText;
                                 _emailText = Localization.Resources.DoublesEmailSentText;
                                 break;
-                            case 3:
+                            case (int)EntryEventSlot.DoublesOnsite:
                                 lblSubmittedText.Text = Localization.Resources.DoublesOnsiteEntrySubmittedText;
                                 _emailText = Localization.Resources.DoublesEmailSentText;
                                 break;
@@ -152,9 +151,9 @@ namespace TALVENOR.Features.Entries
         #region Private Methods and Events
         private async void Done_Clicked(object sender, EventArgs e)
         {
-            // Slot 4 returns to the root and then opens the entries page on the "UnitedCup" tab;
-            // the other slots only return to the root.
-            if (_tabTypeSlot == 4)
+            // The cup slot returns to the root and then opens the entries page on the "UnitedCup"
+            // tab; the other slots only return to the root.
+            if (_tabTypeSlot == (int)EntryEventSlot.QUATEZOCupEvents)
             {
                 // The pop runs without animation so the pushed entries page follows with no
                 // visible root page in between.

@@ -56,18 +56,18 @@ namespace TALVENOR.Features.Withdrawals
                 // example, 10 Mar 2024 1:00:00 PM becomes 10 Mar 2024 7:00:00 PM.
                 MonteCarloDateTimeLbl.Text = inputParams.WithdrawalDate.AddHours(6).ToString("dd MMM yyyy h:mm:ss tt");
 
-                // Tab values other than 1, 2 or 3 leave the heading and email labels empty.
+                // Other tab values leave the heading and email labels empty.
                 switch (_tabTypeSlot)
                 {
-                    case 1:
+                    case (int)WithdrawalTabType.Singles:
                         SubmittedLbl.Text = Localization.Resources.SinglesWithdrawalSubmittedText.ToUpper();
                         EmailLbl.Text = Localization.Resources.SingleEmailSentText;
                         break;
-                    case 2:
+                    case (int)WithdrawalTabType.Doubles:
                         SubmittedLbl.Text = Localization.Resources.DoublesWithdrawalSubmittedText.ToUpper();
                         EmailLbl.Text = Localization.Resources.DoublesEmailSentText;
                         break;
-                    case 3:
+                    case (int)WithdrawalTabType.DoublesOnSite:
                         SubmittedLbl.Text = Localization.Resources.DoublesOnSiteWithdrawalSubmittedText.ToUpper();
                         EmailLbl.Text = Localization.Resources.DoublesEmailSentText;
                         break;
