@@ -1431,15 +1431,6 @@ namespace TALVENOR.Features.Entries
                     case 4:
                         if (ValidateQUATEZOCupEntry(QUATEZOCupTabSection.DataSource))
                         {
-                            // This request is built but never passed on; the confirmation page
-                            // receives the cup DataSource itself.
-                            var request = new QUATEZOCupRequest
-                            {
-                                EventId = QUATEZOCupTabSection.DataSource.EventId,
-                                EventYear = QUATEZOCupTabSection.DataSource.EventYear,
-                                PlayerId = QUATEZOCupTabSection.DataSource.PlayerId,
-                                IsRegistered = QUATEZOCupTabSection.DataSource.IsRegistered
-                            };
                             var navigationParameters = new NavigationParameters
                                 {
                                      {"EntriesTab", _currentMenu},

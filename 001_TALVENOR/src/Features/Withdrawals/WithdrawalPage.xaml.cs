@@ -915,14 +915,9 @@ namespace TALVENOR.Features.Withdrawals
             // active tab's deadline.
             List<WithdrawalEventDetail> withdrawals = GetUserWithdrawalsSelected(out int totalEventCount, out DateTime withdrawalDate);
             // The confirmation page is opened only when at least one event is toggled and the
-            // eligibility rule passes. navParam is filled, but only wDetails is passed on.
+            // eligibility rule passes.
             if (ValidateWithdrawals(withdrawals))
             {
-                NavigationParameters navParam = new NavigationParameters();
-                navParam.Add("UserWithdrawals", withdrawals);
-                navParam.Add("WithdrawalTab", CurrentMenu);
-                navParam.Add("TotalWithdrawalEvents", totalEventCount);
-                navParam.Add("WithdrawalDate", withdrawalDate);
                 var wDetails = new WithdrawalConfirmInput()
                 {
                     QUATEZOUserWithdrawalDetails = withdrawals,
@@ -994,7 +989,7 @@ namespace TALVENOR.Features.Withdrawals
             {
                 // The message is set on all three tabs, so whichever tab is visible shows it.
                 DoublesTabSection.ShowErrorMessage = DoublesOnSiteTabSection.ShowErrorMessage = SinglesTabSection.ShowErrorMessage = true;
-                var _ = DoublesTabSection.ErrorMessage = DoublesOnSiteTabSection.ErrorMessage = SinglesTabSection.ErrorMessage = Localization.Resources.EntrySelectionNotChangeMsg;
+                DoublesTabSection.ErrorMessage = DoublesOnSiteTabSection.ErrorMessage = SinglesTabSection.ErrorMessage = Localization.Resources.EntrySelectionNotChangeMsg;
                 return false;
             }
 

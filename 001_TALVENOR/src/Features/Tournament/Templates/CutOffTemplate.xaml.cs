@@ -24,7 +24,6 @@ namespace TALVENOR.Features.Tournament.Templates
             {
                 this.CutOffView.ItemsSource = value;
                 this.CutOffView.IsVisible = true;
-                this.CutOffView.IsVisible = true;
             }
         }
 
@@ -39,7 +38,7 @@ namespace TALVENOR.Features.Tournament.Templates
         }
         public QUATEZOCheckMenuItem FilterSelectedItem
         {
-            get { return (QUATEZOCheckMenuItem)this.TourTypefilter.SelectedItem; }
+            get { return this.TourTypefilter.SelectedItem; }
             set { this.TourTypefilter.SelectedItem = value; }
         }
 
@@ -53,7 +52,7 @@ namespace TALVENOR.Features.Tournament.Templates
         }
         public QUATEZOCheckMenuItem YearFilterSelectedItem
         {
-            get { return (QUATEZOCheckMenuItem)this.YearFilter.SelectedItem; }
+            get { return this.YearFilter.SelectedItem; }
             set { this.YearFilter.SelectedItem = value; }
         }
         public CutOffTemplate()
