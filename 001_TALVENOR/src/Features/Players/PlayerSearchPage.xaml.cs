@@ -118,10 +118,10 @@ namespace TALVENOR.Features.Players
 
         private void PlayerCardFrame_SelectedPlayerEvent(object sender, EventArgs e)
         {
-            var playerCardFrame = sender as Button;
+            var selectButton = sender as Button;
             // The sender is expected to be a Button whose binding context is the tapped Player
             // from the list.
-            var selectedPlayer = playerCardFrame.BindingContext as Player;
+            var selectedPlayer = selectButton.BindingContext as Player;
 
             // Subscribers to "Partner" receive the chosen player as the message sender.
             MessagingCenter.Send(selectedPlayer, "Partner");

@@ -10,30 +10,30 @@ namespace TALVENOR.Features.Ranking
 
         public async Task<bool> ApplyProtectedRanking(string playerId)
         {
-            var search = await ReadFile<PRankingSentMailResponse>(MockApplayPRankingSummary);
+            var applyResponse = await ReadFile<PRankingSentMailResponse>(MockApplayPRankingSummary);
             // A file that can't be read, or a response with no Result, reports the request as not
             // applied.
-            return search != null && search.Result != null && search.Result.Value;
+            return applyResponse != null && applyResponse.Result != null && applyResponse.Result.Value;
         }
 
         public async Task<RankingSummary> GetProtectedRankingSummary(string playerId, int eventYear)
         {
-            var search = await ReadFile<ProtectedRankingResponse>(MockRankingSummary);
-            if (search != null)
+            var summaryResponse = await ReadFile<ProtectedRankingResponse>(MockRankingSummary);
+            if (summaryResponse != null)
             {
-                if (search.RankingSummary.Tournaments.Any())
+                if (summaryResponse.RankingSummary.Tournaments.Any())
                 {
                     // Tournaments are numbered from 1 in list order, so three tournaments get 1, 2
                     // and 3.
                     var index = 0;
-                    search.RankingSummary.Tournaments.ForEach(tournament =>
+                    summaryResponse.RankingSummary.Tournaments.ForEach(tournament =>
                     {
                         index += 1;
                         tournament.Index = index;
                     });
                 }
                 
-                return search.RankingSummary;
+                return summaryResponse.RankingSummary;
             }
             // Returned when the embedded sample file can't be read.
             return null;

@@ -18,9 +18,9 @@ namespace TALVENOR.Features.Withdrawals
         /// </summary>
         Task<WithdrawalEventDetailResponse> GetDoublesOnsiteWithdrawalDeadlineDateDetailsAsync(string playerId, string deadlineDate);
         /// <summary>
-        /// Takes only a deadline date, with no player id.
+        /// Takes only the player id; unlike the other date lookups there is no match type.
         /// </summary>
-        Task<WithdrawalDeadlineDatesDoublesOnsite> GetDoublesOnsiteWithdrawalDeadlineDates(string deadlineDate);
+        Task<WithdrawalDeadlineDatesDoublesOnsite> GetDoublesOnsiteWithdrawalDeadlineDates(string playerId);
         Task<WithdrawalConfirmEventResponse> PostSinglesWithdrawalsSelected(string userName, List<WithdrawalEventDetail> withdrawalsSelectedEvents);
         Task<WithdrawalConfirmEventResponse> PostDoublesWithdrawalsSelected(string userName, List<WithdrawalEventDetail> withdrawalsSelectedEvents);
 

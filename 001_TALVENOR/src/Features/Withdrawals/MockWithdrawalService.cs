@@ -44,7 +44,7 @@ namespace TALVENOR.Features.Withdrawals
             return await ReadFile<WithdrawalDeadlineDates>(MockWithdrawalDatesDataFileName);
         }
 
-        public async Task<WithdrawalDeadlineDatesDoublesOnsite> GetDoublesOnsiteWithdrawalDeadlineDates(string deadlineDate)
+        public async Task<WithdrawalDeadlineDatesDoublesOnsite> GetDoublesOnsiteWithdrawalDeadlineDates(string playerId)
         {
             return await ReadFile<WithdrawalDeadlineDatesDoublesOnsite>(MockWithdrawalDatesDataDoublesOnsiteFileName);
         }

@@ -514,9 +514,9 @@ namespace TALVENOR.Features.Withdrawals
                             // Titles were built with the same "dd MMM yyyy" pattern but
                             // upper-cased, so the compare ignores case. With no match, the first
                             // date is used.
-                            QUATEZOCheckMenuItem dummy = SinglesTabSection.QuatezoSinglesFilterEventsItems.FirstOrDefault(arg => string.Compare(arg.Title,
+                            QUATEZOCheckMenuItem matchingItem = SinglesTabSection.QuatezoSinglesFilterEventsItems.FirstOrDefault(arg => string.Compare(arg.Title,
                                                                         _deadlineDateFromActivity.ToString("dd MMM yyyy"), true) == 0);
-                            SinglesTabSection.SinglesFilterSelectedItem = dummy ?? SinglesTabSection.QuatezoSinglesFilterEventsItems.FirstOrDefault();
+                            SinglesTabSection.SinglesFilterSelectedItem = matchingItem ?? SinglesTabSection.QuatezoSinglesFilterEventsItems.FirstOrDefault();
                             _deadlineDateFromActivity = DateTime.MinValue;
                         }
                         else
@@ -533,9 +533,9 @@ namespace TALVENOR.Features.Withdrawals
                         // Same one-shot preselect of the passed-in date as the singles case.
                         if (_deadlineDateFromActivity.Year > 2000)
                         {
-                            QUATEZOCheckMenuItem dummy = DoublesTabSection.QuatezoDoublesFilterEventsItems.FirstOrDefault(arg => string.Compare(arg.Title,
+                            QUATEZOCheckMenuItem matchingItem = DoublesTabSection.QuatezoDoublesFilterEventsItems.FirstOrDefault(arg => string.Compare(arg.Title,
                                                                         _deadlineDateFromActivity.ToString("dd MMM yyyy"), true) == 0);
-                            DoublesTabSection.DoublesFilterSelectedItem = dummy ?? DoublesTabSection.QuatezoDoublesFilterEventsItems.FirstOrDefault();
+                            DoublesTabSection.DoublesFilterSelectedItem = matchingItem ?? DoublesTabSection.QuatezoDoublesFilterEventsItems.FirstOrDefault();
                             _deadlineDateFromActivity = DateTime.MinValue;
                         }
                         else
@@ -686,7 +686,7 @@ namespace TALVENOR.Features.Withdrawals
                 WithdrawalEventDetailResponse response = await _withdrawalService.GetWithdrawalDeadlineDateDetailsAsync(App.UserSession.PlayerId, matchType, selectedDate.ToString("yyyy-MM-dd"));
                 // The deadline comparison below uses New York time, not device time, so every
                 // device agrees on when the window closes.
-                var WdeadlineDate = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
+                var newYorkNow = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
                 if (response?.WithdrawalEventsDetails != null && response.WithdrawalEventsDetails.Any())
                 {
                     foreach (var eventItem in response.WithdrawalEventsDetails)
@@ -696,7 +696,7 @@ namespace TALVENOR.Features.Withdrawals
                             // A switch is offered only while the chosen deadline is still later
                             // than the current New York wall-clock time. Both sides are compared
                             // as unspecified-kind local values.
-                            eventsDetails.IsWithdrawSwitchPresent = SinglesTabSection.SinglesDeadlineDate > WdeadlineDate;
+                            eventsDetails.IsWithdrawSwitchPresent = SinglesTabSection.SinglesDeadlineDate > newYorkNow;
                         }
 
                         // Groups are told apart only by this name, compared without case. Any
@@ -742,14 +742,14 @@ namespace TALVENOR.Features.Withdrawals
                 DoublesTabSection.IsChallengerHeaderVisible = false;
                 WithdrawalEventDetailResponse response = await _withdrawalService.GetWithdrawalDeadlineDateDetailsAsync(App.UserSession.PlayerId,
                     matchType, selectedDate.ToString("yyyy-MM-dd"));
-                var WdeadlineDate = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
+                var newYorkNow = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
                 if (response?.WithdrawalEventsDetails != null && response.WithdrawalEventsDetails.Any())
                 {
                     foreach (var eventItem in response.WithdrawalEventsDetails)
                     {
                         foreach (var eventsDetails in eventItem.WithdrawalEvents)
                         {
-                            eventsDetails.IsWithdrawSwitchPresent = DoublesTabSection.DoublesDeadlineDate > WdeadlineDate;
+                            eventsDetails.IsWithdrawSwitchPresent = DoublesTabSection.DoublesDeadlineDate > newYorkNow;
                         }
 
                         // On-site doubles events are removed here because they are listed only
@@ -838,7 +838,7 @@ namespace TALVENOR.Features.Withdrawals
                         App.UserSession.PlayerId, selectedDate.ToString("s"));
                 // Every returned event gets IsDoublesOnSiteEntry set, so later steps can tell
                 // these apart from regular doubles entries.
-                var WdeadlineDate = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
+                var newYorkNow = ConvertTimeFromUtc(DateTime.UtcNow, FindSystemTimeZoneById("America/New_York"));
                 if (response?.WithdrawalEventsDetails != null && response.WithdrawalEventsDetails.Any())
                 {
                     foreach (var eventItem in response.WithdrawalEventsDetails)
@@ -852,7 +852,7 @@ namespace TALVENOR.Features.Withdrawals
                         foreach (var eventsDetails in eventItem.WithdrawalEvents)
                         {
                             eventsDetails.IsDoublesOnSiteEntry = true;
-                            eventsDetails.IsWithdrawSwitchPresent = DoublesOnSiteTabSection.DoublesOnSiteDeadlineDate > WdeadlineDate;
+                            eventsDetails.IsWithdrawSwitchPresent = DoublesOnSiteTabSection.DoublesOnSiteDeadlineDate > newYorkNow;
                         }
 
                         if (string.Compare(eventItem.Group, "QUATEZO Tournaments", true) == 0)
