@@ -29,14 +29,14 @@ namespace TALVENOR.Features.Tournament
             var tournamentGroups = new List<TournamentGroup>();
             TournamentContent tournamentContent = null;
 
-            // The filter keeps a whole week when any one of its events matches the level, so the
-            // non-matching events in that week stay in the list.
+            // The filter keeps the weeks with an event of the level, and only those events in them.
             if (eventType != TournamentType.All)
             {
                 if (results != null && results.TournamentPDFs.TournamentsResultSet.Weeks.Any())
                 {
                     // Select the tournament that match the give event type
                     tournamentGroups = results.TournamentPDFs.TournamentsResultSet.Weeks.FindAll(c => c.Tournaments.Any(t => t.EventLevel == eventType));
+                    tournamentGroups.ForEach(c => c.Tournaments.RemoveAll(t => t.EventLevel != eventType));
                 }
             }
             else
