@@ -191,20 +191,6 @@ namespace TALVENOR.Features.ProfilePrizeMoney
                 {
                     activityStatusGrid.ShowMessage = false;
                     _bankDetails = pmBankDetailResponse.PMBankDetailsData;
-                    // Passport dates and the home and fax numbers are pushed to the form only when
-                    // both ContactInfo and FinancialInfo are present. A missing date is shown as
-                    // the current date.
-                    if (_bankDetails?.ContactInfo != null)
-                    {
-                        if (_bankDetails?.FinancialInfo != null)
-                        {
-                            BankDetailTabSection.PassportIssuedDate = _bankDetails.FinancialInfo.PassportIssuedDate ?? DateTime.Now;
-                            BankDetailTabSection.PassportExpirationDate = _bankDetails.FinancialInfo.PassportExpirationDate ?? DateTime.Now;
-                            BankDetailTabSection.HomeNumber = _bankDetails.ContactInfo.Phone1;
-                            BankDetailTabSection.FaxNumber = _bankDetails.ContactInfo.Phone4;
-                        }
-                    }
-
                     // The snapshot is taken before SetBankDetailsInfo so that Cancel restores
                     // exactly what the server returned.
                     _bankDetailsJson = JsonSerializer.Serialize(_bankDetails);
@@ -506,6 +492,19 @@ namespace TALVENOR.Features.ProfilePrizeMoney
 
             if (_bankDetails != null)
             {
+                // Passport dates and the home and fax numbers are pushed to the form only when
+                // both ContactInfo and FinancialInfo are present. A missing date is shown as
+                // the current date.
+                if (_bankDetails?.ContactInfo != null)
+                {
+                    if (_bankDetails?.FinancialInfo != null)
+                    {
+                        BankDetailTabSection.PassportIssuedDate = _bankDetails.FinancialInfo.PassportIssuedDate ?? DateTime.Now;
+                        BankDetailTabSection.PassportExpirationDate = _bankDetails.FinancialInfo.PassportExpirationDate ?? DateTime.Now;
+                        BankDetailTabSection.HomeNumber = _bankDetails.ContactInfo.Phone1;
+                        BankDetailTabSection.FaxNumber = _bankDetails.ContactInfo.Phone4;
+                    }
+                }
                 // An empty nationality shows the "select" placeholder, which validation rejects.
                 BankDetailTabSection.CountrySelectedItemValue = !string.IsNullOrEmpty(_bankDetails.FinancialInfo?.TaxNationality) ? new QUATEZOCheckMenuItem { Title = _bankDetails.FinancialInfo.TaxNationality, IsSelected = true } : _selectACountryItem;
                 BankDetailTabSection.PassportNumberValue = _bankDetails.FinancialInfo?.PassportNumber;
@@ -649,13 +648,6 @@ namespace TALVENOR.Features.ProfilePrizeMoney
                 // _bankDetails by a failed save are dropped.
                 _bankDetails = JsonSerializer.Deserialize<PMBankDetails>(_bankDetailsJson);
                 SetBankDetailsInfo();
-                if (_bankDetails?.ContactInfo != null && _bankDetails?.FinancialInfo != null)
-                {
-                    BankDetailTabSection.PassportIssuedDate = _bankDetails.FinancialInfo.PassportIssuedDate ?? DateTime.Now;
-                    BankDetailTabSection.PassportExpirationDate = _bankDetails.FinancialInfo.PassportExpirationDate ?? DateTime.Now;
-                    BankDetailTabSection.HomeNumber = _bankDetails.ContactInfo.Phone1;
-                    BankDetailTabSection.FaxNumber = _bankDetails.ContactInfo.Phone4;
-                }
             }
             else
             {
