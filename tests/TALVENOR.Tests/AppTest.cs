@@ -65,6 +65,18 @@ namespace TALVENOR.Tests
         /// load ends is overwritten by it, and a tap on SAVE while the page is busy is ignored.</summary>
         protected void WaitLoaded(string loaded) => Phone.WaitUntil(() => Phone.Screen.Contains(loaded) && !Phone.Screen.Contains("(busy)"), loaded);
 
+        /// <summary>Runs the steps and returns what escaped the app's code on the main thread meanwhile (a phone would have
+        /// crashed on it): empty when nothing did.</summary>
+        protected string Crashes(Action steps)
+        {
+            var console = Console.Error;
+            var errors = new StringWriter();
+            Console.SetError(errors);
+            try { steps(); Phone.Settle(); }
+            finally { Console.SetError(console); }
+            return errors.ToString();
+        }
+
         public virtual void Dispose()
         {
             Server.StopAsync().Wait();

@@ -92,6 +92,16 @@ namespace TALVENOR.Tests
             Phone.WaitForPage<EntryReceiptPage>();
             Phone.WaitFor("Your doubles entries have been submitted");
             Assert.Equal("P002", (string)Entry("Doubles", 105)["partnerId"]);
+
+            // Back on the entries, they are read again: the saved entry is no change.
+            Phone.Back();
+            Phone.WaitForPage<EntryConfirmPage>();
+            Phone.Back();
+            Phone.WaitForPage<EntriesPage>();
+            Phone.Settle();
+            WaitLoaded("Castell, Bruno (ESP)");
+            Phone.Tap("SUBMIT");
+            Phone.WaitFor("You have not changed any entries");
         }
 
         [Fact]
@@ -104,6 +114,53 @@ namespace TALVENOR.Tests
             var screen = Phone.WaitFor("METROPOLITAN MASTERS");
             Assert.DoesNotContain("GRAND SLAM OF THE SOUTH", screen);
             Assert.DoesNotContain("HIGHLAND CHALLENGER", screen);
+
+            // Back from doubles, singles shows its first week again, as its date says.
+            Phone.Tap("SINGLES");
+            Phone.Select("DOUBLES");
+            Phone.WaitFor("NORTHERN CHAMPIONSHIPS");
+            Phone.Tap("DOUBLES");
+            Phone.Select("SINGLES");
+            Assert.DoesNotContain("METROPOLITAN MASTERS", Phone.WaitFor("GRAND SLAM OF THE SOUTH"));
+        }
+
+        // Back from the receipt the entries are read again, so a setting put back to its value before the save is a change.
+        [Fact]
+        public void ASettingPutBackToItsValueBeforeASaveIsSubmitted()
+        {
+            void ToggleAlpineProtectedRanking() =>
+                Phone.Toggle("#" + System.Text.RegularExpressions.Regex.Match(Phone.Show(), @"ALPINE OPEN[\s\S]*?\[(\d+)\] switch").Groups[1].Value);
+            SignIn();
+            OpenEntries();
+            ToggleAlpineProtectedRanking();
+            Phone.Tap("SUBMIT");
+            Phone.WaitForPage<EntryConfirmPage>();
+            Phone.Tap("CONFIRM");
+            Phone.WaitForPage<EntryReceiptPage>();
+            Phone.Back();
+            Phone.WaitForPage<EntryConfirmPage>();
+            Phone.Back();
+            Phone.WaitForPage<EntriesPage>();
+            Phone.Settle();
+            WaitLoaded("ALPINE OPEN");
+            ToggleAlpineProtectedRanking();
+            Phone.Tap("SUBMIT");
+            Phone.WaitForPage<EntryConfirmPage>();
+            Assert.Contains("ALPINE OPEN", Phone.WaitFor("You are entering"));
+        }
+
+        // The filter's Tournament Name tab, when the tournaments can't be read, leaves the page running.
+        [Fact]
+        public void TournamentFilterWhoseCallFailsDoesNotCrash()
+        {
+            SignIn();
+            OpenEntries();
+            lock (State.Lock) State.Event(110)["SglEntryDeadline"] = "unreadable";
+            Assert.Empty(Crashes(() =>
+            {
+                Phone.Tap(Deadline(106, "SglEntryDeadline"));
+                Phone.Tap("Tournament Name");
+            }));
         }
 
         [Fact]

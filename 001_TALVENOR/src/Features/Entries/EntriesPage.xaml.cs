@@ -185,7 +185,8 @@ namespace TALVENOR.Features.Entries
         {
             // A non-null _currentEntry means the page is reappearing after the partner search
             // page, so data is not reloaded; reloading would replace the entries the player is
-            // editing, and only the page-load audit is sent.
+            // editing, and only the page-load audit is sent. It is cleared then, so the next
+            // appearance reloads.
             if (_currentEntry == null)
             {
                 SetEntryEventItems();
@@ -236,6 +237,7 @@ namespace TALVENOR.Features.Entries
             }
             else
             {
+                _currentEntry = null;
                 // Menu numbers map to section names 1 Singles, 2 Doubles, 3 DoublesOnSite, 4
                 // UnitedCup; any other value gives an empty name in the audit path.
                 var pageSectionTitle = _currentMenu == 1 ? nameof(MatchType.Singles) : _currentMenu == 2 ? nameof(MatchType.Doubles) : _currentMenu == 3 ? "DoublesOnSite" : _currentMenu == 4 ? "UnitedCup" : "";
@@ -595,7 +597,7 @@ namespace TALVENOR.Features.Entries
                             // When the page was opened from elsewhere with a deadline, LoadData
                             // selects that date itself, so the first date is auto-loaded only from
                             // the menu or when no deadline was given.
-                            if (!_isNavigatedFromMenu || string.IsNullOrEmpty(_deadlineDate?.ToString()))
+                            if (_isNavigatedFromMenu || string.IsNullOrEmpty(_deadlineDate?.ToString()))
                                 await OnDeadlineDateFilterControlSelectedCommandAsync(SinglesTabSection.SinglesFilterSelectedItem);
                             break;
                         case 2: if (!_allDeadLineDatesItemSource.ContainsKey(MatchType.Doubles))
@@ -673,12 +675,11 @@ namespace TALVENOR.Features.Entries
 
                                 SinglesTabSection.QUATEZOSinglesTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoTournamentsText.ToUpper()} ({SinglesTabSection.EntrySinglesQUATEZOEventsDetails.Count})";
 
+                                // The originals hold the last load alone, so FilterOutUnchangedEntries
+                                // compares with what the player now sees as saved.
+                                _entrySinglesQUATEZOEventsDetailsOriginal.Clear();
                                 foreach (var entry in SinglesTabSection.EntrySinglesQUATEZOEventsDetails)
                                 {
-                                    // The originals list is appended to and never cleared here, so
-                                    // reloading the same or another date adds further copies;
-                                    // FilterOutUnchangedEntries treats an entry as unchanged when
-                                    // any stored copy matches it.
                                     _entrySinglesQUATEZOEventsDetailsOriginal.Add(entry.DeepCopy());
                                 }
                             }
@@ -699,6 +700,7 @@ namespace TALVENOR.Features.Entries
                                 SinglesTabSection.EntrySinglesQUATEZOQualifyChallengerEventsDetails = qualifyingChallengerEvents;
                                 SinglesTabSection.QUATEZOSinglesQualifyChallengerTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoQualifyinAndChallengerText.ToUpper()} ({SinglesTabSection.EntrySinglesQUATEZOQualifyChallengerEventsDetails.Count})";
 
+                                _entrySinglesQUATEZOQualifyChallengerEventsDetailsOriginal.Clear();
                                 foreach (var entry in SinglesTabSection.EntrySinglesQUATEZOQualifyChallengerEventsDetails)
                                 {
                                     _entrySinglesQUATEZOQualifyChallengerEventsDetailsOriginal.Add(entry.DeepCopy());
@@ -826,10 +828,10 @@ namespace TALVENOR.Features.Entries
 
                                 DoublesTabSection.QUATEZODoublesTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoTournamentsText.ToUpper()} ({DoublesTabSection.EntryDoublesQUATEZOEventsDetails.Count})";
 
+                                // As with singles, these originals hold the last load alone.
+                                _entryDoublesQUATEZOEventsDetailsOriginal.Clear();
                                 foreach (var entry in DoublesTabSection.EntryDoublesQUATEZOEventsDetails)
                                 {
-                                    // As with singles, these originals accumulate across reloads
-                                    // and are never cleared.
                                     _entryDoublesQUATEZOEventsDetailsOriginal.Add(entry.DeepCopy());
                                 }
                             }
@@ -845,6 +847,7 @@ namespace TALVENOR.Features.Entries
 
                                 DoublesTabSection.QUATEZODoublesChallengerQualifyingTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoQualifyinAndChallengerText.ToUpper()} ({DoublesTabSection.EntryDoublesQUATEZOQualifyChallengerEventsDetails.Count})";
 
+                                _entryDoublesQUATEZOQualifyChallengerEventsDetailsOriginal.Clear();
                                 foreach (var entry in DoublesTabSection.EntryDoublesQUATEZOQualifyChallengerEventsDetails)
                                 {
                                     _entryDoublesQUATEZOQualifyChallengerEventsDetailsOriginal.Add(entry.DeepCopy());
@@ -948,6 +951,7 @@ namespace TALVENOR.Features.Entries
 
                                             DoublesOnsiteTabSection.QUATEZODoublesOnSiteTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoTournamentsText.ToUpper()} ({DoublesOnsiteTabSection.EntryDoublesOnSiteQUATEZOEventsDetails.Count})";
 
+                                            _entryDoublesOnSiteQUATEZOEventsDetailsOriginal.Clear();
                                             foreach (var entry in DoublesOnsiteTabSection.EntryDoublesOnSiteQUATEZOEventsDetails)
                                             {
                                                 _entryDoublesOnSiteQUATEZOEventsDetailsOriginal.Add(entry.DeepCopy());
@@ -969,6 +973,7 @@ namespace TALVENOR.Features.Entries
 
                                             _quatezoDoublesOnSiteQualifyChallengerTournamentsCountMsg = $"{TALVENOR.Features.Localization.Resources.QuatezoQualifyinAndChallengerText.ToUpper()} ({DoublesOnsiteTabSection.EntryDoublesOnSiteQUATEZOQualifyChallengerEventsDetails.Count})";
 
+                                            _entryDoublesOnSiteQUATEZOQualifyChallengerEventsDetailsOriginal.Clear();
                                             foreach (var entry in DoublesOnsiteTabSection.EntryDoublesOnSiteQUATEZOQualifyChallengerEventsDetails)
                                             {
                                                 _entryDoublesOnSiteQUATEZOQualifyChallengerEventsDetailsOriginal.Add(entry.DeepCopy());
@@ -1667,8 +1672,8 @@ namespace TALVENOR.Features.Entries
 
         /// <summary>
         /// Switches the filter to tournaments, fetching them the first time. _tournamentsList is
-        /// reset to this match type's cache so that item ids index the matching list; the indexer
-        /// throws if the fetch failed and nothing was cached.
+        /// reset to this match type's cache so that item ids index the matching list; it is null if
+        /// the fetch failed and nothing was cached.
         /// </summary>
         async void OnTournamentName_Tapped(object sender, EventArgs e)
         {
@@ -1701,7 +1706,7 @@ namespace TALVENOR.Features.Entries
                 DoublesTabSection.FilterPopupTitle = TALVENOR.Features.Localization.Resources.ByTournamentNameText;
             }
 
-            _tournamentsList = _allEvents[matchType];
+            _tournamentsList = _allEvents.GetValueOrDefault(matchType);
         }
     }
 }
