@@ -89,6 +89,69 @@ namespace TALVENOR.Tests
             Phone.WaitFor(NoSelection);
         }
 
+        // Shown again after another tab, the page answers a pick in its header with one load.
+        [Fact]
+        public void AHeaderPickAfterThePageIsShownAgainLoadsOnce()
+        {
+            OpenWithdrawals();
+            Phone.Tab("Home");
+            Phone.Tab("Entries");
+            Phone.WaitFor("CAPITAL OPEN");
+            Phone.Settle();
+            Phone.Tap("SINGLES");
+            Phone.Select("DOUBLES");
+            Phone.WaitFor("ALPINE OPEN");
+            Phone.Settle();
+            lock (State.Lock) Assert.Single(State.Audits, a => a["audit"]["pageVisited"]?.ToString() == "Withdrawal/Doubles");
+        }
+
+        // On doubles, Tournament Name lists only events with a doubles withdrawal deadline, and a pick shows that event's.
+        [Fact]
+        public void ADoublesTournamentPickedByNameShowsItsDeadline()
+        {
+            State.SaveEntry("P001", State.Event(106), "Doubles", "E", null, 0, false, "P002", false, false, DateTime.Now, "Seed");
+            lock (State.Lock) State.Event(107).Remove("DblWithdrawalDeadline");
+            OpenWithdrawals();
+            Phone.Tap("SINGLES");
+            Phone.Select("DOUBLES");
+            Phone.WaitFor("ALPINE OPEN");
+            Phone.Tap("01 JAN 0001");  // Alpine Open's week: it has no doubles withdrawal deadline
+            Phone.Tap("Tournament Name");
+            Phone.Select("Grand Slam of the South");
+            Phone.WaitFor("Withdrawal deadline: " + Deadline(106));
+        }
+
+        // With no doubles withdrawals, the filter's tabs list no singles tournaments and leave the page running.
+        [Fact]
+        public void FilterTabsWithNothingToWithdrawListNothingAndDoNotCrash()
+        {
+            lock (State.Lock) State.Entries.RemoveAll(x => x["playerId"].ToString() == "P001" && x["matchType"].ToString() == "Doubles");
+            OpenWithdrawals();
+            Phone.Tap("SINGLES");
+            Phone.Select("DOUBLES");
+            Phone.WaitFor("NO TOURNAMENTS TO WITHDRAW FROM");
+            Assert.Empty(Crashes(() =>
+            {
+                Phone.Tap("#2");
+                Phone.Tap("Tournament Name");
+                Assert.DoesNotContain("Capital Open", Phone.Settle());
+                Phone.Tap("Deadline Date");
+            }));
+        }
+
+        // Tournament Name, when the tournaments can't be read, leaves the page running.
+        [Fact]
+        public void TournamentFilterWhoseCallFailsDoesNotCrash()
+        {
+            OpenWithdrawals();
+            lock (State.Lock) State.Event(105)["EventEndDate"] = "unreadable";
+            Assert.Empty(Crashes(() =>
+            {
+                Phone.Tap(Deadline(104));
+                Phone.Tap("Tournament Name");
+            }));
+        }
+
         // The server refuses a withdrawal once its deadline has passed; nothing saved shows the alert, no receipt.
         [Fact]
         public void ConfirmAfterTheDeadlinePassedSavesNothingAndShowsTheAlert()

@@ -88,7 +88,7 @@ namespace TALVENOR.Features.Withdrawals
         public void InitMenuNavigationBar()
         {
             // NavFilterControl is re-fetched every time the page appears, and the tap handler is
-            // attached again each time.
+            // detached before it is attached, so it runs once per tap.
             NavFilterControl = (FilterTextHeaderControl)ShellHeaderTemplateName.FindByName("NavFilterControl");
 
             var mainDisplayInfo = DeviceDisplay.MainDisplayInfo;
@@ -106,8 +106,7 @@ namespace TALVENOR.Features.Withdrawals
             // on-site menu 3.
             matchType = CurrentMenu == 0 || CurrentMenu == 1 ? MatchType.Singles : MatchType.Doubles;
             NavFilterControl.FilterValue = matchType.Equals(MatchType.Singles) ? NavFilterControl.ItemsSource[0].Title : NavFilterControl.ItemsSource[1].Title;
-            // += runs on every OnAppearing, so after N appearances one tap calls the handler N
-            // times.
+            NavFilterControl.FilterControlSelectedTapped -= NavFilterControl_FilterControlSelectedTapped;
             NavFilterControl.FilterControlSelectedTapped += NavFilterControl_FilterControlSelectedTapped;
         }
 
@@ -129,6 +128,7 @@ namespace TALVENOR.Features.Withdrawals
             // shows while the new one loads.
             this.HideAllTabs();
             CurrentMenu = currentMenu;
+            matchType = CurrentMenu == 0 || CurrentMenu == 1 ? MatchType.Singles : MatchType.Doubles;
             switch (currentMenu)
             {
                 case 1:       //Singles
@@ -302,8 +302,8 @@ namespace TALVENOR.Features.Withdrawals
         {
             try
             {
-                // Events are cached per match type like the dates. An empty answer caches an empty
-                // list.
+                // Events are cached per match type like the dates, as listed (for doubles, only
+                // those with a doubles deadline). An empty answer caches an empty list.
                 if (!_allEvents.ContainsKey(matchType))
                 {
                     WithdrawalEventsReponse response = await _withdrawalService.GetWithdrawalEvents(App.UserSession.PlayerId, matchType);
@@ -313,7 +313,7 @@ namespace TALVENOR.Features.Withdrawals
                         // the Id-to-event mapping.
                         List<WithdrawalEvent> events = response.Data.OrderBy(x => x.EventDisplayName).ToList();
                         SetTournamentFilterControlSourceAsync(events);
-                        _allEvents.Add(matchType, events);
+                        _allEvents.Add(matchType, _tournamentsList);
                     }
                     else
                     {
@@ -1017,22 +1017,21 @@ namespace TALVENOR.Features.Withdrawals
         {
             if (matchType == MatchType.Singles)
             {
-                // The indexers require the date sources for this match type to have been cached
-                // already. Otherwise this throws from an async-void-free handler straight to the
-                // UI thread.
-                SinglesTabSection.QuatezoSinglesFilterEventsItems = _allDeadLineDatesItemSource[matchType];
+                // With no dates cached for this match type (none, or the call failed), the list is
+                // left empty.
+                SinglesTabSection.QuatezoSinglesFilterEventsItems = _allDeadLineDatesItemSource.GetValueOrDefault(matchType);
                 SinglesTabSection.filterControl.TabIndex = 0;
                 SinglesTabSection.FilterPopupTitle = Localization.Resources.ByDeadlineFilterText;
             }
             else
             {
-                DoublesTabSection.QuatezoDoublesFilterEventsItems = _allDeadLineDatesItemSource[matchType];
+                DoublesTabSection.QuatezoDoublesFilterEventsItems = _allDeadLineDatesItemSource.GetValueOrDefault(matchType);
                 DoublesTabSection.filterControl.TabIndex = 0;
                 DoublesTabSection.FilterPopupTitle = Localization.Resources.ByDeadlineFilterText;
             }
             // This restores the date list so that selection Ids index the dates again and not the
             // tournaments.
-            _deadlineDates = _allDeadLineDates[matchType];
+            _deadlineDates = _allDeadLineDates.GetValueOrDefault(matchType);
         }
 
         private async void OnTournamentName_Tapped(object sender, EventArgs e)
@@ -1045,8 +1044,8 @@ namespace TALVENOR.Features.Withdrawals
                 }
                 else
                 {
-                    // Fetching fills _allEvents, which the last line of this method needs. If the
-                    // fetch fails, that key is missing.
+                    // Fetching fills _allEvents, which the last line of this method reads. If the
+                    // fetch fails, that key is missing and the list is left empty.
                     await GetWithdrawalsTournamentsAsync(matchType);
                 }
 
@@ -1068,7 +1067,7 @@ namespace TALVENOR.Features.Withdrawals
                 DoublesTabSection.FilterPopupTitle = Localization.Resources.ByTournamentNameText;
             }
             // _tournamentsList must match the list that was used to number the tournament items.
-            _tournamentsList = _allEvents[matchType];
+            _tournamentsList = _allEvents.GetValueOrDefault(matchType);
         }
     }
 }
