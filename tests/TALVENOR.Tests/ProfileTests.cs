@@ -144,9 +144,19 @@ namespace TALVENOR.Tests
             Phone.Tap("SAVE");
             Phone.WaitFor("Please choose a photo first.");
 
+            // A photo picked, then cancelled, is not saved.
             TapShown(@"\[(\d+)\] tap \(Grid\)");
             Phone.Answer("Allow");
             Phone.Answer("Allow");
+            Phone.Answer("Photo library");
+            Phone.Answer(file);
+            Phone.Settle();
+            Phone.Tap("CANCEL");
+            Phone.Tap("SAVE");
+            Phone.WaitFor("Please choose a photo first.");
+            Assert.NotEqual("AQIDBA==", State.User("player")["photo"]["PhotoBase64"].ToString());
+
+            TapShown(@"\[(\d+)\] tap \(Grid\)");
             Phone.Answer("Photo library");
             Phone.Answer(file);
             Phone.Tap("SAVE");

@@ -491,6 +491,7 @@ namespace TALVENOR.Features.ProfileMyAccount
         private async void OnPhotoCancelTapped(object sender, EventArgs e)
         {
             ActivityIndicator.ShowMessage = false;
+            _photoStream = null;
             if (!string.IsNullOrEmpty(_photoInfoJson))
             {
                 _photoInfo = JsonSerializer.Deserialize<PhotoInfo>(_photoInfoJson);
