@@ -28,6 +28,17 @@ namespace TALVENOR.Tests
             Phone.Settle();
         }
 
+        /// <summary>Goes back from the receipt through the confirmation to the entries, which are read again.</summary>
+        void BackFromTheReceipt(string loaded)
+        {
+            Phone.Back();
+            Phone.WaitForPage<EntryConfirmPage>();
+            Phone.Back();
+            Phone.WaitForPage<EntriesPage>();
+            Phone.Settle();
+            WaitLoaded(loaded);
+        }
+
         JsonObject Entry(string matchType, int eventId) => State.Entries.SingleOrDefault(x =>
             x["playerId"]?.ToString() == "P001" && (int)x["eventId"] == eventId && x["matchType"]?.ToString() == matchType);
 
@@ -94,12 +105,7 @@ namespace TALVENOR.Tests
             Assert.Equal("P002", (string)Entry("Doubles", 105)["partnerId"]);
 
             // Back on the entries, they are read again: the saved entry is no change.
-            Phone.Back();
-            Phone.WaitForPage<EntryConfirmPage>();
-            Phone.Back();
-            Phone.WaitForPage<EntriesPage>();
-            Phone.Settle();
-            WaitLoaded("Castell, Bruno (ESP)");
+            BackFromTheReceipt("Castell, Bruno (ESP)");
             Phone.Tap("SUBMIT");
             Phone.WaitFor("You have not changed any entries");
         }
@@ -137,12 +143,7 @@ namespace TALVENOR.Tests
             Phone.WaitForPage<EntryConfirmPage>();
             Phone.Tap("CONFIRM");
             Phone.WaitForPage<EntryReceiptPage>();
-            Phone.Back();
-            Phone.WaitForPage<EntryConfirmPage>();
-            Phone.Back();
-            Phone.WaitForPage<EntriesPage>();
-            Phone.Settle();
-            WaitLoaded("ALPINE OPEN");
+            BackFromTheReceipt("ALPINE OPEN");
             ToggleAlpineProtectedRanking();
             Phone.Tap("SUBMIT");
             Phone.WaitForPage<EntryConfirmPage>();
